@@ -1,0 +1,5 @@
+public class LuaConfig
+{
+    public string LuaPath { get; set; }
+    public string Md5Str { get; set; }
+}
