@@ -6,11 +6,8 @@ using System.Linq;
 using DG.Tweening;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
-using GameFramework.GameResources;
 using GameFramework.GameStructure;
-using I2.Loc;
 using LitJson;
-using LocalModels.Bean;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -561,7 +558,7 @@ public class ABManager : SingleFramework<ABManager>
         SingleFrameworkWithPrefab<WorldNameBroadcastUI>.simpleHide();
         if (!SingleFrameworkWithPrefab<LoadingScene>.isSimpleShow())
             SingleFrameworkWithPrefab<LoadingScene>.simpleShow(null, null, 1f);
-        if (ToolKit.PartShowType == PartShowType.PLAY_MMSCENE_HALL)
+        if (ToolKit.PartShowType == LevelAbType.PLAY_MMSCENE_HALL)
             async = SceneManager.LoadSceneAsync("Teacher_Hall");
         else
             async = SceneManager.LoadSceneAsync("MonsterHouse");

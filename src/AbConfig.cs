@@ -1,4 +1,3 @@
-using CodeStage.AdvancedFPSCounter.CountersData;
 using XLua;
 
 /// <summary>

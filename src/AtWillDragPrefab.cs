@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GameDataEditor;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using GameFramework.Utility;
 using Spine.Unity;
 
 

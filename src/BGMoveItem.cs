@@ -1,8 +1,6 @@
 using DG.Tweening;
-using FairyGUI;
 using GameFramework;
 using GameFramework.GameObjects.Components;
-using GameFramework.UI;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -41,6 +41,7 @@ public class BagPager : SingleFrameworkWithPrefab<BagPager>
     private Button _Btn_Back;
     private const string _str_Btn_Back = "BagPage/BagPanel/BtnGroup/ButtonBack";
 
+    GameObject infoPanel;
     Image infoImg;
     Text infoText;
     public event Action BeforeHideEvent;

@@ -41,7 +41,7 @@ public class BindPhone : MonoBehaviour
 		});
 	}
 
-	[DoNotGenerate]
+	[DoNotGen]
 	public void SendMsg()
 	{
 		Hashtable hashtable = new Hashtable();
@@ -75,7 +75,7 @@ public class BindPhone : MonoBehaviour
 		}));
 	}
 
-	[DoNotGenerate]
+	[DoNotGen]
 	public void OnBindPhone()
 	{
 		Hashtable hashtable = new Hashtable();

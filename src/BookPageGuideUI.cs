@@ -29,7 +29,7 @@ public class BookPageGuideUI : SingleFrameworkWithPrefab<BookPageGuideUI>
 		}
 	}
 
-	[DoNotGenerate]
+	[DoNotGen]
 	private IEnumerator DelayedShowBook()
 	{
 		FlipBook.gameObject.GetComponent<CanvasGroup>().DOFade(1f, 0.3f);

@@ -4,14 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using GameFramework.ObjectPool;
-using GameFramework.DataNode;
-using GameFramework.Event;
 using GameFramework;
 using DG.Tweening;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
-using GameFrameworkExtension.LocalResources;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameStructure;
 

@@ -97,7 +97,7 @@ public class CallBackDragComplete : BasePart<CallBackDragComplete>
             if (_Trans_ImageWait.GetChild(i).childCount != 0)
             {
                 transFingerTemp = _Trans_ImageWait.GetChild(i).GetChild(0);
-                SingleFrameworkWithPrefab<UIMenuControl>.Instance.PlayerGuideMoveWithParent(transFingerTemp, _Trans_GuideTrans, isFirstGuide, 2f);
+                SingleFrameworkWithPrefab<UIMenuControl>.Instance.PlayerGuideMoveWithParent(transFingerTemp, _Trans_GuideTrans, isFirstGuide, 2);
                 return;
             }
         }

@@ -5,7 +5,6 @@ using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
 using DG.Tweening;
-using Hotfix_UI;
 
 [Hotfix]
 public class Canvas_Part3_1_old : BasePart<Canvas_Part3_1_old>

@@ -1,9 +1,6 @@
 using DG.Tweening;
 using GameFramework.GameStructure;
-using GameFramework.GameStructure.AudioManager;
 using GameFramework.GameStructure.Levels;
-using GameFramework.Localization;
-using RenmeNex_Canvas3;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,6 +37,7 @@ public class Canvas_Part3_3 : BasePart<Canvas_Part3_3>
     private const string _str_inputFieldGroup = "NumPanel/InputNumber/Cell5/InputFieldGroup";
 
     // 直接填写组
+    private GameObject _GameObjectInputGroup;
     private const string _str_obj_LastInputGroup = "LastNumTaskPanel";
     private CanvasGroup _ObjLast_CanvasGroup;
     private Transform _Trans_LastInputGroup;
@@ -60,6 +58,7 @@ public class Canvas_Part3_3 : BasePart<Canvas_Part3_3>
     private Transform transKeyBoard;
     private List<InputField> list_inputField = new List<InputField>();
     private InputField transTemp;
+    private GameObject _lastObj;
 
     protected override void Awake()
     {

@@ -3,7 +3,6 @@ using UnityEngine;
 using XLua;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
-using Hotfix_UI;
 
 [Hotfix]
 public class Canvas_Part3_3_old : MonoBehaviour

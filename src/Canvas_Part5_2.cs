@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using LuaFramework;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;

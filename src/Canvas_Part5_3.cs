@@ -1,4 +1,3 @@
-using Common.Utils;
 using DG.Tweening;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure.Levels;

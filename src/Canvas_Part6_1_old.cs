@@ -1,9 +1,6 @@
 using UnityEngine;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure.Levels;
-using GameFramework.GameStructure.GameScenes;
-using XLuaFramework;
-using GameFramework.Versions;
 using DG.Tweening;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
 using GameFramework.GameObjects.Components;
+using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
 using System.Collections.Generic;
 using UnityEngine;

@@ -55,6 +55,10 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
 
     private const string _str_WrongLine = "TipsLine";
 
+    private GameObject _TipsWrong_1;
+
+    private GameObject _TipsWrong_2;
+
     /// <summary>
     /// Count of successful submits; the guide highlights target slots only while this equals 1.
     /// </summary>
@@ -187,7 +191,7 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
         SetMaskState(index);
 
         // Turns on the UI mask so input is blocked while the hit animation and health tween run.
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState();
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(true);
 
         GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.Levels.LevelManager>.Instance
             .IsPlaying = false;
@@ -239,7 +243,7 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
             .GetWrong("拖动摆放错误");
 
         // Blocks input during the flash; FlickerItem lifts the mask when its last step finishes.
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState();
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(true);
 
         switch (index)
         {

@@ -1,7 +1,5 @@
 using DG.Tweening;
 using GameFramework;
-using GameFramework.Logger;
-using GameFramework.Message;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -146,7 +146,7 @@ public class Canvas_Part7_8 : BasePart<Canvas_Part7_8>
         seq.AppendCallback(() =>
         {
             Debug.Log("guide....xxxxxxxxxxxx");
-            _inputNumber.OnHintClick(SingleFrameworkWithPrefab<UIMenuControl>.Instance.Trans_GuideFinger);
+            _inputNumber.OnHintClick(SingleFrameworkWithPrefab<UIMenuControl>.Instance.Trans_GuideFinger, true);
         });
     }
 

@@ -26,6 +26,7 @@ public class Canvas_Part8_1: BasePart<Canvas_Part8_1> {
     private bool canYellowMove;
     private bool canGreenMove;
     private bool isDoTween;
+    [SerializeField] private GameObject part2;
 
     protected override void Awake() {
         base.Awake();

@@ -32,6 +32,8 @@ public class Canvas_Part8_3 : BasePart<Canvas_Part8_3>
 
     private bool _showPart2 = false;
 
+    [SerializeField] private GameObject part_2;
+
     protected override void Awake()
     {
         base.Awake();

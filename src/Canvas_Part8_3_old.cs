@@ -31,6 +31,8 @@ public class Canvas_Part8_3_old : BasePart<Canvas_Part8_3_old>
 
     private bool _showPart2 = false;
 
+    [SerializeField] private GameObject part_2;
+
     protected override void Awake()
     {
         base.Awake();

@@ -3,13 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
-using GameFramework.Event;
-using GameFramework.UI;
 using GameFramework.GameStructure;
 using GameFramework;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameObjects.Components;
-using GameFramework.Localization;
 using UnityEngine.Events;
 
 public class Canvas_part9_monster1 : BasePart<Canvas_part9_monster1>

@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using GameFramework.GameStructure.Inventory.View;
-using GameFramework.GameInput;
-using GameFramework.GameStructure.Dialogue.Models;
-using GameFramework.ObjectSelection.Models;
-using TaskTestData;
-using GameFramework.GameStructure.Inventory.Models;
 using System;
 using GameFramework.GameStructure.Levels;
 /// <summary>

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using GameFramework.GameStructure;
 using GameFramework.GameObjects.Components;
 using UnityEngine.Playables;
-using LuaFramework;
 using XLua;
 
 //抽卡动画脚本

@@ -97,7 +97,7 @@ public class CardShareUI : SingleFrameworkWithPrefab<CardShareUI>
 		Text_WName.text = "第" + SingleFramework<DataManager>.Instance.GetMainIndex(selected.number) + "课  " + selected.name;
 	}
 
-	[DoNotGenerate]
+	[DoNotGen]
 	public IEnumerator OutputRt(Action<string> call)
 	{
 		yield return new WaitForEndOfFrame();

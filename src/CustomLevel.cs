@@ -51,6 +51,17 @@ public class CustomLevel : Level
 
     public int leveltype;
 
+    /// <summary>The seconds a timed level aims at, and its upper limit (from the level data).</summary>
+    public float timetarget;
+    public float timemaxtarget;
+
+    /// <summary>The best time of a timed level in seconds, 0 when none (stored).</summary>
+    public float BestTime
+    {
+        get { return GetSettingFloat("BestTime", 0f); }
+        set { SetSetting("BestTime", value, 0f); }
+    }
+
     public bool Watched
     {
         // Stored through the level settings under "Watched", defaulting to false.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameFramework.GameStructure;
 using GameFramework.GameObjects.Components;
-using GameFramework.Localization.ObjectModel;
 using GameFramework.GameStructure.Players.ObjectModel;
 
 /// <summary>

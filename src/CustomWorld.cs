@@ -64,6 +64,9 @@ public class CustomWorld : World
 
     public string exercise_doc;
 
+    /// <summary>1 when the world's monster levels are open (from the world data).</summary>
+    public int monsterunlocked;
+
     /// <summary>
     /// Price id "44" uses bundle "luadata_2a"; every other value, including null, uses
     /// "luadata_1a".
@@ -94,6 +97,75 @@ public class CustomWorld : World
             report_state = value;
             SetSetting("report_state", (int)report_state, 0);
         }
+    }
+
+    // The state below is kept in the world's settings, like Report_State.
+
+    /// <summary>The level number to go on with, -1 when none.</summary>
+    public int ContinueLevel
+    {
+        get { return GetSettingInt("ContinueLevel", -1); }
+        set { SetSetting("ContinueLevel", value, -1); }
+    }
+
+    /// <summary>The energy won in the "I'm the teacher" part.</summary>
+    public int ImTeacherEnergy
+    {
+        get { return GetSettingInt("ImTeacherEnergy", 0); }
+        set { SetSetting("ImTeacherEnergy", value, 0); }
+    }
+
+    /// <summary>The energy won in the book exercise part.</summary>
+    public int LearnBookEnergy
+    {
+        get { return GetSettingInt("LearnBookEnergy", 0); }
+        set { SetSetting("LearnBookEnergy", value, 0); }
+    }
+
+    /// <summary>True once the report was shared to WeChat Moments.</summary>
+    public bool ReportShare
+    {
+        get { return GetSettingBool("ReportShare", false); }
+        set { SetSetting("ReportShare", value, false); }
+    }
+
+    /// <summary>The uploaded path of the voice recorded in the "I'm the teacher" part.</summary>
+    public string MyVoice
+    {
+        get { return GetSettingString("MyVoice", ""); }
+        set { SetSetting("MyVoice", value, ""); }
+    }
+
+    /// <summary>The uploaded path of the photo of the book exercise.</summary>
+    public string MyLearnBookImg
+    {
+        get { return GetSettingString("MyLearnBookImg", ""); }
+        set { SetSetting("MyLearnBookImg", value, ""); }
+    }
+
+    /// <summary>The time bonus, 5 once the levels' best times beat their target.</summary>
+    public int TimeBestScore
+    {
+        get { return GetSettingInt("TimeBestScore", 0); }
+        set { SetSetting("TimeBestScore", value, 0); }
+    }
+
+    /// <summary>Sum of the levels' time targets.</summary>
+    public float LevelTimeTargetTotal
+    {
+        get { return Levels.Items.OfType<CustomLevel>().Sum(level => level.timetarget); }
+    }
+
+    /// <summary>Sum of the levels' upper time limits.</summary>
+    public float LevelTimeMaxTargetTotal
+    {
+        get { return Levels.Items.OfType<CustomLevel>().Sum(level => level.timemaxtarget); }
+    }
+
+    /// <summary>Sum of the levels' best times.</summary>
+    public float LevelBestTimeTotal
+    {
+        get { return Levels.Items.OfType<CustomLevel>().Sum(level => level.BestTime); }
     }
 
 	public bool WorldIsHaveKey() 

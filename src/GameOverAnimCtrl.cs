@@ -17,6 +17,9 @@ public class GameOverAnimCtrl : SingleFramework<GameOverAnimCtrl> {
     public bool AutoContinue;
     public bool dotNeedKeKeCheer = false;
     public string ContinueScene;
+    [SerializeField] private GameObject hideObj;
+    [SerializeField] private GameObject timeLine;
+    [SerializeField] private GameObject FtimeLine;
 
     private Transform trans_energyText;
     private Text _text_energyVal;

@@ -18,7 +18,6 @@ using GameFramework.Preferences;
 
 using System.Linq;
 
-using World;
 
 /// <summary>
 /// Shared app-wide state and helpers. Every member is static, so values last for the whole process

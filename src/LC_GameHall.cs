@@ -417,7 +417,7 @@ public partial class LC_GameHall : SingleFrameworkWithPrefab<LC_GameHall> {
                 } else {
                     att = "-1";
                 }
-                int level = LC_HttpMgr.Instance.GetJsonDataToInt(jd["level_num"]);
+                int level = LC_HttpMgr.Instance.GetJsonDataToInt(jd["level_num"], 0);
 
                 bNmae = string.IsNullOrEmpty(bNmae) ? Global.InvieUid : bNmae;
                 LC_PlayerInfo _info = new LC_PlayerInfo {
@@ -449,8 +449,8 @@ public partial class LC_GameHall : SingleFrameworkWithPrefab<LC_GameHall> {
             string att = LC_HttpMgr.Instance.GetJsonDataTostring(jd["baby_info"]["user_icon_image"]);
             Sex_Type sex = (Sex_Type)LC_HttpMgr.Instance.GetJsonDataToInt(jd["role_gender"], 1);
 
-            int level = LC_HttpMgr.Instance.GetJsonDataToInt(jd["level_num"]);
-            int star = LC_HttpMgr.Instance.GetJsonDataToInt(jd["stars"]);
+            int level = LC_HttpMgr.Instance.GetJsonDataToInt(jd["level_num"], 0);
+            int star = LC_HttpMgr.Instance.GetJsonDataToInt(jd["stars"], 0);
             int character = LC_HttpMgr.Instance.GetJsonDataToInt(jd["current_role"], 1);
             character -= 1;
             character = Mathf.Clamp(character, 0, 4);

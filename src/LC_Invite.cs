@@ -10,6 +10,8 @@ using GameFramework.Preferences;
 public class LC_Invite : SingleFrameworkWithPrefab<LC_Invite>
 {
     private LC_HeadIcon m_headItem;
+    private GameObject btn_shareWeChat;
+    private GameObject btn_shareQ;
     [SerializeField]private UnityEngine.UI.RawImage code;
     public override void Init()
     {

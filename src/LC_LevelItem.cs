@@ -14,6 +14,8 @@ public class LC_LevelItem : LC_UpateItem
     LC_LevelManager level_manager;
     Transform levels_type;
     Text[] levels_nums;
+    GameObject type_item;
+    GameObject num_item;
     public int BigLevel { get { return LevelManager.LevelConfig[Level].big_level; } }
     public int LevelNum { get { return LevelManager.LevelConfig[Level].level_num; } }
     private LC_LevelManager LevelManager

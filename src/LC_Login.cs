@@ -1,22 +1,16 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using FrameworkDesign;
 using GameFramework;
 using GameFramework.GameObjects;
 using GameFramework.Preferences;
-using LC.ExcelConfig;
-using Logger = FrameworkDesign.Logger;
 using Object = System.Object;
 using System.Runtime.CompilerServices;
 using XLua;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using GameFramework.FileSystems;
 using GameFramework.Messaging;
-using GameFramework.WebRequest;
-using GameFramework.Cameras;
 using UnityEngine.EventSystems;
 using UnityEngine.Animations;
 
@@ -26,6 +20,8 @@ using UnityEngine.Animations;
 /// </summary>
 public class LC_Login : LoginPanel {
     bool isInit;
+    GameObject mLoginPanel;
+    GameObject mKekeicon;
     private static DelegateBridge _c__Hotfix0_ctor;
     private static DelegateBridge __Hotfix0_InitLogin;
     private static DelegateBridge __Hotfix0_CloseSelf;
@@ -52,7 +48,7 @@ public class LC_Login : LoginPanel {
         UnityEngine.Object.Destroy(transform.Find("Tran/LoginPanel/btn_phone1").gameObject);
         mKekeicon.SetActive(false);
         // After login, the rename prefab is created as a sibling of this panel and placed on top.
-        LoginSuccessAction = () => {
+        LoginSuccessAction += () => {
             var ui = (GameObject)Instantiate(Resources.Load("LC_ChangeName"), transform.parent);
             ui.transform.SetAsLastSibling();
         };

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Knight;
 using DG.Tweening;
 using Spine.Unity;
 using UnityEngine.EventSystems;
@@ -464,7 +463,7 @@ public partial class LC_RankRoom : SingleFrameworkWithPrefab<LC_RankRoom>
 
     void AddEnergy()
     {
-        DataManager.Instance.GetSolnoroLevelData(LC_GameHall.Inst.UpateSelfUI);
+        DataManager.Instance.GetKekeLevelData(LC_GameHall.Inst.UpateSelfUI);
         DOVirtual.DelayedCall(0.5f, () =>
         {
             // Five effect images, started 0.3 s apart, so trans_energyEffect needs at least five

@@ -1,4 +1,3 @@
-using GameFramework.GameObjects.BaseItems;
 using UnityEngine;
 using UnityEngine.UI;
 

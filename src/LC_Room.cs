@@ -13,6 +13,9 @@ public class LC_Room : SingleFrameworkWithPrefab<LC_Room> {
     private LC_ProgressListView m_progressListView;
 
     private Text txt_title;
+    private GameObject btn_BackHall;
+    private GameObject btn_ChangeCharacter;
+    private GameObject btn_Begin;
     [HideInInspector]
     public LC_RoomSite[] sites;
     private LC_RoomSite self_site;

@@ -21,6 +21,12 @@ public class LC_RoomSite : LC_UpateItem
 
     private Transform tobj_character;
 
+    private GameObject obj_null;
+
+    private GameObject obj_ready;
+
+    private GameObject btn_close;
+
     #endregion
 
     [HideInInspector]

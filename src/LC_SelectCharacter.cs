@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Spine.Unity;
 using System.Collections;
-using UM;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,6 +11,8 @@ public class LC_SelectCharacter : SingleFrameworkWithPrefab<LC_SelectCharacter>
     /// </summary>
     private SkeletonGraphic ani_light;
     private SkeletonGraphic ani_light2;
+
+    private GameObject btn_Back;
 
     /// <summary>
     /// 已解锁的按钮

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using GameDevWare.Serialization;
 
 /// <summary>
 /// 选择角色Item
@@ -18,6 +17,10 @@ public class LC_SelectItem : LC_UpateItem {
 	Image m_imgSkills;
 	Transform btns;
 	Transform m_table;
+	GameObject btn_select;
+	GameObject btn_unlock;
+	GameObject btn_login;
+	GameObject btn_lock;
 	[SerializeField]
 	int character_id;
 	int unLock_energy;

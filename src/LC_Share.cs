@@ -29,6 +29,8 @@ public class LC_Share : SingleFrameworkWithPrefab<LC_Share>
 	LC_Character[] m_LC_characters;
 	int m_rank;
 	LC_RankSiteInfo[] m_rank_infos;
+	GameObject btn_shareWeChat;
+	GameObject btn_shareQ;
 
 	public override void Init()
 	{

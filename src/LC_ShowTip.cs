@@ -3,8 +3,6 @@
 using System;
 using DG.Tweening;
 using GameFramework.Messaging;
-using LC.NewUI;
-using QK.Guide;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -35,6 +33,9 @@ public class LC_ShowTip : SingleFrameworkWithPrefab<LC_ShowTip>
     private AudioClip[] m_unlockClips;
 
     private Transform trans_parent;
+
+    private GameObject btn_close;
+    private GameObject btn_buy;
 
     //解锁界面 
     private Transform trans_unlock;

@@ -1,12 +1,9 @@
-using LCWindowsBasedFramework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
-using LC.NewUI;
-using MagicList;
 
 public class LC_SkillInfo : LC_UpateItem
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using GameFramework.Preferences;
 using UnityEngine;
 using LitJson;
-using LunarLabs.Parser;
 
 /// <summary>
 /// Owns the daily task list; each day it picks three task kinds at random, or else reloads the

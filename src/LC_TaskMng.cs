@@ -1,5 +1,3 @@
-using GameFramework.Mathematics;
-using LCWindowsBasedFramework;
 using System;
 using System.Diagnostics;
 using UnityEngine;

@@ -12,8 +12,6 @@ using System.IO;
 using LitJson;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
-using YouYou;
-using HighlightingSystem;
 using cn.sharesdk.unity3d;
 
 public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
 using UnityEngine.UI;
-using GameFramework.ObjectPool;
-using GameFramework.DataNode;
-using GameFramework.Event;
 using GameFramework;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
-using GameFrameworkExtension.LocalResources;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameStructure;
 /// <summary>

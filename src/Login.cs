@@ -1,4 +1,3 @@
-using LPC;
 using UnityEngine;
 
 public class Login : MonoBehaviour

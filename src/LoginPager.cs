@@ -59,6 +59,7 @@ public class LoginPager : BasePager<LoginPager>
     private const string _btn_loginPhonePath = "LoginPage/Image_Down/login/BtnPhone";
     private Button _btn_loginWechat;
     private const string _btn_loginWechatPath = "LoginPage/Image_Down/login/BtnWechat";
+    private GameObject loginPanel;
 
     public bool isLogin = false;
 

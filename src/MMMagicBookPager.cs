@@ -3,8 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using cn.sharesdk.unity3d;
 using System;
-using GameFramework.GameObjects.Components.Player;
-using GameFramework.GameObjects.Components.Managers;
 using UnityEngine;
 using UnityEngine.UI;
 

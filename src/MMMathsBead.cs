@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Sirenix.OdinInspector;
 using DG.Tweening;
 using GameFramework.GameObjects;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using DG.Tweening;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
-using Sirenix.OdinInspector;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
-using GameFramework.Localization;
 using GameFramework.Preferences;
 using LitJson;
 using Qiniu.Util;

@@ -1,22 +1,16 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using FrameworkDesign;
 using GameFramework;
 using GameFramework.GameObjects;
 using GameFramework.Preferences;
-using LC.ExcelConfig;
-using Logger = FrameworkDesign.Logger;
 using Object = System.Object;
 using System.Runtime.CompilerServices;
 using XLua;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using GameFramework.FileSystems;
 using GameFramework.Messaging;
-using GameFramework.WebRequest;
-using GameFramework.Cameras;
 using UnityEngine.EventSystems;
 using UnityEngine.Animations;
 

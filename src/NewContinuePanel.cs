@@ -6,13 +6,8 @@ using GameFramework.GameStructure;
 using GameFramework.GameStructure.Worlds.ObjectModel;
 using GameFramework.GameStructure.Levels.ObjectModel;
 using GameFramework.GameObjects.Components;
-using GameFramework.Projectiles;
 using GameFramework.Preferences;
-using GameFramework.UI;
-using SpineInternal;
 using System.Collections.Generic;
-using GameFramework.Obstacles;
-using GameFramework.Enemies;
 using UnityEngine.SceneManagement;
 using System.Linq;
 /// <summary>
@@ -23,6 +18,7 @@ public class NewContinuePanel : SingleFrameworkWithPrefab<NewContinuePanel>
 {
     public RectTransform Img_Image;
     public CustomWorld customWorld;
+    [SerializeField] private GameObject Image_GoTea, Image_Goon, Image_Main, Image_Monter, Image_Again;
     protected override void Awake()
     {
         base.Awake();

@@ -294,12 +294,12 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                     // second. If either clip failed to load, the button is not shown here.
                     if (e != null)
                     {
-                        SingleFramework<AudioManager>.Instance.PlayUIAudio(e, basics: 1);
+                        SingleFramework<AudioManager>.Instance.PlayUIAudio(e, AudioUIType.basics, 1);
                         DOVirtual.DelayedCall(e.length, () =>
                         {
                             if (e1 != null)
                             {
-                                SingleFramework<AudioManager>.Instance.PlayUIAudio(e1, basics: 1);
+                                SingleFramework<AudioManager>.Instance.PlayUIAudio(e1, AudioUIType.basics, 1);
 
                                 float ff = 0.5f;
 
@@ -330,7 +330,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
         {
             GiftCall = () =>
             {
-                SingleFramework<AudioManager>.Instance.PlayUIAudio(AudioClip_Gift, basics: 1);
+                SingleFramework<AudioManager>.Instance.PlayUIAudio(AudioClip_Gift, AudioUIType.basics, 1);
 
                 transform.Find("Canvas/Gift_Box_Open").gameObject.SetActive(true);
 
@@ -354,7 +354,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                 // The gift voice line waits until the gift sound effect ends.
                 DOVirtual.DelayedCall(AudioClip_Gift.length, () =>
                 {
-                    SingleFramework<AudioManager>.Instance.PlayUIAudio(e1, basics: 1);
+                    SingleFramework<AudioManager>.Instance.PlayUIAudio(e1, AudioUIType.basics, 1);
 
                 });
             };
@@ -429,12 +429,12 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                             count++;
                             PreferencesFactory.SetInt("ExChange_Tip", count);
                             ExChange_Tip.SetActive(true);
-                            SingleFramework<AudioManager>.Instance.PlayUIAudio(TipClip, basics: 1);
+                            SingleFramework<AudioManager>.Instance.PlayUIAudio(TipClip, AudioUIType.basics, 1);
                             DOVirtual.DelayedCall(5, () => {
                                 ExChange_Tip.SetActive(false);
                                 if (!isMonster)
                                 {
-                                    SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareAudioClip, basics: 1);
+                                    SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareAudioClip, AudioUIType.basics, 1);
                                     DOVirtual.DelayedCall(ShareAudioClip.length, () => {
                                         transform.Find("Canvas/Btn_share/fingerGuide").gameObject.SetActive(true);
                                         JieSuanBestTime();
@@ -625,7 +625,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
             // no share happens.
             if (imgPath == string.Empty)
             {
-                SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareErrTip2, basics: 1);
+                SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareErrTip2, AudioUIType.basics, 1);
             }
             else
             {
@@ -886,7 +886,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                             RawPre.transform.Find("RawImage" + ii).gameObject.SetActive(false);
                         }
                     }
-                    SingleFramework<AudioManager>.Instance.PlayUIAudio(CanBuyClip, basics: 1);
+                    SingleFramework<AudioManager>.Instance.PlayUIAudio(CanBuyClip, AudioUIType.basics, 1);
                     DOVirtual.DelayedCall(CanBuyClip.length, () =>
                     {
                         ExChange_Tip1.SetActive(false);
@@ -908,7 +908,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
     {
         if (!isMonster)
         {
-            SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareAudioClip, basics: 1);
+            SingleFramework<AudioManager>.Instance.PlayUIAudio(ShareAudioClip, AudioUIType.basics, 1);
             DOVirtual.DelayedCall(ShareAudioClip.length, () => {
                 transform.Find("Canvas/Btn_share/fingerGuide").gameObject.SetActive(true);
                 JieSuanBestTime();
@@ -931,7 +931,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                 transform.Find("Canvas/Image_AddClass").gameObject.SetActive(false);
             });
         }
-        if (ToolKit.PartShowType == BelongToScollView.怪物太空1)
+        if (ToolKit.PartShowType == LevelAbType.主线课程)
         {
             CustomWorld world = Singleton<GameManager>.Instance.Worlds.Selected as CustomWorld;
             float t1 = world.LevelTimeTargetTotal;

@@ -1,7 +1,4 @@
-using FairyGUI;
-using FairyGUI.Utils;
 using GameFramework;
-using GameFramework.UI;
 
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -17,6 +14,8 @@ public class OnePager : BasePager<OnePager>
 	public override int pagerID => 1;
 
 	#region GameObject Cell5
+
+    private GameObject _GameObject_Cell5;
 
 	private const string _str_GameObject_Cell5 = "OnePage/Cell5";
     #endregion

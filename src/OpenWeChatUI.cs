@@ -11,6 +11,7 @@ public class OpenWeChatUI : SingleFrameworkWithAbPrefab<OpenWeChatUI>
 {
 
     private Button OpenBtn;
+    private GameObject WeChatUI;
     private String OpenWeChatUIDontShow = String.Empty;
     public string wechatName = "demo_teacher_01";
 

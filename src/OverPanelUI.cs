@@ -9,7 +9,6 @@ using GameFramework.GameStructure.Game;
 using GameFramework.GameStructure.Levels.ObjectModel;
 using GameFramework.GameStructure.Worlds.ObjectModel;
 using GameFramework.Preferences;
-using HighlightingSystem;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.SceneManagement;

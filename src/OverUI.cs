@@ -1,5 +1,4 @@
 using GameFramework.GameStructure;
-using SWS;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.SceneManagement;

@@ -176,6 +176,8 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
     private Button btn_gradeSubmit;
     private Button btn_infobirthday;
     private Button btn_infoSchool;
+    private GameObject obj_mm, obj_studytime, obj_restTime, obj_info, obj_bind, obj_feedback, obj_setting;
+    private GameObject obj_infoName, obj_infoSex, obj_infoGrade, obj_infoSchool, dataManager;
 
     private LoopListView2 monthViewList;
     private LoopListView2 dayViewList;
@@ -188,6 +190,7 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
     public Button Button_2;
     public Button Button_3;
     public Button Button_4;
+    [SerializeField] private GameObject Button_0_S, Button_1_S, Button_2_S, Button_3_S, Button_4_S;
 
     public override int pagerID
     {
@@ -1482,7 +1485,7 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
 
     public void DelUser()
     {
-        SingleFramework<DataManager>.Instance.DelUserData();
+        SingleFramework<DataManager>.Instance.DelUserData(null);
 
     }
     #endregion

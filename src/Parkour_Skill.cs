@@ -1,7 +1,5 @@
-using FairyGUI;
 using GameFramework.GameObjects;
 using GameFramework.GameStructure;
-using Qarth;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -71,7 +71,7 @@ public class Parkour_cubeItem : MonoBehaviour {
 		}
         
 		// Reads _parkourRole.Hero, so a role must be passed despite the null default.
-		if (_parkourRole.Hero.hero_Type == Hero_Type.player&& !string.IsNullOrEmpty(_strText))
+		if (_parkourRole.Hero.hero_Type == HeroType.Player&& !string.IsNullOrEmpty(_strText))
         {
             _numText.text = ReplaceSpecialCharacters(_strText);
 			if (_numText.text == "?") {

@@ -1,19 +1,10 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using GameDesingerTable;
-using SydaTia.Game;
 using GameFramework;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
-using GameFramework.Network;
-using GameFramework.PluginComponents;
-using GameFramework.UI;
-using SydaTia;
-using SydaTia.Game.Record;
 using DG.Tweening;
-using GameFramework.DataTables;
-using GameFramework.DataTables.TableDatas;
 using CallBackFunc = System.Action;
 
 /// <summary>

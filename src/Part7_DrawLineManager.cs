@@ -2,23 +2,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using GameDesingerTable;
-using SydaTia.Game;
 using GameFramework;
 using GameFramework.GameObjects;
 using GameFramework.GameObjects.Components;
-using GameFramework.Network;
-using GameFramework.PluginComponents;
-using GameFramework.UI;
-using SydaTia;
-using SydaTia.Game.Record;
 using DG.Tweening;
-using GameFramework.DataTables;
-using GameFramework.DataTables.TableDatas;
 using System;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
-using Qarth;
 using CallBackFunc = System.Action;
 
 /// <summary>

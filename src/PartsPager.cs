@@ -11,22 +11,15 @@ using GameFramework;
 using GameFramework.GameStructure;
 using GameFramework.GameObjects;
 
-using Common.Scripts.Model;
-using Common.Scripts.Component;
-using Common.Scripts.Config;
 
 using GameFramework.GameObjects.Components;
-using GameFramework.GameStructure.GameState.ObjectModel;
 using GameFramework.GameStructure.Levels.Components;
-using GameFramework.ResourceManagement;
 
 using DG.Tweening;
 using GameFramework.Preferences;
 
 using LitJson;
-using Game.Scripts.Mgr;
 
-using Ugi.Localization;
 
 //一话导航 - PartsPage
 
@@ -63,6 +56,8 @@ public class PartsPager : BasePager<PartsPager>
 
     public Button Btn_Counselor;
     public Button Btn_Teacher;
+    private GameObject BlankItem;
+    [SerializeField] private GameObject Text_Add;
 
     private int _toggleCount;
 
@@ -272,7 +267,7 @@ public class PartsPager : BasePager<PartsPager>
         
         // A user counts as bound only when teldano_openid is not empty. Being bound decides
         // whether the avatar is loaded and which report variant is shown.
-        bool isBind = (Global.userInfo.teldano_openid != string.Empty);
+        bool isBind = (Global.userInfo.mskk_openid != string.Empty);
         bool isnew = false;
         bool isread = false;
         bool exerciseupload = false;

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class PhoneCamManager : SingleFramework<PhoneCamManager>
 { 
+    private System.Action<Texture> TexBack;
+
     /// <summary>
     /// Both methods go through GalleryManager with the same callback; only the photo source
     /// differs.

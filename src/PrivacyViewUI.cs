@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using GameFramework;
-using GameFramework.Network;
-using GameFramework.DataTable;
 using System;
 using System.IO;
-using GameFramework.Event;
 using DG.Tweening;
 using cn.sharesdk.unity3d;
 using UnityEngine.UI;
@@ -21,14 +18,14 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
     string share_title = string.Empty;
     Action<UniWebViewMessage> msgReceived;
     string InitFuc = string.Empty;
-    [HotFix]
+    [XLua.Hotfix]
     private void Awake()
     {
         // Share results come back through the global ShareSDK handler, so the newest instance of
         // this view receives them.
         Global.shareSDK.shareHandler = OnShareResultHandler;
     }
-    [HotFix]
+    [XLua.Hotfix]
     public void OpenWebviewWithRectobj(string url,string initfuc = null, Action<UniWebViewMessage> received = null)
     {
         Global.SetRequestedPortrait();
@@ -53,12 +50,12 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 		SingleFrameworkWithPrefab<ShowTip>.Instance.StartWaiting();
 		fillimage.fillAmount = 0;
     }
-    [HotFix]
+    [XLua.Hotfix]
     bool OnShouldClose(UniWebView webview) {
 		HideWebview();
 		return false;
 	}
-    [HotFix]
+    [XLua.Hotfix]
     void OnPageStarted(UniWebView webView, string url) {
 		SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting ();
 		// The init script is sent on both page start and page finish, so the page must tolerate
@@ -68,7 +65,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 		// speeds it to 0.3 s.
 		fillimage.DOFillAmount (1, 20);
     }
-	[HotFix]
+	[XLua.Hotfix]
 	void OnPageFinished (UniWebView webView, int statusCode, string url)
     {        
 		SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
@@ -81,7 +78,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 			SendMsg2Web ();
 		});
     }
-	[HotFix]
+	[XLua.Hotfix]
 	void OnMessageReceived (UniWebView webView, UniWebViewMessage message) {
 		if(message.Path == "close"){
 			HideWebview();
@@ -126,7 +123,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
             msgReceived(message);
         }
     }
-    [HotFix]
+    [XLua.Hotfix]
     void SendMsg2Web() {
 		// initfuc defaults to null, and null is not equal to string.Empty, so a null value still
 		// reaches EvaluateJavaScript.
@@ -136,7 +133,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 			});
 		}
 	}
-    [HotFix]
+    [XLua.Hotfix]
     public void HideWebview()
     {        
         if (_webView != null)
@@ -157,11 +154,11 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 		SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
 		SingleFramework<MainManager> .Instance.closeUiAction = null;
     }
-    [HotFix]
+    [XLua.Hotfix]
     void OnDisable() {
     }
 
-	[HotFix]
+	[XLua.Hotfix]
 	void ShareTask(PlatformType plantform = PlatformType.WeChat)
 	{
 		ShareContent content = new ShareContent();
@@ -187,7 +184,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
         Global.shareSDK.ShareContent(plantform, content);
 	}
 
-	[HotFix]
+	[XLua.Hotfix]
 	void OnShareResultHandler(int repID, ResponseState state, PlatformType type, Hashtable response)
 	{
 		if (state == ResponseState.Fail)

@@ -10,6 +10,7 @@ public class RankPage : SingleFrameworkWithPrefab<RankPage>
 	public Text txt_shareScore;
 	public AudioClip[] clips;
 	public MMHome mHome;
+	[SerializeField] private GameObject gift, energyEffect;
 	JsonData jsonData;
 	bool isDataReady;
 

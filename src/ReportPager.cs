@@ -569,7 +569,7 @@ public partial class ReportPager : SingleFrameworkWithPrefab<ReportPager>
         hs_head.Add("lessons_id", Global.userInfo.CurrentClassId);
         // The chapter comes from the selected world in GameManager, not from
         // OnePartsPager.Select_world.
-        StartCoroutine(ToolKit.PostHttp(Http.taldevo_energy_new, hs_head, request1 =>
+        StartCoroutine(ToolKit.PostHttp(Http.moshu_energy_new, hs_head, request1 =>
         {
             if (request1.responseCode == 200)
             {

@@ -10,6 +10,8 @@ public class RequestUserAuthorization : SingleFrameworkWithPrefab<RequestUserAut
 {
     public Transform authorization;
     private System.Action OnOpenAction;
+    [SerializeField] private GameObject btn_cancel, btn_Close, btn_Apply;
+    private GameObject openTxt;
 
     private void Start()
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using cn.sharesdk.unity3d;
-using AppleAuth;
 using GameDevWare.Dynamic.Expressions;
 
 public class SaveShareSDK : MonoBehaviour

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using UnityEngine.Video;
 using DG.Tweening;
-using GameFramework.Localization;
 
 //item滑动效果
 
@@ -42,7 +41,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	int indeddd= 0;
 	private float lastDistance = 0;
 	private bool ismove = false;
-    [HotFix]
+    [XLua.Hotfix]
     void Awake()
 	{
 		scrollViewRect = this.transform.GetComponent<ScrollRect>();
@@ -59,7 +58,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		}
 
 	}
-    [HotFix]
+    [XLua.Hotfix]
     public void OnEnable()
 	{
 		// One child step in normalized scroll position; e.g. 5 children give 0.25. A single child
@@ -76,7 +75,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	/// <summary>
 	/// 界面赋值之后调用
 	/// </summary>
-    [HotFix]
+    [XLua.Hotfix]
     public void Init (){
 		OnEnable ();
 		SetItemAtCentre();
@@ -107,7 +106,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	}
 
 	#region methods
-    [HotFix]
+    [XLua.Hotfix]
     public void OnBeginDrag (PointerEventData eventData)
 	{
 
@@ -115,13 +114,13 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		RestInfo ();
 	}
 
-    [HotFix]
+    [XLua.Hotfix]
     public void OnEndDrag (PointerEventData eventData)
 	{
 		isEndDrag = true;
 	}
 
-    [HotFix]
+    [XLua.Hotfix]
     void Update(){
 		for (int i = 0; i < List_canvasGroup.Count; i++) {
 
@@ -139,7 +138,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	}
 
     //中间计算比例
-    [HotFix]
+    [XLua.Hotfix]
     void LateUpdate ()
 	{
 
@@ -280,7 +279,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		});
 
 	}
-    [HotFix]
+    [XLua.Hotfix]
     Vector3 GetWidgetWorldPoint(RectTransform target)
 	{
 	
@@ -295,7 +294,7 @@ public class ScrollViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		Vector3 localPosition = target.localPosition + pivotOffset;
 		return target.parent.TransformPoint(localPosition);
 	}
-    [HotFix]
+    [XLua.Hotfix]
     Vector3 GetWorldPointInWidget(RectTransform target, Vector3 worldPoint)
 	{
 	

@@ -1,6 +1,5 @@
 using System.Text;
 
-using Framework.Managers;
 
 /// <summary>
 /// sha256

@@ -183,7 +183,7 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
         if (cxkkeys == null)
             return false;
         int count = 0;
-        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.相同 || data["zjs2"].ToString() == string.Empty)
+        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.与目标版本相同 || data["zjs2"].ToString() == string.Empty)
         {
             foreach (string item in data["zjs"].ToString().Split(','))
             {
@@ -218,7 +218,7 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
         if (data == null)
             return null;
         List<string> cxkkeys = new List<string>();
-        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.相同 || data["zjs2"].ToString() == string.Empty)
+        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.与目标版本相同 || data["zjs2"].ToString() == string.Empty)
         {
             foreach (string item in data["zjs"].ToString().Split(','))
             {
@@ -261,7 +261,7 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
             return false;
         string[] trialvip = Global.userInfo.trialvip.Split(',');
         int count = 0;
-        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.相同 || data["zjs2"].ToString() == string.Empty)
+        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.与目标版本相同 || data["zjs2"].ToString() == string.Empty)
         {
             foreach (string item in data["zjs"].ToString().Split(','))
             {
@@ -317,7 +317,7 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
             return false;
         string[] oldvip = Global.userInfo.VipLevel.Split(',');
         int count = 0;
-        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.相同 || data["zjs2"].ToString() == string.Empty)
+        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.与目标版本相同 || data["zjs2"].ToString() == string.Empty)
         {
             foreach (string item in data["zjs"].ToString().Split(','))
             {
@@ -480,7 +480,7 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
         string[] trialvip = Global.userInfo.trialvip.Split(',');
         string[] list;
         string prefix;
-        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.相同 || data["zjs2"].ToString() == string.Empty)
+        if (ToolKit.CompareAppV("2.4.5") == VersionsCompare.与目标版本相同 || data["zjs2"].ToString() == string.Empty)
         {
             list = data["zjs"].ToString().Split(',');
             prefix = data["zjs_prefix"].ToString();

@@ -3,7 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using GameFramework.Preferences;
 using LitJson;
-using Nobi.UiRoundedCorners;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using GameFramework.ExcelTool;
 using XLua;
 
 [Hotfix]

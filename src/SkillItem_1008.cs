@@ -50,7 +50,7 @@ public class SkillItem_1008 : Parkour_Skill
 
         Skills_sp.state.SetAnimation(0, "luodi", false);
 
-        if (role.Hero.hero_Type == Hero_type.girl || _tar.Hero.hero_Type == Hero_type.girl)
+        if (role.Hero.hero_Type == HeroType.Player || _tar.Hero.hero_Type == HeroType.Player)
         {
             PlaySkillClip(10);
         }

@@ -55,6 +55,12 @@ public class TC_AttendClass : SingleFrameworkWithPrefab<TC_AttendClass>
     [SerializeField]
     private RawImage raw_schoolIcon;
 
+    [SerializeField]
+    private GameObject btn_back, btn_attend, btn_allAttend, btn_allAttened, btn_summary, obj_review;
+
+    //AI课目录的父物体（MainPartsControl 也把按钮放进去）
+    public GameObject partContent;
+
     //AI课目录
     private bool isInitLevelBtn = false;
 
@@ -114,7 +120,7 @@ public class TC_AttendClass : SingleFrameworkWithPrefab<TC_AttendClass>
         }
 
         // 如果课程没有发布就隐藏上课按钮和上课签到按钮，课表显示状态为0代表没有发布
-        if (dataMgr.courseData.State == ESchedule_State.None)
+        if (dataMgr.courseData.State == TC_ClassState.None)
         {
             obj_review.SetActive(true);
             btn_attend.gameObject.SetActive(false);
@@ -253,7 +259,7 @@ public class TC_AttendClass : SingleFrameworkWithPrefab<TC_AttendClass>
             }
 
             //没冒险任务的章节课不显示
-            if (customLevel.belongToScollViewIndex == BelongTo.Two)
+            if (customLevel.belongToScollViewIndex == BelongToScollView.魔数总结_2)
             {
                 // Buttons in BelongTo.Two stay visible only when the user's Invite string contains
                 // an underscore.

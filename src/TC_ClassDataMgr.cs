@@ -1,7 +1,5 @@
 using DG.Tweening;
-using ignorance;
 using LitJson;
-using Qarth;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

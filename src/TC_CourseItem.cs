@@ -1,10 +1,7 @@
-using GameFramework.Event;
 using LitJson;
-using Newtonsoft.Json;
 using Spine.Unity;
 using SuperScrollView;
 using System;
-using TableDBUnity;
 
 using UnityEngine;
 using UnityEngine.UI;

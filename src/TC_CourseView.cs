@@ -1,4 +1,3 @@
-using Gaia_CMS;
 using LitJson;
 using SuperScrollView;
 using System;

@@ -26,6 +26,8 @@ public class TC_Hall : SingleFrameworkWithPrefab<TC_Hall>
     private Transform bg_container;
     private Transform myView;
     private Transform courseView;
+    // 当前激活的面板和底栏按钮
+    private GameObject obj_activePanel, obj_activeBtn;
 
     /// <summary>
     /// 个人信息及学校信息

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using GameFramework;
-using GameFramework.Asset;
 using GameFramework.Messaging;
-using GameFramework.Task;
-using GameFramework.Utility;
-using GameFramework.Version;
 using LitJson;
 using UnityEngine.Networking;
 using UnityEngine;
@@ -59,11 +55,11 @@ public partial class TC_Launch : SingleFramework<TC_Launch>
     /// </summary>
     void Start()
     {
-        if (TestManager.Instance.serType==TestManager.ServerType.Test)
+        if (TestManager.Instance.serType==SerType.Test)
         {
             Http.apanserverUrl= TestManager.Instance.TestIp;
         }
-        if (TestManager.Instance.ser2Type == TestManager.Server2Type.Test)
+        if (TestManager.Instance.ser2Type == SerType.Test)
         {
             Http.serverUrl2 = TestManager.Instance.TestSer2;
         }
@@ -117,7 +113,7 @@ public partial class TC_Launch : SingleFramework<TC_Launch>
                 MainManager.Instance.isUpdateOver = true;
                 if (updateinfo != null)
                 {
-                    if (TestManager.Instance.serType != TestManager.ServerType.Test)
+                    if (TestManager.Instance.serType != SerType.Test)
                     {
                         Http.serverUrl = updateinfo["data"]["urls"]["url1"].ToString();
                         Http.serverUrl1 = updateinfo["data"]["urls"]["url2"].ToString();

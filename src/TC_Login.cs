@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using GameFramework;
 using GameFramework.GameObjects;
-using GameFramework.Localization;
 using GameFramework.Preferences;
 using LitJson;
 using UnityEngine;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.IO;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
-using TC;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -23,6 +22,13 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     private Text[] firstDrop_items;
     [SerializeField]
     private Text[] secondDrop_items;   
+    [SerializeField]
+    private GameObject firstDrop, secondDrop, btn_Back, btn_PageView_forward, btn_PageView_back, btn_pageBar_btnBar,
+        btn_swichSecond, btn_switchFirst, pageBar_btnBar, obj_hwPoints, homeworkPanel, answerPanel, sharePanel;
+    // 页面标题：0 回顾 1 AI课小结 2 课堂互动 3 课后作业
+    [SerializeField]
+    private GameObject[] obj_titles;
+    private GameObject firstChild;
 
 
     [Header("Text")]

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
+using GameFramework.Messaging;
 using SuperScrollView;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -33,6 +34,9 @@ public class TC_StudentView:SingleFrameworkWithPrefab<TC_StudentView>
 
     [SerializeField]
     TC_DownloadItem downloadItem;
+    [SerializeField]
+    GameObject state_icon_ready, state_icon_start, state_icon_over, readPanel, startPanel, is_special;
+    GameObject firstChild;
 
     TC_ClassState state;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using GameFramework.Network;
 using GameFramework.GameStructure;
 
 

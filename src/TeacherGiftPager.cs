@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using DG.Tweening;
-using Framework.Manager;
 
 /// <summary>
 /// Teacher gift pack panel: gift group, phone binding with an SMS code, then a panel to copy a
@@ -23,6 +22,7 @@ public class TeacherGiftPager : SingleFrameworkWithPrefab<TeacherGiftPager>
     private Transform _Trans_GiftPos;//GIFT图片
     private const string _str_Trans_GiftPos = "TeacherGiftPage/GiftGroup/Image_bg";
 
+    private GameObject _Obj_GiftGroup;
     private const string _str_Obj_GiftGroup = "TeacherGiftPage/GiftGroup";
 
     private Button _Btn_BgBack_Gift;//唤起大礼包Group，即背景的后退按钮
@@ -36,6 +36,7 @@ public class TeacherGiftPager : SingleFrameworkWithPrefab<TeacherGiftPager>
     private const string _str_Btn_DontShow = "TeacherGiftPage/GiftGroup/Image_bg/Btn_DontShow";
 
 
+    private GameObject _Obj_BindPhone;
     private const string _str_Obj_BindPhone = "TeacherGiftPage/bindPhone";
 
     private Button _Btn_BgBack_Phone;//绑定手机group的背景后退按钮
@@ -60,6 +61,7 @@ public class TeacherGiftPager : SingleFrameworkWithPrefab<TeacherGiftPager>
     public Action CallBack_CloseGiftPage;
 
     private Button copywechatnamebtn;
+    private GameObject webchatui;
 
     #region Mono
     //初始化时绑定所有的事件

@@ -8,9 +8,6 @@ using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Game;
 using DG.Tweening;
-using Game.Utility;
-using BestHTTP.JSON;
-using GameFramework.Network;
 
 public partial class TimeLineControl : BasicPlayableBehaviour{
 

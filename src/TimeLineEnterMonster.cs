@@ -5,12 +5,16 @@ using GameFramework.GameStructure.Worlds;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Playables;
+using UnityEngine.Timeline;
 using XLua;
 
 [Hotfix]
 //怪兽进入怪兽屋里的timeline脚本
 public class TimeLineEnterMonster : BasicPlayableBehaviour
 {
+    public ExposedReference<GameObject> timeline;
+    private GameObject _timeline;
+
     public override void OnGraphStart(Playable playable)
     {
         var graph = playable.GetGraph();

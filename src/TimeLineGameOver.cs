@@ -4,6 +4,7 @@ using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
 using UnityEngine;
 using UnityEngine.Playables;
+using UnityEngine.Timeline;
 using XLua;
 
 
@@ -13,6 +14,12 @@ using XLua;
 //timeline结束流程
 public class TimeLineGameOver : BasicPlayableBehaviour
 {
+    public ExposedReference<GameObject> timeline;
+    public ExposedReference<GameObject> EnergyObj;
+    // Resolved in OnGraphStart.
+    private GameObject _timeline;
+    private GameObject _energyObj;
+
     bool isbegin;
     //用于规避多次运行timeline
     public override void OnGraphStart(Playable playable)

@@ -7,7 +7,6 @@ using System;
 using GameFramework.GameObjects.Components;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameStructure;
-using GameFramework.DataStructures;
 using GameFramework.GameStructure.Game;
 using DG.Tweening;
 using GameFramework;
@@ -26,6 +25,8 @@ public class TimeLineJumpGrid : BasicPlayableBehaviour
     public ExposedReference<Button> click_error;
     public ExposedReference<AudioSource> errorAudio;
     public ExposedReference<AudioSource> rightAudio;
+    public ExposedReference<GameObject> timeline;
+    public ExposedReference<GameObject> click_nums;
     public string rightNum;
     public float click1x;
     public float click1y;
@@ -35,6 +36,10 @@ public class TimeLineJumpGrid : BasicPlayableBehaviour
     private Button _click_2;
     private AudioSource _errorAudio;
     private AudioSource _rightAudio;
+    private GameObject _timeline;
+    private GameObject _click_nums;
+    private GameObject[] _roles;
+    private PlayableDirector director;
     public bool nextWorld;
     private bool flag = true;
     public bool nextScene = false;
@@ -93,7 +98,7 @@ public class TimeLineJumpGrid : BasicPlayableBehaviour
             {
                 if (string.IsNullOrEmpty(nextSceneName))
                 {
-                    ToolKit.nextSceneWithLevelComplete();
+                    ToolKit.nextSceneWithLevelComplete(true);
                 }
                 else
                 {
@@ -167,7 +172,7 @@ public class TimeLineJumpGrid : BasicPlayableBehaviour
         {
             if (string.IsNullOrEmpty(nextSceneName))
             {
-                ToolKit.nextSceneWithLevelComplete();
+                ToolKit.nextSceneWithLevelComplete(true);
             }
             else
             {

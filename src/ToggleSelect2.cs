@@ -35,6 +35,7 @@ public class ToggleSelect2 : BasePart<ToggleSelect2>
 	private CanvasGroup _canvasGroup;
 	private Image _errorImage;
 	private Image _selectImage;
+	private GameObject _lastObj;
 	public UIBtnControl _uiBtnCtrl;
 	private Transform transKeyBoard;
 

@@ -151,12 +151,12 @@ public partial class TracingManager : MonoBehaviour
                 {
                     OnStartHitCollider(hit2d);
                     _tracingShape.CancelInvoke();
-                    _tracingShape.DisableTracingHandTween();
+                    _tracingShape.DisableTracingHandTween(_tracingShape.list_paths.IndexOf(_tracingPath));
                     EnableHand();
                 }
                 else if (hit2d.transform.CompareTag("Collider"))
                 {
-                    _tracingShape.DisableTracingHandTween();
+                    _tracingShape.DisableTracingHandTween(_tracingShape.list_paths.IndexOf(hit2d.transform.GetComponentInParent<TracingPath>()));
                     Debug.Log("click collider......");
                 }
             }
@@ -283,7 +283,7 @@ public partial class TracingManager : MonoBehaviour
         Vector3 end = Vector3.zero;
         // Start and end sit half the rect's width (horizontal) or height (vertical) on either side
         // of the path's centre, along its rotation minus the path's offset.
-        if (_tracingPath.type == TracingPath.shapeType.Horizontal)
+        if (_tracingPath.type == TracingPath.ShapeType.Horizontal)
         {
             start.x = _tracingPath.transform.position.x - Mathf.Sin(targetAngle.z * Mathf.Deg2Rad) * originalSizeDelta.width / 2;
             start.y = _tracingPath.transform.position.y - Mathf.Cos(targetAngle.z * Mathf.Deg2Rad) * originalSizeDelta.width / 2;

@@ -9,7 +9,6 @@ using Object = UnityEngine.Object;
 using DG.Tweening;
 using UnityEngine.Networking;
 using XLua;
-using ProcedureData;
 using UnityEngine.Audio;
 using GameFramework.GameStructure;
 using GameFramework.UI.Buttons.Components.AbstractClasses;
@@ -70,6 +69,8 @@ public static class U
 /// </summary>
 public class onButtonClickCloseMonsterAndShowContinuePanel : OnButtonClick
 {
+    // 喷发怪物的物体
+    [SerializeField] private GameObject monster;
 
     /// <summary>
     /// Does nothing when no monster is set; otherwise the spawner is hidden before the summary

@@ -3,7 +3,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Playables;
 using GameFramework.GameObjects.Components;
-using Nobi.UiRoundedCorners;
 using XLua;
 using Object = UnityEngine.Object;
 
@@ -79,7 +78,7 @@ public partial class UIBtnControl : MonoBehaviour
         {
             // A nonzero delay masks the UI with pausing disabled until the first hint plays.
             if (DelayTime != 0.0f)
-                SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(true, isCanPause: false);
+                SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(true, false);
             // With a zero delay the hint still waits for this delayed call instead of playing
             // during Start.
             DOVirtual.DelayedCall(

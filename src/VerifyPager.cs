@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameFramework.GameObjects.Components.Managers;
 using GameFramework.GameStructure;
 using UnityEngine;
 using UnityEngine.UI;

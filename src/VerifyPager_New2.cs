@@ -1,4 +1,3 @@
-using Qarth;
 using System;
 using System.Collections;
 using System.Collections.Generic;

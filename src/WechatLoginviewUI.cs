@@ -1,5 +1,4 @@
 using System;
-using uAudio;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

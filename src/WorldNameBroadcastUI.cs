@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using GameFramework.GameStructure;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,6 +18,7 @@ public class WorldNameBroadcastUI : SingleFrameworkWithPrefab<WorldNameBroadcast
     public SkeletonGraphic yangyang;
     public SkeletonGraphic qiqi;
     public SkeletonGraphic keke;
+    [SerializeField] private GameObject btn_continue, obj_ui;
     AudioClip loadaudio;
     bool isforceBroadcast;
 
@@ -65,7 +67,7 @@ public class WorldNameBroadcastUI : SingleFrameworkWithPrefab<WorldNameBroadcast
         }
         else if (SingleFramework<HomeCourseDataManger>.Instance.curr_class_type == (int)ClassType.GSW)
         {
-            if ((int)ToolKit.PartShowType == (int)PartShowType.Full)
+            if ((int)ToolKit.PartShowType == (int)LevelAbType.Full)
             {
                 Text_Name.text = "第" + index + "课  " + world.name;
                 // Checked after the numbered title so that a ZJCP world shows only its name and a
@@ -178,7 +180,7 @@ public class WorldNameBroadcastUI : SingleFrameworkWithPrefab<WorldNameBroadcast
         SingleFramework<DataManager>.Instance.PostUserProgress();
 
         // Home lessons load the scene through a coroutine; other show types use FastLoadScene.
-        if (SingleFramework<TestManager>.Instance.ClassShowType == ClassShowType.Home)
+        if (SingleFramework<TestManager>.Instance.ClassShowType == ClassType.Home)
         {
             StartCoroutine(SingleFramework<ABManager>.Instance.loadScene());
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using uAudio;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

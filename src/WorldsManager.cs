@@ -10,10 +10,6 @@ using GameFramework.GameStructure.Game;
 using GameDevWare.Dynamic.Expressions;
 using UnityEngine.Playables;
 using UnityEngine.Events;
-using GameFramework.GameStructure.Challenges;
-using GameFramework.GameStructure.Challenges.ObjectModel;
-using AppsFlyerSDK;
-using UniRx;
 using UnityEngine.Networking;
 using LitJson;
 

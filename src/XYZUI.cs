@@ -1,9 +1,7 @@
 using System;
 using UnityEngine.EventSystems;
-using URLManager;
 using DG.Tweening;
 using GameFramework.Preferences;
-using Game.UI;
 using UnityEngine.SceneManagement;
 using Renrivex.Plugins;
 using Qiniu;

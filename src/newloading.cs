@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework.GameStructure.Levels.ObjectModel;
-using GameFramework.GameStructure.Levels.Enum;
 using GameFramework.GameStructure.Game;
 using GameFramework.GameStructure.Worlds.ObjectModel;
 using UnityEngine.SceneManagement;
@@ -64,7 +63,7 @@ public class newloading:MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         SingleFramework<DataManager>.Instance.PostUserProgress();
-        if (SingleFramework<TestManager>.Instance.ClassShowType == TestManager.ClassShowState.Close)
+        if (SingleFramework<TestManager>.Instance.ClassShowType == ClassType.Close)
         {
             // The ClassShowType state picks full loading or fast loading.
             StartCoroutine(SingleFramework<ABManager>.Instance.loadScene()); //第一次加载资源和场景

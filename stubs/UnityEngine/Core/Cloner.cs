@@ -325,3 +325,16 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine.StandIn
+{
+    /// <summary>For the start and the tests: blank stand-in objects for the scene objects the repo lacks.</summary>
+    public static class Placeholders
+    {
+        /// <summary>A placeholder scene object (see Placeholder), under parent when given.</summary>
+        public static GameObject Create(string name, Transform parent = null)
+        {
+            return GameObject.CreatePlaceholder(name, parent, false);
+        }
+    }
+}

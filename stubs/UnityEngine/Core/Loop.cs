@@ -73,6 +73,12 @@ namespace UnityEngine.StandIn
             return condition();
         }
 
+        /// <summary>The root objects of every loaded scene, DontDestroyOnLoad ones included, in creation order.</summary>
+        public static GameObject[] Roots()
+        {
+            return GameObject.s_All.FindAll(g => !g.m_Destroyed && g.m_Transform.m_Parent == null).ToArray();
+        }
+
         /// <summary>Destroys every object, stops every coroutine and invoke and sets the clocks back.</summary>
         public static void Reset()
         {

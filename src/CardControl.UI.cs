@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class CardControl
+{
+    [SerializeField] private GameObject timeline;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Cell5_CollectPanel
+{
+    private GameObject PanelCollect;
+}

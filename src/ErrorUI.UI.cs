@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class ErrorUI
+{
+    [SerializeField] private GameObject Obj_Tip;
+    [SerializeField] private GameObject Obj_WeChat;
+}

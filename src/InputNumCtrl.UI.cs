@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class InputNumCtrl
+{
+    // The input box selected last.
+    public GameObject _lastObj;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class MMMagicBookPager
+{
+    [SerializeField] private GameObject Obj_1A;
+    [SerializeField] private GameObject Obj_1B;
+}

@@ -1,0 +1,6 @@
+using UnityEngine.Playables;
+
+public partial class NextMovie1
+{
+    private PlayableDirector director;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class OldNationalInform
+{
+    private GameObject Image_Tip0;
+    private GameObject Image_Tip1;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class OldVIPInform
+{
+    private GameObject Image_Tip1;
+}

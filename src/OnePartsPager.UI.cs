@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class OnePartsPager
+{
+    private GameObject _btn_teacher;
+    private GameObject _obj_energy1_tip;
+}

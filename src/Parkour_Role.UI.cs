@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Parkour_Role
+{
+    private GameObject _corwnObj;
+}

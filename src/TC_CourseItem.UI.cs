@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class TC_CourseItem
+{
+    private GameObject textCardName1;
+    private GameObject img1;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class TC_GradeItem
+{
+    private GameObject image_s;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class _Prefab
+{
+    public GameObject prefab_GameObject;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class knowledgeNewUI
+{
+    private GameObject btn1;
+    private GameObject btn2;
+}

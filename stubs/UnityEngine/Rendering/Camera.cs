@@ -1,0 +1,232 @@
+// Stand-in for Unity's cameras and screen services (Camera, ScreenCapture, Handheld, LayerMask): real projections, nothing rendered.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Projects between screen, viewport-free world points and rays as Unity does for its transform,
+    /// projection and size; Render draws nothing.
+    /// </summary>
+    public sealed class Camera : Behaviour
+    {
+        [SerializeField] private Color m_BackGroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
+        [SerializeField] private bool m_Orthographic;
+        [SerializeField] private float m_OrthographicSize = 5f;
+        [SerializeField] private float m_FieldOfView = 60f;
+        [SerializeField] private float m_NearClipPlane = 0.3f;
+        [SerializeField] private float m_FarClipPlane = 1000f;
+        [SerializeField] private float m_Depth;
+        [SerializeField] private int m_CullingMask = -1;
+        [SerializeField] private RenderTexture m_TargetTexture;
+
+        /// <summary>The first enabled camera tagged "MainCamera" on an active object, or null.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in FindObjectsOfType<Camera>())
+                    if (c.enabled && c.CompareTag("MainCamera"))
+                        return c;
+                return null;
+            }
+        }
+
+        public Color backgroundColor
+        {
+            get { return m_BackGroundColor; }
+            set { m_BackGroundColor = value; }
+        }
+
+        public bool orthographic
+        {
+            get { return m_Orthographic; }
+            set { m_Orthographic = value; }
+        }
+
+        public float orthographicSize
+        {
+            get { return m_OrthographicSize; }
+            set { m_OrthographicSize = value; }
+        }
+
+        public float fieldOfView
+        {
+            get { return m_FieldOfView; }
+            set { m_FieldOfView = value; }
+        }
+
+        public float nearClipPlane
+        {
+            get { return m_NearClipPlane; }
+            set { m_NearClipPlane = value; }
+        }
+
+        public float farClipPlane
+        {
+            get { return m_FarClipPlane; }
+            set { m_FarClipPlane = value; }
+        }
+
+        public float depth
+        {
+            get { return m_Depth; }
+            set { m_Depth = value; }
+        }
+
+        public int cullingMask
+        {
+            get { return m_CullingMask; }
+            set { m_CullingMask = value; }
+        }
+
+        public RenderTexture targetTexture
+        {
+            get { return m_TargetTexture; }
+            set { m_TargetTexture = value; }
+        }
+
+        public int pixelWidth
+        {
+            get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; }
+        }
+
+        public int pixelHeight
+        {
+            get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; }
+        }
+
+        public float aspect
+        {
+            get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; }
+        }
+
+        /// <summary>Draws the camera's view: nothing is drawn.</summary>
+        public void Render()
+        {
+        }
+
+        // Half the view's height at a distance in front of the camera.
+        float HalfHeight(float distance)
+        {
+            return m_Orthographic ? m_OrthographicSize : distance * (float)Math.Tan(m_FieldOfView * 0.5 * Math.PI / 180.0);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float halfH = HalfHeight(position.z);
+            float halfW = halfH * aspect;
+            float nx = pixelWidth > 0 ? position.x / pixelWidth * 2f - 1f : 0f;
+            float ny = pixelHeight > 0 ? position.y / pixelHeight * 2f - 1f : 0f;
+            Vector3 local = new Vector3(nx * halfW, ny * halfH, position.z);
+            return transform.position + transform.rotation * local;
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float halfH = HalfHeight(local.z);
+            float halfW = halfH * aspect;
+            float nx = halfW != 0f ? local.x / halfW : 0f;
+            float ny = halfH != 0f ? local.y / halfH : 0f;
+            return new Vector3((nx + 1f) * 0.5f * pixelWidth, (ny + 1f) * 0.5f * pixelHeight, local.z);
+        }
+
+        /// <summary>The ray from the near plane through the screen point.</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, m_NearClipPlane));
+            Vector3 direction = m_Orthographic ? transform.rotation * Vector3.forward : origin - transform.position;
+            return new Ray(origin, direction);
+        }
+    }
+
+    public static class ScreenCapture
+    {
+        /// <summary>The screen as a texture: the screen's size, blank pixels.</summary>
+        public static Texture2D CaptureScreenshotAsTexture()
+        {
+            return CaptureScreenshotAsTexture(1);
+        }
+
+        public static Texture2D CaptureScreenshotAsTexture(int superSize)
+        {
+            int scale = Math.Max(1, superSize);
+            return new Texture2D(Screen.width * scale, Screen.height * scale, TextureFormat.RGBA32, false);
+        }
+
+        /// <summary>Writes the screen as a PNG; a relative path is under the persistent data path, as on a phone.</summary>
+        public static void CaptureScreenshot(string filename)
+        {
+            CaptureScreenshot(filename, 1);
+        }
+
+        public static void CaptureScreenshot(string filename, int superSize)
+        {
+            string path = Path.IsPathRooted(filename) ? filename : Path.Combine(Application.persistentDataPath, filename);
+            string dir = Path.GetDirectoryName(path);
+            if (!string.IsNullOrEmpty(dir))
+                Directory.CreateDirectory(dir);
+            File.WriteAllBytes(path, CaptureScreenshotAsTexture(superSize).EncodeToPNG());
+        }
+    }
+
+    public static class Handheld
+    {
+        public static void Vibrate()
+        {
+        }
+    }
+
+    /// <summary>A set of layers as a bit mask; the names are Unity's built-in layers.</summary>
+    public struct LayerMask
+    {
+        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        int m_Mask;
+
+        public int value
+        {
+            get { return m_Mask; }
+            set { m_Mask = value; }
+        }
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.m_Mask;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            LayerMask m;
+            m.m_Mask = intVal;
+            return m;
+        }
+
+        /// <summary>The layer's index, or -1 for a name no layer has.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName))
+                return -1;
+            return Array.IndexOf(s_Names, layerName);
+        }
+
+        public static string LayerToName(int layer)
+        {
+            return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : "";
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            if (layerNames != null)
+                foreach (string n in layerNames)
+                {
+                    int layer = NameToLayer(n);
+                    if (layer >= 0)
+                        mask |= 1 << layer;
+                }
+            return mask;
+        }
+    }
+}
