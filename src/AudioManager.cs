@@ -10,6 +10,9 @@ public class AudioManager : SingleFramework<AudioManager>
 
 	private AudioUIType audioUiType = AudioUIType.basics;
 
+	// The normal button click: its clip's index in ListAudioControl.list_EffectsAudio.
+	public const int ST_ANNIU_NORMAL = 2;
+
 	public AudioManager()
 	{
 	}
@@ -71,6 +74,11 @@ public class AudioManager : SingleFramework<AudioManager>
 		this.UIAudioSource.clip = clip;
 		this.UIAudioSource.pitch = newPitch;
 		this.UIAudioSource.Play();
+	}
+
+	public void PlayEffect(int effectIndex)
+	{
+		this.PlayUIAudio(SingleFrameworkWithPrefab<ListAudioControl>.Instance.list_EffectsAudio[effectIndex]);
 	}
 
 	public void PlayUIAudio(AudioClip clip, Action callback)

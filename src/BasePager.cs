@@ -10,7 +10,7 @@ public abstract partial class BasePager<T> : MonoBehaviour where T : BasePager<T
 {
     public static readonly string PREFAB_PATH = "Prefabs/UI_Prefab/Pages/" + "";
 
-    private static Dictionary<int, GameObject> dicPagersCool = new Dictionary<int, GameObject>();
+    protected static Dictionary<int, GameObject> dicPagersCool = new Dictionary<int, GameObject>();
 
     public bool isInitOnAwake = false;
     private bool isInited = false;

@@ -81,7 +81,7 @@ public enum AudioUIType
 /// <summary>Index into ListAudioControl.list_EffectsAudio.</summary>
 public enum AudioEffectType
 {
-    click_Normal
+    click_Normal = 2
 }
 
 /// <summary>Kind of a row of the answer log.</summary>

@@ -12,6 +12,8 @@ using UnityEngine.Playables;
 public class MonsterOpenDoor : SingleFrameworkWithPrefab<MonsterOpenDoor>
 {
     public AudioClip[] clips;
+    [SerializeField] private GameObject timeline;
+    [SerializeField] private GameObject Ftimeline;
     // Use this for initialization
     void Start()
     {

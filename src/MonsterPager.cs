@@ -26,6 +26,7 @@ public class MonsterPager : BasePager<MonsterPager>
 
     #region 组件声明
     // 遮罩
+    GameObject _obj_Mask;
     const string _str_Image_Mask = @"MonsterPage/Image_Mask";
 
     // 返回按钮
@@ -49,6 +50,14 @@ public class MonsterPager : BasePager<MonsterPager>
 	#endregion
 
     Button btn_buy;
+    GameObject buy_tip;
+    GameObject baduGameObject;
+    GameObject experience;
+    GameObject unlock_effect;
+    GameObject open_effect;
+    GameObject main_tip;
+    GameObject get_all_tip;
+    GameObject badu;
     ScrollRect _monsterScrollView;
     AnimationState baduAni;
     private bool isFormPartScene;

@@ -21,6 +21,7 @@ public class Parkour_Skill : MonoBehaviour
     public float ProgressEnergy { get { return progressEnergy; } }
 
     protected Parkour_Role role;
+    protected GameObject Skills;    //技能特效（Load_fun加载）
     public virtual void Init(Model_Skill _modelSkill, Parkour_Role _role)
     {
         modelSkill = _modelSkill;

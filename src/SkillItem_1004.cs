@@ -12,6 +12,7 @@ public class SkillItem_1004 : Parkour_Skill
     private const string skillName_1 = "Skill_4_1";                 //技能名称特效：复杂版
     private const string skillName = "Skill_4";                     //技能名称技能飞行物
     private const string skillName_2 = "Skill_3";                   //技能名称人物挂载：复杂版
+    private GameObject Skills_2;                                     //人物挂载的持续特效
 
     private const string skillName_3 = "Skill_1";                    //人无敌保护
     

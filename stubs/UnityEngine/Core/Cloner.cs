@@ -276,6 +276,7 @@ namespace UnityEngine.StandIn
                 foreach (FieldInfo f in Serializer.Fields(type))
                 {
                     Type ft = f.FieldType;
+                    FillAssetList(c, f);
                     if (!typeof(Object).IsAssignableFrom(ft) || !((f.GetValue(c) as Object) is null))
                         continue;
                     Object v = Make(c.m_GameObject.m_Transform, f.Name, ft);
@@ -287,6 +288,33 @@ namespace UnityEngine.StandIn
             {
                 s_Filling.Remove(type);
             }
+        }
+
+        // How many blank assets stand in for an empty list of art (clips, sprites...) that the code indexes.
+        const int AssetListLength = 128;
+
+        // An empty serialized array or list of assets gets blank ones, named after the field and index.
+        static void FillAssetList(Component c, FieldInfo f)
+        {
+            Type ft = f.FieldType;
+            Type element = ft.IsArray ? ft.GetElementType()
+                : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+            if (element == null || !typeof(Object).IsAssignableFrom(element) || element == typeof(GameObject)
+                || typeof(Component).IsAssignableFrom(element) || element.IsAbstract && element != typeof(Texture))
+                return;
+            IList current = f.GetValue(c) as IList;
+            if (current != null && current.Count > 0)
+                return;
+            IList list = ft.IsArray ? (IList)Array.CreateInstance(element, AssetListLength) : (IList)Activator.CreateInstance(ft);
+            for (int i = 0; i < AssetListLength; i++)
+            {
+                Object blank = Assets.Blank(element, f.Name + "_" + i);
+                if (ft.IsArray)
+                    list[i] = blank;
+                else
+                    list.Add(blank);
+            }
+            f.SetValue(c, list);
         }
 
         static Transform ChildFor(Transform owner, string name)
@@ -307,7 +335,9 @@ namespace UnityEngine.StandIn
             {
                 if (!CanAdd(type) || s_Filling.Contains(type))
                     return null;
-                return ChildFor(owner, name).m_GameObject.GetComponent(type);
+                // One level down, as a prefab's text sits in its button or panel: code that reaches the
+                // component's parent reaches that holder, not the owner.
+                return ChildFor(ChildFor(owner, name), name).m_GameObject.GetComponent(type);
             }
             return Assets.Blank(type, name);
         }

@@ -156,11 +156,34 @@ namespace UnityEngine
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject prefab = GameObject.CreatePlaceholder(assetName, null, true);
+                string skeleton = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
+                if (File.Exists(skeleton))
+                    BuildSkeleton(prefab, File.ReadAllLines(skeleton));
                 if (type == typeof(Object) || type == typeof(GameObject))
                     return prefab;
                 return prefab.GetComponent(type);
             }
             return Assets.Blank(type, assetName);
+        }
+
+        // A shipped view skeleton (<name>.prefab): the children that the view's code counts or names,
+        // one per line, indented two spaces a level; a trailing " -" marks one that starts inactive.
+        static void BuildSkeleton(GameObject root, string[] lines)
+        {
+            List<Transform> parents = new List<Transform> { root.m_Transform };
+            foreach (string raw in lines)
+            {
+                string line = raw.TrimEnd();
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
+                    continue;
+                int depth = Math.Min((line.Length - line.TrimStart().Length) / 2, parents.Count - 1);
+                bool inactive = line.EndsWith(" -");
+                string name = (inactive ? line.Substring(0, line.Length - 2) : line).Trim();
+                GameObject child = GameObject.CreatePlaceholder(name, parents[depth], true);
+                child.m_ActiveSelf = !inactive;
+                parents.RemoveRange(depth + 1, parents.Count - depth - 1);
+                parents.Add(child.m_Transform);
+            }
         }
 
         public static T[] LoadAll<T>(string path) where T : Object

@@ -1,0 +1,159 @@
+// Stand-in for Flip Web Apps' Game Framework (the game's modified copy): types named only in the signatures of the game's xLua bridges.
+using System;
+using GameFramework.Messaging;
+
+namespace GameFramework.Debugging
+{
+    public class MyDebug
+    {
+        public enum DebugLevelType
+        {
+            None,
+            Error,
+            Warning,
+            Information
+        }
+    }
+}
+
+namespace GameFramework.Display.Other
+{
+    /// <summary>A colour as hue, saturation, value and alpha.</summary>
+    [Serializable]
+    public struct ColorHSV
+    {
+        public float H;
+        public float S;
+        public float V;
+        public float A;
+    }
+}
+
+namespace GameFramework.EditorExtras
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HelpBoxAttribute : Attribute
+    {
+        public enum MessageType
+        {
+            None,
+            Info,
+            Warning,
+            Error
+        }
+    }
+}
+
+namespace GameFramework.Facebook.Messages
+{
+    public class FacebookAppRequestMessage : BaseMessage
+    {
+        public enum ResultType
+        {
+            OK,
+            Cancelled,
+            Error
+        }
+    }
+
+    public class FacebookFriendsUsingAppMessage : BaseMessage
+    {
+        public enum ResultType
+        {
+            OK,
+            Error
+        }
+    }
+
+    public class FacebookLoginMessage : BaseMessage
+    {
+        public enum ResultType
+        {
+            OK,
+            Cancelled,
+            Error
+        }
+    }
+
+    public class FacebookShareLinkMessage : BaseMessage
+    {
+        public enum ResultType
+        {
+            OK,
+            Cancelled,
+            Error
+        }
+    }
+
+    public class FacebookUserPictureMessage : BaseMessage
+    {
+        public enum ResultType
+        {
+            OK,
+            Error
+        }
+    }
+}
+
+namespace GameFramework.Localisation.Components
+{
+    public class LocalisationConfiguration
+    {
+        public enum SetupModeType
+        {
+            Auto,
+            Specified
+        }
+    }
+}
+
+namespace GameFramework.Localisation.ObjectModel
+{
+    public class Language
+    {
+    }
+
+    public class LocalisableSprite
+    {
+    }
+
+    public class LocalisationData
+    {
+    }
+
+    public class LocalisationEntry
+    {
+    }
+}
+
+namespace GameFramework.Localisation.ObjectModel.Internal.SimpleJSON
+{
+    public enum JSONNodeType
+    {
+        Array,
+        Object,
+        String,
+        Number,
+        NullValue,
+        Boolean,
+        None
+    }
+
+    public enum JSONTextMode
+    {
+        Compact,
+        Indent
+    }
+
+    public abstract class JSONNode
+    {
+    }
+
+    public class JSONArray : JSONNode
+    {
+    }
+
+    public class JSONObject : JSONNode
+    {
+    }
+}
