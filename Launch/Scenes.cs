@@ -159,7 +159,13 @@ namespace Launch
                 root = Placeholders.Create(names[0]);
             Transform t = root.transform;
             for (int i = 1; i < names.Length; i++)
-                t = t.Find(names[i]);
+            {
+                Transform child = null;
+                foreach (Transform c in t)
+                    if (c.name == names[i])
+                        child = c;
+                t = child != null ? child : Placeholders.Create(names[i], t).transform;
+            }
             return t.gameObject;
         }
     }

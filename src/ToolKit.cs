@@ -19,6 +19,7 @@ using DG.Tweening;
 using Spine.Unity;
 using Umeng;
 using XLua;
+using LitJson;
 
     [Hotfix]
     public class ToolKit : MonoBehaviour

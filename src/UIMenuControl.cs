@@ -7,6 +7,7 @@ using GameFramework;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using GameFramework.GameObjects.Components;
+using LitJson;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Levels;
 using GameFramework.Preferences;

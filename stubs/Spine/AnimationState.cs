@@ -20,7 +20,7 @@ namespace Spine
         bool draining;
         float timeScale = 1f;
 
-        public AnimationState(AnimationStateData data)
+        internal AnimationState(AnimationStateData data)
         {
             if (data == null)
             {

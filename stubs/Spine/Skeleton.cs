@@ -16,7 +16,7 @@ namespace Spine
         }
 
         public string Name { get; private set; }
-        public float Duration { get; set; }
+        public float Duration { get; internal set; }
 
         public override string ToString()
         {
@@ -26,7 +26,7 @@ namespace Spine
 
     public class EventData
     {
-        public EventData(string name)
+        internal EventData(string name)
         {
             if (name == null)
             {
@@ -45,18 +45,12 @@ namespace Spine
 
     public class Event
     {
-        public Event(float time, EventData data)
+        internal Event(EventData data)
         {
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
-            Time = time;
             Data = data;
         }
 
         public EventData Data { get; private set; }
-        public float Time { get; private set; }
 
         public override string ToString()
         {
@@ -104,7 +98,7 @@ namespace Spine
 
     public class AnimationStateData
     {
-        public AnimationStateData(SkeletonData skeletonData)
+        internal AnimationStateData(SkeletonData skeletonData)
         {
             if (skeletonData == null)
             {
@@ -113,7 +107,7 @@ namespace Spine
             SkeletonData = skeletonData;
         }
 
-        public SkeletonData SkeletonData { get; private set; }
+        internal SkeletonData SkeletonData { get; private set; }
 
         public struct AnimationPair
         {
@@ -124,7 +118,7 @@ namespace Spine
     {
         string skin;
 
-        public Skeleton(SkeletonData data)
+        internal Skeleton(SkeletonData data)
         {
             if (data == null)
             {

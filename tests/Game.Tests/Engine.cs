@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -19,6 +20,8 @@ namespace Game.Tests
             Directory.CreateDirectory(DataDir);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             Loop.Reset();
+            // The game keeps the progress store's path in a static, as a new app start would not.
+            typeof(Global).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
         }
 
         public virtual void Dispose()

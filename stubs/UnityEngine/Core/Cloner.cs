@@ -361,10 +361,15 @@ namespace UnityEngine.StandIn
     /// <summary>For the start and the tests: blank stand-in objects for the scene objects the repo lacks.</summary>
     public static class Placeholders
     {
-        /// <summary>A placeholder scene object (see Placeholder), under parent when given.</summary>
+        /// <summary>
+        /// A placeholder scene object (see Placeholder), under parent when given; with the children of the
+        /// view skeleton of that name when one ships (Resources/&lt;name&gt;.prefab).
+        /// </summary>
         public static GameObject Create(string name, Transform parent = null)
         {
-            return GameObject.CreatePlaceholder(name, parent, false);
+            GameObject go = GameObject.CreatePlaceholder(name, parent, false);
+            Resources.ApplySkeleton(go, name);
+            return go;
         }
     }
 }

@@ -82,9 +82,11 @@ namespace UnityEngine.StandIn
         /// <summary>Destroys every object, stops every coroutine and invoke and sets the clocks back.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.s_All.ToArray())
-                if (!go.m_Destroyed && go.m_Transform.m_Parent == null)
-                    DestroyNow(go);
+            // Again while destroying made new objects (an OnDisable reading a singleton makes it anew).
+            for (int pass = 0; pass < 8 && GameObject.s_All.Exists(g => !g.m_Destroyed); pass++)
+                foreach (GameObject go in GameObject.s_All.ToArray())
+                    if (!go.m_Destroyed && go.m_Transform.m_Parent == null)
+                        DestroyNow(go);
             GameObject.s_All.Clear();
             s_Destroys.Clear();
             Coroutines.Clear();

@@ -156,9 +156,7 @@ namespace UnityEngine
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject prefab = GameObject.CreatePlaceholder(assetName, null, true);
-                string skeleton = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
-                if (File.Exists(skeleton))
-                    BuildSkeleton(prefab, File.ReadAllLines(skeleton));
+                ApplySkeleton(prefab, path);
                 if (type == typeof(Object) || type == typeof(GameObject))
                     return prefab;
                 return prefab.GetComponent(type);
@@ -168,6 +166,13 @@ namespace UnityEngine
 
         // A shipped view skeleton (<name>.prefab): the children that the view's code counts or names,
         // one per line, indented two spaces a level; a trailing " -" marks one that starts inactive.
+        internal static void ApplySkeleton(GameObject root, string path)
+        {
+            string file = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
+            if (File.Exists(file))
+                BuildSkeleton(root, File.ReadAllLines(file));
+        }
+
         static void BuildSkeleton(GameObject root, string[] lines)
         {
             List<Transform> parents = new List<Transform> { root.m_Transform };
@@ -179,7 +184,7 @@ namespace UnityEngine
                 int depth = Math.Min((line.Length - line.TrimStart().Length) / 2, parents.Count - 1);
                 bool inactive = line.EndsWith(" -");
                 string name = (inactive ? line.Substring(0, line.Length - 2) : line).Trim();
-                GameObject child = GameObject.CreatePlaceholder(name, parents[depth], true);
+                GameObject child = GameObject.CreatePlaceholder(name, parents[depth], root.m_IsAsset);
                 child.m_ActiveSelf = !inactive;
                 parents.RemoveRange(depth + 1, parents.Count - depth - 1);
                 parents.Add(child.m_Transform);
