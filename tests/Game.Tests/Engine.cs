@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -35,6 +36,17 @@ namespace Game.Tests
             catch (IOException)
             {
             }
+        }
+
+        /// <summary>A child by name, without making it (Transform.Find makes missing children under placeholders).</summary>
+        protected static Transform Child(Transform parent, string name)
+        {
+            if (parent == null)
+                return null;
+            foreach (Transform child in parent)
+                if (child.name == name)
+                    return child;
+            return null;
         }
     }
 }

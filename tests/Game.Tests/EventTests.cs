@@ -1,10 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -50,12 +44,12 @@ namespace Game.Tests
                 panel.Open(AuthorizationType.Camera, () => applied++);
                 Loop.Step();
 
-                Assert.True(Pointer.Click(Child(panel.transform, "btn_cancel")));
+                Assert.True(Pointer.Click(Child(panel.transform, "btn_cancel").gameObject));
                 Assert.False(panel.gameObject.activeSelf);
                 Assert.Equal(0, applied);
 
                 panel.Open(AuthorizationType.Camera, () => applied++);
-                Assert.True(Pointer.Click(Child(panel.transform, "btn_Apply")));
+                Assert.True(Pointer.Click(Child(panel.transform, "btn_Apply").gameObject));
                 Assert.False(panel.gameObject.activeSelf);
                 Assert.Equal(1, applied);
             }
@@ -91,7 +85,7 @@ namespace Game.Tests
                 item.Init();
                 int chosen = 0;
                 item.SetItemData(JsonMapper.ToObject("{\"name\":\"一年级\"}"), 1, () => chosen++, 0);
-                GameObject toggle = Child(item.transform, "Image");
+                GameObject toggle = Child(item.transform, "Image").gameObject;
 
                 Assert.True(Pointer.Click(toggle));
                 Assert.True(toggle.GetComponent<Toggle>().isOn);
@@ -101,73 +95,17 @@ namespace Game.Tests
                 Assert.True(toggle.GetComponent<Toggle>().isOn);
                 Assert.Equal(1, chosen);
             }
-
-            static GameObject Child(Transform parent, string name)
-            {
-                foreach (Transform child in parent)
-                    if (child.name == name)
-                        return child.gameObject;
-                return null;
-            }
         }
 
         /// <summary>MM_UnityWebRequest against a loopback listener, as the game's hard-coded hosts reach it through GAME_WEB_HOST.</summary>
         public class WebRequests : EngineTest
         {
-            readonly HttpListener m_Listener = new HttpListener();
-            readonly string m_Host;
-            readonly List<string> m_Seen = new List<string>();
-            int m_Status = 200;
-            string m_Answer = "";
-
-            public WebRequests()
-            {
-                int port = FreePort();
-                m_Host = "http://127.0.0.1:" + port;
-                m_Listener.Prefixes.Add(m_Host + "/");
-                m_Listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                Environment.SetEnvironmentVariable("GAME_WEB_HOST", m_Host);
-            }
+            readonly WebHost host = new WebHost();
 
             public override void Dispose()
             {
                 base.Dispose();
-                Environment.SetEnvironmentVariable("GAME_WEB_HOST", null);
-                m_Listener.Close();
-            }
-
-            // Answers every request with m_Status and m_Answer, noting "METHOD path content-type body".
-            void Serve()
-            {
-                while (m_Listener.IsListening)
-                {
-                    HttpListenerContext c;
-                    try
-                    {
-                        c = m_Listener.GetContext();
-                    }
-                    catch (Exception)
-                    {
-                        return;
-                    }
-                    string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    lock (m_Seen)
-                        m_Seen.Add(c.Request.HttpMethod + " " + c.Request.Url.AbsolutePath + " " + c.Request.ContentType + " " + body);
-                    byte[] answer = Encoding.UTF8.GetBytes(m_Answer);
-                    c.Response.StatusCode = m_Status;
-                    c.Response.OutputStream.Write(answer, 0, answer.Length);
-                    c.Response.Close();
-                }
-            }
-
-            static int FreePort()
-            {
-                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                return port;
+                host.Dispose();
             }
 
             // MM_UnityWebRequest.Get as Md5Manager and ABManager call it; text is the body the callback read.
@@ -188,21 +126,21 @@ namespace Game.Tests
             [Fact]
             public void GetHandsTheAnswerToTheCallback()
             {
-                m_Answer = "AbPath,Md5\nui/home,abc";
+                host.Answer = "AbPath,Md5\nui/home,abc";
                 string text;
                 UnityWebRequest uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
 
                 Assert.False(uwr.isHttpError || uwr.isNetworkError);
                 Assert.Equal(200, uwr.responseCode);
                 Assert.Equal("AbPath,Md5\nui/home,abc", text);
-                Assert.StartsWith("GET /config/md5.csv ", m_Seen[0]);
+                Assert.Equal("GET /config/md5.csv", host.Requests[0].Method + " " + host.Requests[0].Path);
             }
 
             [Fact]
             public void PostSendsTheFormAndHandsTheAnswerToTheCallback()
             {
                 // As DataManager.PostFile posts a user's file.
-                m_Answer = "{\"code\":200}";
+                host.Answer = "{\"code\":200}";
                 WWWForm form = new WWWForm();
                 form.AddField("user_id", "42");
                 form.AddBinaryData("file", Encoding.UTF8.GetBytes("save-data"));
@@ -211,26 +149,27 @@ namespace Game.Tests
                 Assert.True(Loop.RunUntil(() => text != null, 10f), "no answer");
 
                 Assert.Equal("{\"code\":200}", text);
-                string seen = m_Seen[0];
-                Assert.StartsWith("POST /upload multipart/form-data", seen);
-                Assert.Contains("name=\"user_id\"", seen);
-                Assert.Contains("42", seen);
-                Assert.Contains("name=\"file\"", seen);
-                Assert.Contains("save-data", seen);
+                WebHost.Request seen = host.Requests[0];
+                Assert.Equal("POST /upload", seen.Method + " " + seen.Path);
+                Assert.StartsWith("multipart/form-data", seen.ContentType);
+                Assert.Contains("name=\"user_id\"", seen.Body);
+                Assert.Contains("42", seen.Body);
+                Assert.Contains("name=\"file\"", seen.Body);
+                Assert.Contains("save-data", seen.Body);
             }
 
             [Fact]
             public void FailedRequestsReachTheCallbackAsErrors()
             {
                 // The callers (Md5Manager, ABManager) retry on isHttpError || isNetworkError.
-                m_Status = 500;
+                host.Status = 500;
                 string text;
                 UnityWebRequest uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
                 Assert.True(uwr.isHttpError);
                 Assert.False(uwr.isNetworkError);
                 Assert.Equal(500, uwr.responseCode);
 
-                m_Listener.Stop();
+                host.Stop();
                 uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
                 Assert.True(uwr.isNetworkError);
                 Assert.False(uwr.isHttpError);
@@ -245,7 +184,7 @@ namespace Game.Tests
                 SingleFramework<MM_UnityWebRequest>.Instance.ManualInitialization(true);
                 MM_UnityWebRequest web = SingleFramework<MM_UnityWebRequest>.Instance;
                 MM_Messager messager = SingleFramework<MM_Messager>.Instance;
-                m_Answer = "ok";
+                host.Answer = "ok";
                 string text = null;
                 web.Get("https://download.evdaro.example/a.txt", uwr => text = uwr.downloadHandler.text);
 

@@ -1,10 +1,4 @@
-using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
 using GameFramework.GameStructure;
 using GameFramework.GameStructure.Game;
 using GameFramework.GameStructure.Levels;
@@ -37,14 +31,14 @@ namespace Game.Tests
         [Fact]
         public void RankMessageReachesTheRankListOnceAndNotAfterItIsGone()
         {
-            using (Loopback web = new Loopback("{\"code\":\"0\"}"))
+            using (WebHost web = new WebHost { Answer = "{\"code\":\"0\"}" })
             {
                 // lC_PlayerRankDataMgr listens from Awake and fetches the ranking for each message.
                 GameObject ranks = new GameObject("lC_PlayerRankDataMgr");
                 ranks.AddComponent<lC_PlayerRankDataMgr>();
                 MM_Messager.Instance.TriggerMessage(new Msg_GetRankData());
                 Loop.Run(1f);
-                Assert.Equal(1, web.Requests);
+                Assert.Single(web.Requests);
 
                 // OnDestroy removes the listener (RomoveListener): a destroyed list that still
                 // listened would fail to start its fetch and log an error.
@@ -57,7 +51,7 @@ namespace Game.Tests
                 Loop.Run(1f);
                 Application.logMessageReceived -= count;
                 Assert.Equal(0, errors);
-                Assert.Equal(1, web.Requests);
+                Assert.Single(web.Requests);
             }
         }
 
@@ -85,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void SignOutWithoutAUserUploadsNothingAndKeepsTheProgress()
         {
-            using (Loopback web = new Loopback("{\"code\":\"200\"}"))
+            using (WebHost web = new WebHost { Answer = "{\"code\":\"200\"}" })
             {
                 CustomWorld world = Course.Open();
                 world.Report_State = Part_State.Finish;
@@ -94,7 +88,7 @@ namespace Game.Tests
                 SingleFrameworkWithPrefab<TC_Setting>.Instance.ClearUserData();
                 Loop.Run(1f);
 
-                Assert.Equal(0, web.Requests);
+                Assert.Empty(web.Requests);
                 Assert.True(File.Exists(Global.filePath));
                 Assert.Equal(Part_State.Finish, world.Report_State);
                 Assert.Contains(ShowTip.Inst.GetComponentsInChildren<Text>(true), t => t.text == "退出失败!");
@@ -133,60 +127,6 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
             Loop.Reset();
             DataFactoryMgr.Load();
-        }
-    }
-
-    /// <summary>A loopback web host for the game's requests (GAME_WEB_HOST): it counts them and answers one JSON text.</summary>
-    sealed class Loopback : IDisposable
-    {
-        readonly HttpListener listener = new HttpListener();
-        readonly byte[] reply;
-        int requests;
-
-        public Loopback(string replyJson)
-        {
-            reply = Encoding.UTF8.GetBytes(replyJson);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string host = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(host + "/");
-            listener.Start();
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", host);
-            Task.Run(Serve);
-        }
-
-        public int Requests
-        {
-            get { return Volatile.Read(ref requests); }
-        }
-
-        async Task Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                Interlocked.Increment(ref requests);
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", null);
-            listener.Stop();
-            listener.Close();
         }
     }
 }

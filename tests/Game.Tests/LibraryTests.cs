@@ -1,79 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// A loopback web host that answers the game's downloads by the last segment of the path
-    /// (e.g. "PackourQuestionBank.csv", "teacher_home"); anything else gets 404. While it lives,
-    /// GAME_WEB_HOST points every request of the game at it.
-    /// </summary>
-    internal sealed class LoopbackFiles : IDisposable
-    {
-        readonly HttpListener listener = new HttpListener();
-        readonly Dictionary<string, string> files = new Dictionary<string, string>();
-        readonly Thread thread;
-
-        public LoopbackFiles()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string root = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(root);
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true };
-            thread.Start();
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", root.TrimEnd('/'));
-        }
-
-        public void Add(string lastSegment, string body)
-        {
-            lock (files)
-                files[lastSegment] = body;
-        }
-
-        void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                string name = context.Request.Url.AbsolutePath.TrimEnd('/');
-                name = name.Substring(name.LastIndexOf('/') + 1);
-                string body;
-                lock (files)
-                    files.TryGetValue(name, out body);
-                context.Response.StatusCode = body == null ? 404 : 200;
-                byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", null);
-            listener.Close();
-        }
-    }
-
     /// <summary>
     /// The game's code on the outside libraries: the race's question bank on the C# expression
     /// evaluator, the teacher hall's class list on LitJson's GetValue.
@@ -87,7 +21,7 @@ namespace Game.Tests
             "1001,两位数加法,a+b=x,a+b,x,[a_5_6];[b_7_8],,,,x,1\n" +
             "1002,减法,a-b=x,a-b,x,[a_5_9],[b_1_a],b<a,[x_2_4],x,1\n";
 
-        readonly LoopbackFiles host = new LoopbackFiles();
+        readonly WebHost host = new WebHost { Status = 404 };
 
         public override void Dispose()
         {
@@ -95,9 +29,9 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        static QuestionBank BankWithDownloadedRows(LoopbackFiles host)
+        static QuestionBank BankWithDownloadedRows(WebHost host)
         {
-            host.Add("PackourQuestionBank.csv", QuestionBankCsv);
+            host.Answers["PackourQuestionBank.csv"] = QuestionBankCsv;
             ParkourCsv_QuestionBankInfo info = ParkourCsv_QuestionBankInfo.Instance;
             Assert.True(Loop.RunUntil(() => info.configDics.Count == 2, 10f), "the question bank was not downloaded");
             return QuestionBank.Instance;
@@ -186,9 +120,9 @@ namespace Game.Tests
         [Fact]
         public void TeacherHallReadsEachLessonsFlagsAndWorldFromTheScheduleWithGetValue()
         {
-            host.Add("teacher_home", TeacherHome("flags",
+            host.Answers["teacher_home"] = TeacherHome("flags",
                 "{\"is_game\":true,\"is_hand\":false,\"is_special\":true,\"linked_special\":5,\"name_app\":\"专题\"," +
-                "\"world_data\":{\"id\":12},\"levels\":[],\"lecture_info\":" + NoHandouts + "}"));
+                "\"world_data\":{\"id\":12},\"levels\":[],\"lecture_info\":" + NoHandouts + "}");
 
             OpenTeacherHall();
 
@@ -209,9 +143,9 @@ namespace Game.Tests
         [Fact]
         public void TeacherHallReadsNullFlagsAsUnsetButStopsAtAClassWithAMissingFlag()
         {
-            host.Add("teacher_home", TeacherHome("nulls",
+            host.Answers["teacher_home"] = TeacherHome("nulls",
                 "{\"is_game\":null,\"is_hand\":null,\"is_special\":null,\"linked_special\":null,\"world_data\":{\"id\":12},\"levels\":[],\"lecture_info\":" + NoHandouts + "}",
-                "{\"is_game\":true,\"is_special\":false,\"linked_special\":null,\"world_data\":{\"id\":13},\"levels\":[],\"lecture_info\":" + NoHandouts + "}"));
+                "{\"is_game\":true,\"is_special\":false,\"linked_special\":null,\"world_data\":{\"id\":13},\"levels\":[],\"lecture_info\":" + NoHandouts + "}");
 
             OpenTeacherHall();
 

@@ -17,13 +17,13 @@ namespace Game.Tests
         [Fact]
         public void ABManagerReadsTheContentListWithAQuotedCommaAndAnEmptyNumberInTheirColumns()
         {
-            using (LoopbackFiles host = new LoopbackFiles())
+            using (WebHost host = new WebHost { Status = 404 })
             {
-                host.Add("ABConfig_LSD.csv",
+                host.Answers["ABConfig_LSD.csv"] =
                     "AbId,AbName,AbPath,ABSCIndex,ABSCName,AbPriority,AbVersion,AbLastVersion,AbSize,AbDepend,AbType\n" +
                     "1,world1,world/w1,1,\"第1世界,上\",0,3,0,,,1\n" +
                     "2,level1,world/w1_l1,1,\"第1世界,上\",0,5,0,2048,world/w1,2\n" +
-                    "3,hall,ui/hall,0,大厅,0,2,0,512,,0\n");
+                    "3,hall,ui/hall,0,大厅,0,2,0,512,,0\n";
 
                 ABManager manager = ABManager.Instance;
                 Assert.True(Loop.RunUntil(() => manager.ABConfigs.Count == 3, 10f), "the content list was not read");
@@ -45,13 +45,13 @@ namespace Game.Tests
         [Fact]
         public void HeroTableReadsFloatSpeedsFromAnExcelExportWithBomAndCrlf()
         {
-            using (LoopbackFiles host = new LoopbackFiles())
+            using (WebHost host = new WebHost { Status = 404 })
             {
-                host.Add("PackourHeroInfo.csv",
+                host.Answers["PackourHeroInfo.csv"] =
                     "\uFEFFhero_id,hero_defaultSpeed,hero_quickSpeed,hero_activeSkillIds,hero_passivitySkillIds\r\n" +
                     "1,4.5,6.25,1001_1002,2001\r\n" +
                     "2,5,,,2001_2002\r\n" +
-                    "\r\n");
+                    "\r\n";
 
                 ParkourCsv_HeroInfo heroes = SingleFramework<ParkourCsv_HeroInfo>.Instance;
                 Assert.True(Loop.RunUntil(() => heroes.configDics.Count > 0, 10f), "the hero table was not read");

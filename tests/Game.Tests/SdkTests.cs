@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+using System.Linq;
 using GameFramework.GameStructure;
 using LitJson;
 using UnityEngine;
@@ -15,12 +12,11 @@ namespace Game.Tests
     /// <summary>The game's pages on the share and web view SDKs, against a loopback web host.</summary>
     public class SdkTests : EngineTest
     {
-        readonly WebHost web = new WebHost();
+        readonly WebHost web = new WebHost { Answer = "{\"code\":200}" };
         readonly List<string> log = new List<string>();
 
         public SdkTests()
         {
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", web.Url);
             Application.logMessageReceived += OnLog;
             // The boot scenes' SaveShareSDK root: it keeps the ShareSDK component as Global.shareSDK.
             Placeholders.Create("SaveShareSDK").AddComponent<SaveShareSDK>();
@@ -33,7 +29,6 @@ namespace Game.Tests
         {
             base.Dispose();
             Application.logMessageReceived -= OnLog;
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", null);
             web.Dispose();
         }
 
@@ -60,15 +55,15 @@ namespace Game.Tests
             web.Answers["/moshu_energy"] = "{\"code\":200,\"data\":{\"new_energy\":12}}";
             OpenLessonWorld();
             NewOverAwarkUI award = SingleFrameworkWithPrefab<NewOverAwarkUI>.Instance;
-            Assert.True(Loop.RunUntil(() => web.Has("/card/7.png"), 10f), "the share card was not made");
+            Assert.True(Loop.RunUntil(() => web.Count("/card/7.png") > 0, 10f), "the share card was not made");
             Loop.Run(1f);
 
             // The share button: the card is rendered, uploaded, then shared to WeChat Moments.
             award.ShareCard();
 
-            Assert.True(Loop.RunUntil(() => web.Has("/index/index/addshare"), 20f), "no share log was posted: " + string.Join(" ", web.Paths()));
-            Assert.Equal("App_卡片分享", (string)web.Body("/index/index/addshare")["page"]);
-            JsonData claim = web.Body("/moshu_energy");
+            Assert.True(Loop.RunUntil(() => web.Count("/index/index/addshare") > 0, 20f), "no share log was posted: " + string.Join(" ", web.Requests.Select(r => r.Path)));
+            Assert.Equal("App_卡片分享", (string)Sent("/index/index/addshare")["page"]);
+            JsonData claim = Sent("/moshu_energy");
             Assert.Equal("1001", (string)claim["user_id"]);
             Assert.Equal("7", (string)claim["chapter"]);
             Assert.True(Loop.RunUntil(() => GameManager.Instance.Worlds.Selected.ShareScore == 12, 5f), "the energy won was not kept");
@@ -91,7 +86,7 @@ namespace Game.Tests
             shop._webView.Load("uniwebview://buy?fullset_Data=" + Uri.EscapeDataString(order));
 
             Assert.True(Loop.RunUntil(() => web.Count("/v2_revision/get_lesson_buy") >= 3, 10f), "the payment was not polled");
-            Assert.Equal(57, (int)web.Body("/v2_revision/get_lesson_buy")["new_id"]);
+            Assert.Equal(57, (int)Sent("/v2_revision/get_lesson_buy")["new_id"]);
             Assert.False(Logged("SendPaySucceed"));
         }
 
@@ -133,6 +128,12 @@ namespace Game.Tests
             SingleFrameworkWithPrefab<NewCardShareUI>.Instance.InitData((CustomWorld)GameManager.Instance.Worlds.Selected);
         }
 
+        // The JSON body of the game's first request to the path.
+        JsonData Sent(string path)
+        {
+            return JsonMapper.ToObject(web.Body(path));
+        }
+
         // The delay-hide tip's text, whichever orientation shows it (read without making objects).
         static string ShownTip()
         {
@@ -144,97 +145,6 @@ namespace Game.Tests
                     return Child(tip, "TipTxt").GetComponent<UnityEngine.UI.Text>().text;
             }
             return null;
-        }
-
-        static Transform Child(Transform parent, string name)
-        {
-            if (parent == null)
-                return null;
-            foreach (Transform child in parent)
-                if (child.name == name)
-                    return child;
-            return null;
-        }
-
-        /// <summary>A loopback web host: records each request's path and body and answers by path.</summary>
-        sealed class WebHost : IDisposable
-        {
-            readonly HttpListener listener = new HttpListener();
-            readonly List<KeyValuePair<string, string>> requests = new List<KeyValuePair<string, string>>();
-
-            /// <summary>The answer by path; other paths get {"code":200}.</summary>
-            public readonly Dictionary<string, string> Answers = new Dictionary<string, string>();
-            public readonly string Url;
-
-            public WebHost()
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Url = "http://127.0.0.1:" + port;
-                listener.Prefixes.Add(Url + "/");
-                listener.Start();
-                listener.BeginGetContext(OnRequest, null);
-            }
-
-            void OnRequest(IAsyncResult ar)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.EndGetContext(ar);
-                    listener.BeginGetContext(OnRequest, null);
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                string body;
-                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                    body = reader.ReadToEnd();
-                string path = context.Request.Url.AbsolutePath;
-                string text;
-                lock (requests)
-                {
-                    requests.Add(new KeyValuePair<string, string>(path, body));
-                    if (!Answers.TryGetValue(path, out text))
-                        text = "{\"code\":200}";
-                }
-                byte[] answer = Encoding.UTF8.GetBytes(text);
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(answer, 0, answer.Length);
-                context.Response.Close();
-            }
-
-            public int Count(string path)
-            {
-                lock (requests)
-                    return requests.FindAll(r => r.Key == path).Count;
-            }
-
-            public bool Has(string path)
-            {
-                return Count(path) > 0;
-            }
-
-            /// <summary>The JSON body of the first request to the path.</summary>
-            public JsonData Body(string path)
-            {
-                lock (requests)
-                    return JsonMapper.ToObject(requests.Find(r => r.Key == path).Value);
-            }
-
-            public string[] Paths()
-            {
-                lock (requests)
-                    return requests.ConvertAll(r => r.Key).ToArray();
-            }
-
-            public void Dispose()
-            {
-                listener.Close();
-            }
         }
     }
 }

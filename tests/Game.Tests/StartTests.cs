@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -14,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void TeacherBootSceneShowsErrorUI414WhenTheUpdateCheckFindsNoServer()
         {
-            Environment.SetEnvironmentVariable("GAME_WEB_HOST", "http://127.0.0.1:" + ClosedPort());
+            Environment.SetEnvironmentVariable("GAME_WEB_HOST", "http://127.0.0.1:" + WebHost.FreePort());
             try
             {
                 Launch.Scenes.Register();
@@ -50,27 +48,6 @@ namespace Game.Tests
                     return false;
             }
             return true;
-        }
-
-        // A child by name, without making it (Transform.Find makes missing children under placeholders).
-        static Transform Child(Transform parent, string name)
-        {
-            if (parent == null)
-                return null;
-            foreach (Transform child in parent)
-                if (child.name == name)
-                    return child;
-            return null;
-        }
-
-        // A loopback port that nothing listens on.
-        static int ClosedPort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

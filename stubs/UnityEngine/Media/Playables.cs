@@ -303,46 +303,6 @@ namespace UnityEngine.Playables
         }
     }
 
-    public abstract class PlayableBehaviour : IPlayableBehaviour, ICloneable
-    {
-        public virtual void OnGraphStart(Playable playable)
-        {
-        }
-
-        public virtual void OnGraphStop(Playable playable)
-        {
-        }
-
-        public virtual void OnPlayableCreate(Playable playable)
-        {
-        }
-
-        public virtual void OnPlayableDestroy(Playable playable)
-        {
-        }
-
-        public virtual void OnBehaviourPlay(Playable playable, FrameData info)
-        {
-        }
-
-        public virtual void OnBehaviourPause(Playable playable, FrameData info)
-        {
-        }
-
-        public virtual void PrepareFrame(Playable playable, FrameData info)
-        {
-        }
-
-        public virtual void ProcessFrame(Playable playable, FrameData info, object playerData)
-        {
-        }
-
-        public virtual object Clone()
-        {
-            return MemberwiseClone();
-        }
-    }
-
     /// <summary>
     /// Plays its playableAsset on the frame clock (game time): Play builds the graph (OnGraphStart,
     /// OnBehaviourPlay) with the director as the resolver of exposed references, each frame advances
