@@ -486,7 +486,8 @@ namespace SuperScrollView
         {
             RectTransform view = viewport != null ? viewport : transform as RectTransform;
             float len = view == null ? 0 : (IsVertical ? view.rect.height : view.rect.width);
-            if (len > 0)
+            // A viewport of no size or of a blank placeholder's default size has no layout: the list fills a screen.
+            if (len > DefaultItemSize)
             {
                 return len;
             }
