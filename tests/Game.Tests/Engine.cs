@@ -21,8 +21,10 @@ namespace Game.Tests
             Directory.CreateDirectory(DataDir);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
             Loop.Reset();
-            // The game keeps the progress store's path in a static, as a new app start would not.
+            // Statics that the game fills once per app start (a test is a new start in the same process).
             typeof(Global).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
+            foreach (string property in new[] { "SchoolIcon", "SchoolName", "TeacherName", "TeacherAvatar" })
+                typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
         }
 
         public virtual void Dispose()

@@ -40,10 +40,13 @@ namespace Game.Tests
 
             // The hall asks the server for the teacher's school; its class view shows the school name in
             // the top bar and one list row per class, titled with the class name.
-            Assert.True(Loop.RunUntil(() => Rows().Length == 2, 30f), "TC_Hall did not show the class list");
+            // (The game's static data of an earlier test may show first: wait for this server's answer.)
+            string[] classes = { "一年级（1）班", "二年级（2）班" };
+            Assert.True(Loop.RunUntil(() => Rows().Select(row => TextAt(row.transform, "txt_title")).SequenceEqual(classes), 30f),
+                "TC_Hall did not show the class list");
             TC_ClassView view = GameObject.Find("Canvas/TC_Hall(Clone)").GetComponentInChildren<TC_ClassView>();
-            Assert.Equal("星河小学", TextAt(Child(view.transform, "topBar"), "txt_school"));
-            Assert.Equal(new[] { "一年级（1）班", "二年级（2）班" }, Rows().Select(row => TextAt(row.transform, "txt_title")));
+            Assert.True(Loop.RunUntil(() => TextAt(Child(view.transform, "topBar"), "txt_school") == "星河小学", 10f),
+                "TC_Hall did not show the school");
             Assert.Null(GameObject.Find("Canvas/TC_Login(Clone)"));
         }
 
