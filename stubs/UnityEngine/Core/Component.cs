@@ -57,16 +57,6 @@ namespace UnityEngine
             return m_GameObject.GetComponent(type);
         }
 
-        public Component GetComponent(string type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            return m_GameObject.TryGetComponent(out component);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
@@ -101,11 +91,6 @@ namespace UnityEngine
         {
             return m_GameObject.GetComponentInParent<T>();
         }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return m_GameObject.GetComponentsInParent<T>(includeInactive);
-        }
     }
 
     public partial class Behaviour : Component
@@ -132,8 +117,6 @@ namespace UnityEngine
 
     public partial class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
         public static void print(object message)
         {
             Debug.Log(message);
@@ -206,16 +189,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Invokes.Cancel(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Invokes.Has(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Invokes.Has(this, methodName);
         }
     }
 

@@ -436,11 +436,6 @@ namespace UnityEngine.StandIn
             s_Entries.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
         }
 
-        internal static bool Has(MonoBehaviour owner, string method)
-        {
-            return s_Entries.Exists(e => e.owner == (object)owner && (method == null || e.method == method));
-        }
-
         internal static void Run()
         {
             foreach (Entry e in s_Entries.ToArray())

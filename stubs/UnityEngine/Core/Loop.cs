@@ -149,7 +149,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_Unscaled, s_Delta, s_UnscaledDelta, s_LevelLoad;
+        static float s_Time, s_Unscaled, s_Delta, s_UnscaledDelta;
         static int s_Frame;
         static float s_TimeScale = 1f;
 
@@ -164,14 +164,9 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            s_Time = s_Unscaled = s_Delta = s_UnscaledDelta = s_LevelLoad = 0f;
+            s_Time = s_Unscaled = s_Delta = s_UnscaledDelta = 0f;
             s_Frame = 0;
             s_TimeScale = 1f;
-        }
-
-        internal static void LevelLoaded()
-        {
-            s_LevelLoad = s_Time;
         }
 
         public static float time
@@ -204,24 +199,12 @@ namespace UnityEngine
             get { return s_Unscaled; }
         }
 
-        public static float timeSinceLevelLoad
-        {
-            get { return s_Time - s_LevelLoad; }
-        }
-
-        public static float fixedTime
-        {
-            get { return s_Time; }
-        }
-
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float fixedUnscaledDeltaTime
         {
             get { return fixedDeltaTime; }
         }
-
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         public static int frameCount
         {
@@ -297,10 +280,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> m_Predicate;
@@ -313,21 +292,6 @@ namespace UnityEngine
         public override bool keepWaiting
         {
             get { return !m_Predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
         }
     }
 

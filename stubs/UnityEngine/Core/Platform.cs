@@ -17,11 +17,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         static void Write(LogType type, string text)
         {
             if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
@@ -61,11 +56,6 @@ namespace UnityEngine
             LogWarning(message);
         }
 
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            LogWarning(string.Format(format, args));
-        }
-
         public static void LogError(object message)
         {
             Write(LogType.Error, "[error] " + Text(message));
@@ -76,11 +66,6 @@ namespace UnityEngine
             LogError(message);
         }
 
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            LogError(string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, "[exception] " + exception);
@@ -89,12 +74,6 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context)
         {
             LogException(exception);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-                Write(LogType.Assert, "[assert] Assertion failed");
         }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
@@ -156,11 +135,6 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return persistentDataPath; }
-        }
-
         public static string dataPath
         {
             get { return AppContext.BaseDirectory.TrimEnd('/', '\\').Replace('\\', '/'); }
@@ -174,16 +148,6 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.Android; }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return true; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
         }
 
         public static NetworkReachability internetReachability
@@ -201,14 +165,7 @@ namespace UnityEngine
             get { return "1.0"; }
         }
 
-        public static SystemLanguage systemLanguage
-        {
-            get { return SystemLanguage.ChineseSimplified; }
-        }
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url)
         {
@@ -302,23 +259,16 @@ namespace UnityEngine
             get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
         }
 
-        public static bool fullScreen { get; set; } = true;
-
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static bool autorotateToPortrait { get; set; }
 
         public static bool autorotateToPortraitUpsideDown { get; set; }
 
-        public static bool autorotateToLandscapeLeft { get; set; }
-
-        public static bool autorotateToLandscapeRight { get; set; }
-
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             s_Long = Math.Max(width, height);
             s_Short = Math.Min(width, height);
-            fullScreen = fullscreen;
         }
     }
 
@@ -336,25 +286,6 @@ namespace UnityEngine
             }
         }
 
-        public static string deviceModel
-        {
-            get { return "StandIn"; }
-        }
-
-        public static string deviceName
-        {
-            get { return "StandIn"; }
-        }
-
-        public static string operatingSystem
-        {
-            get { return "Android OS 10 / API-29"; }
-        }
-
-        public static int systemMemorySize
-        {
-            get { return 4096; }
-        }
     }
 
     public static class TouchScreenKeyboard
@@ -445,16 +376,6 @@ namespace UnityEngine
             return HostInput.s_Down.Contains(key);
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return HostInput.s_Down.Contains(key);
-        }
-
         public static bool GetMouseButton(int button)
         {
             return button == 0 && HostInput.s_MouseHeld;
@@ -489,8 +410,6 @@ namespace UnityEngine
         {
             throw new ArgumentException("Index out of bounds.");
         }
-
-        public static bool multiTouchEnabled { get; set; } = true;
 
         public static DeviceOrientation deviceOrientation
         {

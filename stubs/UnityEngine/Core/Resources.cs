@@ -81,16 +81,6 @@ namespace UnityEngine
         }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-
-        public Object asset
-        {
-            get { return m_Asset; }
-        }
-    }
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
@@ -196,29 +186,6 @@ namespace UnityEngine
             return new T[0];
         }
 
-        public static Object[] LoadAll(string path)
-        {
-            return new Object[0];
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, null);
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest();
-            r.m_Asset = Load(path, type);
-            r.Complete();
-            return r;
-        }
-
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
             List<Object> list = new List<Object>();
@@ -238,10 +205,6 @@ namespace UnityEngine
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
             return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o);
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
 
         public static AsyncOperation UnloadUnusedAssets()

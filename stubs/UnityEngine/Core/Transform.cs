@@ -146,11 +146,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.m_Parent)
@@ -181,12 +176,6 @@ namespace UnityEngine
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in m_Children.ToArray())
-                c.SetParent(null, true);
         }
 
         static List<Transform> Roots()
@@ -338,18 +327,6 @@ namespace UnityEngine
                 rotation = q * rotation;
         }
 
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 dir = worldPosition - position;
-            if (dir != Vector3.zero)
-                rotation = Quaternion.LookRotation(dir);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             return localToWorldMatrix.MultiplyPoint3x4(p);
@@ -363,11 +340,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 d)
         {
             return rotation * d;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 d)
-        {
-            return Quaternion.Inverse(rotation) * d;
         }
 
         // Replaces this Transform by a RectTransform, as Unity does when a UI component is added.
@@ -402,14 +374,6 @@ namespace UnityEngine
         {
             Horizontal,
             Vertical
-        }
-
-        public enum Edge
-        {
-            Left,
-            Right,
-            Top,
-            Bottom
         }
 
         [SerializeField] internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
@@ -507,28 +471,6 @@ namespace UnityEngine
             set { m_Pivot = value; }
         }
 
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
-            set
-            {
-                Vector2 offset = value - offsetMin;
-                m_SizeDelta -= offset;
-                anchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
-            set
-            {
-                Vector2 offset = value - offsetMax;
-                m_SizeDelta += offset;
-                anchoredPosition += Vector2.Scale(offset, m_Pivot);
-            }
-        }
-
         public Rect rect
         {
             get
@@ -548,23 +490,6 @@ namespace UnityEngine
             Vector2 sd = m_SizeDelta;
             sd[i] = size - ps[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
             m_SizeDelta = sd;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Left || edge == Edge.Right ? 0 : 1;
-            bool end = edge == Edge.Right || edge == Edge.Top;
-            Vector2 min = m_AnchorMin, max = m_AnchorMax;
-            min[axis] = end ? 1f : 0f;
-            max[axis] = end ? 1f : 0f;
-            m_AnchorMin = min;
-            m_AnchorMax = max;
-            Vector2 sd = m_SizeDelta;
-            sd[axis] = size;
-            m_SizeDelta = sd;
-            Vector2 a = anchoredPosition;
-            a[axis] = end ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-            anchoredPosition = a;
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)

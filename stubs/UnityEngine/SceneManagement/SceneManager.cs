@@ -308,7 +308,6 @@ namespace UnityEngine.SceneManagement
             int previous = Loop.ActiveSceneHandle;
             Loop.ActiveSceneHandle = scene.Handle;
             if (mode == LoadSceneMode.Single)
-                Time.LevelLoaded();
             try
             {
                 Action build = SceneTable.BuildOf(scene.Name);
