@@ -241,13 +241,6 @@ namespace DG.Tweening
                 t.DoRewind(includeDelay);
         }
 
-        public static T Pause<T>(this T t) where T : Tween
-        {
-            if (t != null)
-                t.DoPause();
-            return t;
-        }
-
         public static T Play<T>(this T t) where T : Tween
         {
             if (t != null)

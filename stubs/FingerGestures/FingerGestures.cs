@@ -5,9 +5,7 @@ public class FingerGestures
     public enum SwipeDirection
     {
         Right = 1 << 0,
-        Left = 1 << 1,
-        Up = 1 << 2,
-        Down = 1 << 3
+        Left = 1 << 1
     }
 }
 

@@ -8,10 +8,7 @@ namespace GameFramework.Debugging
     {
         public enum DebugLevelType
         {
-            None,
-            Error,
-            Warning,
-            Information
+            Warning = 2
         }
     }
 }
@@ -36,10 +33,6 @@ namespace GameFramework.EditorExtras
     {
         public enum MessageType
         {
-            None,
-            Info,
-            Warning,
-            Error
         }
     }
 }
@@ -50,9 +43,6 @@ namespace GameFramework.Facebook.Messages
     {
         public enum ResultType
         {
-            OK,
-            Cancelled,
-            Error
         }
     }
 
@@ -60,8 +50,6 @@ namespace GameFramework.Facebook.Messages
     {
         public enum ResultType
         {
-            OK,
-            Error
         }
     }
 
@@ -69,9 +57,6 @@ namespace GameFramework.Facebook.Messages
     {
         public enum ResultType
         {
-            OK,
-            Cancelled,
-            Error
         }
     }
 
@@ -79,9 +64,6 @@ namespace GameFramework.Facebook.Messages
     {
         public enum ResultType
         {
-            OK,
-            Cancelled,
-            Error
         }
     }
 
@@ -89,8 +71,6 @@ namespace GameFramework.Facebook.Messages
     {
         public enum ResultType
         {
-            OK,
-            Error
         }
     }
 }
@@ -101,8 +81,6 @@ namespace GameFramework.Localisation.Components
     {
         public enum SetupModeType
         {
-            Auto,
-            Specified
         }
     }
 }
@@ -130,19 +108,10 @@ namespace GameFramework.Localisation.ObjectModel.Internal.SimpleJSON
 {
     public enum JSONNodeType
     {
-        Array,
-        Object,
-        String,
-        Number,
-        NullValue,
-        Boolean,
-        None
     }
 
     public enum JSONTextMode
     {
-        Compact,
-        Indent
     }
 
     public abstract class JSONNode

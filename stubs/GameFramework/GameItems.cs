@@ -19,16 +19,11 @@ namespace GameFramework.GameStructure.GameItems.ObjectModel
     {
         public enum UnlockModeType
         {
-            Custom,
-            Completion,
-            Coins
+            Completion = 1
         }
 
         public enum LocalisableSpriteType
         {
-            SelectionMenu,
-            InGame,
-            UnlockWindow
         }
 
         /// <summary>Set when the item may be bought with coins (the game's data code sets it).</summary>
@@ -350,8 +345,7 @@ namespace GameFramework.GameStructure.Game.ObjectModel
         {
             Character,
             Level,
-            Player,
-            World
+            Player
         }
     }
 }

@@ -31,8 +31,7 @@ namespace GameFramework.GameStructure
         public enum GameItemSetupMode
         {
             None,
-            Automatic,
-            Specified
+            Automatic
         }
 
         static Messenger messenger;

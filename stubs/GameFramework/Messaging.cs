@@ -13,11 +13,6 @@ namespace GameFramework.Messaging
 
     public enum LogEntryType
     {
-        AddListener,
-        RemoveListener,
-        Trigger,
-        Queue,
-        Send
     }
 
     /// <summary>Where a messenger may note what it did (named by the xLua bridges).</summary>
@@ -146,8 +141,6 @@ namespace GameFramework.Messaging.Components.AbstractClasses
     {
         public enum SubscribeTypeOptions
         {
-            Always,
-            Enabled
         }
     }
 }

@@ -76,11 +76,6 @@ namespace GameFramework.Preferences
             SetInt(key, value ? 1 : 0);
         }
 
-        public static bool HasKey(string key, bool? useSecurePrefs = null)
-        {
-            return PlayerPrefs.HasKey(key);
-        }
-
         public static void DeleteKey(string key, bool? useSecurePrefs = null)
         {
             PlayerPrefs.DeleteKey(key);

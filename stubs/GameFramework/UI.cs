@@ -51,23 +51,10 @@ namespace GameFramework.UI.Dialogs.Components
     {
         public enum DialogButtonsType
         {
-            Custom,
-            Ok,
-            OkCancel,
-            Cancel,
-            DontShowAgainOk,
-            YesNo,
-            Text,
-            Automatic
         }
 
         public enum DialogResultType
         {
-            Ok,
-            Cancel,
-            Yes,
-            No,
-            Custom
         }
     }
 }

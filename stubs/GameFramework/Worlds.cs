@@ -137,8 +137,6 @@ namespace GameFramework.GameStructure.Levels.ObjectModel
     [System.Serializable]
     public class NumberedLevelReference
     {
-        public string Name;
-        public int Number;
     }
 }
 

@@ -100,15 +100,6 @@ namespace Spine
             Drain();
         }
 
-        public void ClearTracks()
-        {
-            for (int i = 0; i < tracks.Count; i++)
-            {
-                ClearTrack(i);
-            }
-            tracks.Clear();
-        }
-
         /// <summary>Advances every track by delta seconds (scaled by TimeScale and each entry's TimeScale).</summary>
         public void Update(float delta)
         {

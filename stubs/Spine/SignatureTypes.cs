@@ -3,9 +3,6 @@ namespace Spine
 {
     public enum MixPose
     {
-        Setup,
-        Current,
-        CurrentLayered
     }
 
     public class ExposedList<T>

@@ -7,8 +7,7 @@ namespace SuperScrollView
     {
         LeftBottom = 0,
         LeftTop,
-        RightTop,
-        RightBottom
+        RightTop
     }
 
     public class LoopListViewItem2 : MonoBehaviour

@@ -5,11 +5,7 @@ using UnityEngine;
 
 public enum UniWebViewTransitionEdge
 {
-    None = 0,
-    Top,
-    Left,
-    Bottom,
-    Right
+    None = 0
 }
 
 public class UniWebViewNativeResultPayload

@@ -139,27 +139,6 @@ namespace UnityEngine
             return false;
         }
 
-        // ---- assets ----
-
-        public bool isStreamedSceneAssetBundle
-        {
-            get { return m_Scenes.Count > 0; }
-        }
-
-        public string[] GetAllScenePaths()
-        {
-            return m_Scenes.ToArray();
-        }
-
-        public string[] GetAllAssetNames()
-        {
-            List<string> names = new List<string>();
-            foreach (string p in m_Paths)
-                if (!m_Scenes.Contains(p))
-                    names.Add(p.ToLowerInvariant());
-            return names.ToArray();
-        }
-
         public T LoadAsset<T>(string name) where T : Object
         {
             return LoadAsset(name, typeof(T)) as T;
@@ -285,11 +264,6 @@ namespace UnityEngine
     {
         internal Object[] m_Assets = new Object[0];
 
-        public Object asset
-        {
-            get { return m_Assets.Length > 0 ? m_Assets[0] : null; }
-        }
-
         public Object[] allAssets
         {
             get { return m_Assets; }
@@ -374,11 +348,6 @@ namespace UnityEngine
             m_u32_3 = u32_3;
         }
 
-        public bool isValid
-        {
-            get { return m_u32_0 != 0 || m_u32_1 != 0 || m_u32_2 != 0 || m_u32_3 != 0; }
-        }
-
         /// <summary>From 32 hex digits (fewer are padded with zeros; bad text gives the zero hash).</summary>
         public static Hash128 Parse(string hashString)
         {
@@ -408,16 +377,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return (int)(m_u32_0 ^ (m_u32_1 * 31) ^ (m_u32_2 * 961) ^ (m_u32_3 * 29791));
-        }
-
-        public static bool operator ==(Hash128 a, Hash128 b)
-        {
-            return a.Equals(b);
-        }
-
-        public static bool operator !=(Hash128 a, Hash128 b)
-        {
-            return !a.Equals(b);
         }
     }
 }

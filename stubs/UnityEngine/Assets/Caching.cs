@@ -16,15 +16,6 @@ namespace UnityEngine
             get { return Caching.Find(m_Handle) != null; }
         }
 
-        public string path
-        {
-            get
-            {
-                Caching.Folder f = Caching.Find(m_Handle);
-                return f == null ? null : f.Path;
-            }
-        }
-
         public long maximumAvailableStorageSpace
         {
             get
@@ -67,16 +58,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return m_Handle;
-        }
-
-        public static bool operator ==(Cache a, Cache b)
-        {
-            return a.m_Handle == b.m_Handle;
-        }
-
-        public static bool operator !=(Cache a, Cache b)
-        {
-            return a.m_Handle != b.m_Handle;
         }
     }
 

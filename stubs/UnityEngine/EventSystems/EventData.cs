@@ -25,11 +25,7 @@ namespace UnityEngine.EventSystems
 
     public enum MoveDirection
     {
-        Left,
-        Up,
-        Right,
-        Down,
-        None
+        None = 4
     }
 
     public class AxisEventData : BaseEventData
@@ -64,9 +60,7 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton
         {
-            Left = 0,
-            Right = 1,
-            Middle = 2
+            Left = 0
         }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)

@@ -133,11 +133,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool IsPointerOverGameObject()
-        {
-            return IsPointerOverGameObject(-1);
-        }
-
         /// <summary>True while the host's pointer is over a UI object (between Pointer.Down and Pointer.Up).</summary>
         public bool IsPointerOverGameObject(int pointerId)
         {

@@ -20,13 +20,6 @@ namespace UnityEngine.Events
                 m_Calls.Add(call);
         }
 
-        internal void RemoveCall(Delegate call)
-        {
-            if (call == null)
-                return;
-            m_Calls.RemoveAll(d => d.Target == call.Target && d.Method == call.Method);
-        }
-
         internal Delegate[] Calls()
         {
             return m_Calls.ToArray();
@@ -36,11 +29,6 @@ namespace UnityEngine.Events
         {
             m_Calls.Clear();
         }
-
-        public int GetPersistentEventCount()
-        {
-            return 0;
-        }
     }
 
     [Serializable]
@@ -49,11 +37,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveCall(call);
         }
 
         public void Invoke()
@@ -69,11 +52,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveCall(call);
         }
 
         public void Invoke(T0 arg0)

@@ -8,24 +8,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class AnimationClip : Object
-    {
-        // A blank clip lasts one second.
-        [SerializeField] private float m_Length = 1f;
-        [SerializeField] private bool m_Legacy;
-
-        public float length
-        {
-            get { return m_Length; }
-        }
-
-        public bool legacy
-        {
-            get { return m_Legacy; }
-            set { m_Legacy = value; }
-        }
-    }
-
     /// <summary>The state a layer plays: the name last given to Animator.Play, timed on the frame clock.</summary>
     public struct AnimatorStateInfo
     {
@@ -40,32 +22,10 @@ namespace UnityEngine
                 return false;
             return name == m_Name || name.EndsWith("." + m_Name, StringComparison.Ordinal);
         }
-
-        public float normalizedTime
-        {
-            get { return m_NormalizedTime; }
-        }
-
-        public float length
-        {
-            get { return m_Length; }
-        }
     }
 
     public struct AnimatorClipInfo
     {
-        internal AnimationClip m_Clip;
-        internal float m_Weight;
-
-        public AnimationClip clip
-        {
-            get { return m_Clip; }
-        }
-
-        public float weight
-        {
-            get { return m_Weight; }
-        }
     }
 
     /// <summary>
@@ -98,27 +58,6 @@ namespace UnityEngine
             }
         }
 
-        public float speed
-        {
-            get { return m_Speed; }
-            set
-            {
-                m_StateOffset = NormalizedTime();
-                m_StateStart = Time.time;
-                m_Speed = value;
-            }
-        }
-
-        public void Play(string stateName)
-        {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
         public void Play(string stateName, int layer, float normalizedTime)
         {
             bool same = stateName == m_State;
@@ -149,11 +88,6 @@ namespace UnityEngine
             m_Parameters[name] = true;
         }
 
-        public void ResetTrigger(string name)
-        {
-            m_Parameters[name] = false;
-        }
-
         public void SetBool(string name, bool value)
         {
             m_Parameters[name] = value;
@@ -163,28 +97,6 @@ namespace UnityEngine
         {
             object v;
             return m_Parameters.TryGetValue(name, out v) && v is bool b && b;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            m_Parameters[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is int i ? i : 0;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            m_Parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is float f ? f : 0f;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -201,47 +113,6 @@ namespace UnityEngine
         {
             float played = enabled ? (Time.time - m_StateStart) * m_Speed : 0f;
             return m_StateOffset + played / StateLength;
-        }
-    }
-
-    /// <summary>Legacy animation: plays its clip for the clip's length on the frame clock.</summary>
-    public sealed class Animation : Behaviour
-    {
-        [SerializeField] private AnimationClip m_Animation;
-        [SerializeField] private bool m_PlayAutomatically = true;
-
-        [NonSerialized] private AnimationClip m_Playing;
-        [NonSerialized] private float m_Until;
-
-        public AnimationClip clip
-        {
-            get { return m_Animation; }
-            set { m_Animation = value; }
-        }
-
-        public bool playAutomatically
-        {
-            get { return m_PlayAutomatically; }
-            set { m_PlayAutomatically = value; }
-        }
-
-        public bool isPlaying
-        {
-            get { return m_Playing != null && isActiveAndEnabled && Time.time < m_Until; }
-        }
-
-        public bool Play()
-        {
-            if (m_Animation == null)
-                return false;
-            m_Playing = m_Animation;
-            m_Until = Time.time + m_Animation.length;
-            return true;
-        }
-
-        public void Stop()
-        {
-            m_Playing = null;
         }
     }
 }

@@ -1,23 +1,12 @@
-// Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener): keeps what the game sets and reads and sounds nothing.
+// Stand-in for Unity's audio (AudioSource, AudioClip): keeps what the game sets and reads and sounds nothing.
 using System;
 
 namespace UnityEngine
 {
     public enum AudioType
     {
-        UNKNOWN = 0,
-        ACC = 1,
-        AIFF = 2,
-        IT = 10,
-        MOD = 12,
         MPEG = 13,
-        OGGVORBIS = 14,
-        S3M = 17,
-        WAV = 20,
-        XM = 21,
-        XMA = 22,
-        VAG = 23,
-        AUDIOQUEUE = 24
+        WAV = 20
     }
 
     public partial class AudioClip
@@ -38,16 +27,6 @@ namespace UnityEngine
         public int samples
         {
             get { return m_Samples; }
-        }
-
-        public int channels
-        {
-            get { return m_Channels; }
-        }
-
-        public int frequency
-        {
-            get { return m_Frequency; }
         }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -74,22 +53,6 @@ namespace UnityEngine
                 int at = total > 0 ? (start + i) % total : 0;
                 data[i] = m_Data != null ? m_Data[at] : 0f;
             }
-            return true;
-        }
-
-        /// <summary>Writes interleaved sample data from offsetSamples on.</summary>
-        public bool SetData(float[] data, int offsetSamples)
-        {
-            if (data == null)
-                return false;
-            int total = m_Samples * m_Channels;
-            if (total <= 0)
-                return false;
-            if (m_Data == null)
-                m_Data = new float[total];
-            int start = Math.Max(0, offsetSamples) * m_Channels;
-            for (int i = 0; i < data.Length; i++)
-                m_Data[(start + i) % total] = data[i];
             return true;
         }
     }
@@ -173,27 +136,6 @@ namespace UnityEngine
         {
             get { return Mute; }
             set { Mute = value; }
-        }
-
-        /// <summary>Playback position in seconds.</summary>
-        public float time
-        {
-            get
-            {
-                double pos = Position();
-                float len = m_audioClip != null ? m_audioClip.length : 0f;
-                if (len <= 0f)
-                    return 0f;
-                if (Loop)
-                    pos %= len;
-                return (float)Math.Min(pos, len);
-            }
-            set
-            {
-                // While stopped this is where the next Play starts.
-                m_StartPosition = Math.Max(0f, value);
-                m_StartClock = Now;
-            }
         }
 
         public bool isPlaying
@@ -296,18 +238,6 @@ namespace UnityEngine
         void OnDisable()
         {
             Stop();
-        }
-    }
-
-    public sealed class AudioListener : Behaviour
-    {
-        static float s_Volume = 1f;
-
-        /// <summary>Master volume.</summary>
-        public static float volume
-        {
-            get { return s_Volume; }
-            set { s_Volume = value; }
         }
     }
 }

@@ -51,46 +51,6 @@ namespace UnityEngine
                 ForChildren(p => p.Play(false));
         }
 
-        public void Pause()
-        {
-            Pause(true);
-        }
-
-        public void Pause(bool withChildren)
-        {
-            if (m_Playing && !m_Paused)
-            {
-                m_Time = Played();
-                m_Paused = true;
-            }
-            if (withChildren)
-                ForChildren(p => p.Pause(false));
-        }
-
-        public void Stop()
-        {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            m_Playing = false;
-            m_Paused = false;
-            m_Time = 0f;
-            if (withChildren)
-                ForChildren(p => p.Stop(false));
-        }
-
-        public void Clear()
-        {
-            Clear(true);
-        }
-
-        public void Clear(bool withChildren)
-        {
-            // No particles are alive to remove.
-        }
-
         float Played()
         {
             if (!m_Playing)

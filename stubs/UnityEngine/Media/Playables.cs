@@ -10,16 +10,6 @@ namespace UnityEngine
     {
         internal string m_Name;
 
-        public PropertyName(string name)
-        {
-            m_Name = name ?? "";
-        }
-
-        public static bool IsNullOrEmpty(PropertyName prop)
-        {
-            return string.IsNullOrEmpty(prop.m_Name);
-        }
-
         public bool Equals(PropertyName other)
         {
             return (m_Name ?? "") == (other.m_Name ?? "");
@@ -39,29 +29,12 @@ namespace UnityEngine
         {
             return m_Name ?? "";
         }
-
-        public static bool operator ==(PropertyName lhs, PropertyName rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(PropertyName lhs, PropertyName rhs)
-        {
-            return !lhs.Equals(rhs);
-        }
-
-        public static implicit operator PropertyName(string name)
-        {
-            return new PropertyName(name);
-        }
     }
 
     /// <summary>Resolves exposed references (a PlayableDirector is one).</summary>
     public interface IExposedPropertyTable
     {
-        void SetReferenceValue(PropertyName id, Object value);
         Object GetReferenceValue(PropertyName id, out bool idValid);
-        void ClearReferenceValue(PropertyName id);
     }
 
     /// <summary>A reference that an asset holds by name and a scene object resolves.</summary>
@@ -90,8 +63,7 @@ namespace UnityEngine.Playables
     public enum PlayState
     {
         Paused,
-        Playing,
-        Delayed
+        Playing
     }
 
     /// <summary>What a behaviour is told about the frame being played.</summary>
@@ -99,16 +71,6 @@ namespace UnityEngine.Playables
     {
         internal ulong m_FrameID;
         internal double m_DeltaTime;
-
-        public ulong frameId
-        {
-            get { return m_FrameID; }
-        }
-
-        public float deltaTime
-        {
-            get { return (float)m_DeltaTime; }
-        }
 
         internal static FrameData Now(double delta)
         {
@@ -124,11 +86,6 @@ namespace UnityEngine.Playables
     public struct PlayableHandle : IEquatable<PlayableHandle>
     {
         internal PlayableNode m_Node;
-
-        public static PlayableHandle Null
-        {
-            get { return default(PlayableHandle); }
-        }
 
         public bool Equals(PlayableHandle other)
         {
@@ -226,22 +183,6 @@ namespace UnityEngine.Playables
             m_Data = data;
         }
 
-        public static PlayableGraph Create()
-        {
-            return Create(null);
-        }
-
-        public static PlayableGraph Create(string name)
-        {
-            return new PlayableGraph(new GraphData());
-        }
-
-        public void SetResolver(IExposedPropertyTable resolver)
-        {
-            if (m_Data != null)
-                m_Data.m_Resolver = resolver;
-        }
-
         public IExposedPropertyTable GetResolver()
         {
             return m_Data != null ? m_Data.m_Resolver : null;
@@ -334,29 +275,6 @@ namespace UnityEngine.Playables
         static readonly List<PlayableDirector> s_Running = new List<PlayableDirector>();
         static bool s_Hooked;
 
-        public PlayableAsset playableAsset
-        {
-            get { return m_PlayableAsset; }
-            set
-            {
-                if (m_HasGraph)
-                    Stop();
-                m_PlayableAsset = value;
-            }
-        }
-
-        public bool playOnAwake
-        {
-            get { return m_PlayOnAwake; }
-            set { m_PlayOnAwake = value; }
-        }
-
-        public double initialTime
-        {
-            get { return m_InitialTime; }
-            set { m_InitialTime = value; }
-        }
-
         /// <summary>The playhead; set while stopped, it is where the next Play starts.</summary>
         public double time
         {
@@ -408,12 +326,6 @@ namespace UnityEngine.Playables
             Call(b => b.OnBehaviourPause(m_Playable, FrameData.Now(0)));
         }
 
-        public void Resume()
-        {
-            if (m_HasGraph)
-                Play();
-        }
-
         public void Stop()
         {
             bool wasPlaying = m_State == PlayState.Playing;
@@ -432,14 +344,6 @@ namespace UnityEngine.Playables
             m_TimeSet = false;
         }
 
-        // ---- IExposedPropertyTable ----
-
-        public void SetReferenceValue(PropertyName id, Object value)
-        {
-            ClearReferenceValue(id);
-            m_ExposedReferences.Add(new ExposedEntry { name = id.ToString(), value = value });
-        }
-
         public Object GetReferenceValue(PropertyName id, out bool idValid)
         {
             foreach (ExposedEntry e in m_ExposedReferences)
@@ -452,11 +356,6 @@ namespace UnityEngine.Playables
             }
             idValid = false;
             return null;
-        }
-
-        public void ClearReferenceValue(PropertyName id)
-        {
-            m_ExposedReferences.RemoveAll(e => e.name == id.ToString());
         }
 
         // ---- running ----

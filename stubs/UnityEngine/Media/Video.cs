@@ -7,8 +7,7 @@ namespace UnityEngine.Video
 {
     public enum VideoSource
     {
-        VideoClip,
-        Url
+        VideoClip
     }
 
     public sealed class VideoClip : Object
@@ -56,12 +55,6 @@ namespace UnityEngine.Video
 
         public event EventHandler loopPointReached;
 
-        public VideoSource source
-        {
-            get { return m_DataSource; }
-            set { m_DataSource = value; }
-        }
-
         public VideoClip clip
         {
             get { return m_VideoClip; }
@@ -73,38 +66,9 @@ namespace UnityEngine.Video
             }
         }
 
-        public string url
-        {
-            get { return m_Url; }
-            set
-            {
-                m_Url = value ?? "";
-                m_DataSource = VideoSource.Url;
-                Rewind();
-            }
-        }
-
-        public bool playOnAwake
-        {
-            get { return m_PlayOnAwake; }
-            set { m_PlayOnAwake = value; }
-        }
-
-        public bool isLooping
-        {
-            get { return m_Looping; }
-            set { m_Looping = value; }
-        }
-
         public bool isPlaying
         {
             get { return m_Playing && !m_Paused && isActiveAndEnabled; }
-        }
-
-        public double time
-        {
-            get { return m_Time; }
-            set { m_Time = Math.Max(0, value); }
         }
 
         /// <summary>Length of the clip in seconds; 0 for a url or without a clip.</summary>
@@ -127,12 +91,6 @@ namespace UnityEngine.Video
             Hook();
             if (!s_Running.Contains(this))
                 s_Running.Add(this);
-        }
-
-        public void Pause()
-        {
-            if (m_Playing)
-                m_Paused = true;
         }
 
         public void Stop()

@@ -6,7 +6,6 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic = 0,
-        Kinematic = 1,
         Static = 2
     }
 
@@ -18,31 +17,10 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        [SerializeField] private bool m_Enabled = true;
-        [SerializeField] private bool m_IsTrigger;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public bool isTrigger
-        {
-            get { return m_IsTrigger; }
-            set { m_IsTrigger = value; }
-        }
     }
 
     public class Collider2D : Behaviour
     {
-        [SerializeField] private bool m_IsTrigger;
-
-        public bool isTrigger
-        {
-            get { return m_IsTrigger; }
-            set { m_IsTrigger = value; }
-        }
     }
 
     public sealed class PolygonCollider2D : Collider2D
@@ -58,7 +36,6 @@ namespace UnityEngine
     {
         [SerializeField] private RigidbodyType2D m_BodyType;
         [SerializeField] private float m_Mass = 1f;
-        [SerializeField] private float m_GravityScale = 1f;
         [NonSerialized] private Vector2 m_Velocity;
 
         public RigidbodyType2D bodyType
@@ -70,30 +47,6 @@ namespace UnityEngine
                 if (value == RigidbodyType2D.Static)
                     m_Velocity = Vector2.zero;
             }
-        }
-
-        public bool isKinematic
-        {
-            get { return m_BodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        }
-
-        public float mass
-        {
-            get { return m_Mass; }
-            set { m_Mass = Math.Max(0.0001f, value); }
-        }
-
-        public float gravityScale
-        {
-            get { return m_GravityScale; }
-            set { m_GravityScale = value; }
-        }
-
-        public Vector2 velocity
-        {
-            get { return m_Velocity; }
-            set { m_Velocity = value; }
         }
 
         public void AddForce(Vector2 force)
@@ -113,73 +66,25 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider { get; internal set; }
-
-        public GameObject gameObject
-        {
-            get { return collider != null ? collider.gameObject : null; }
-        }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
     }
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
-
-        public GameObject gameObject
-        {
-            get { return collider != null ? collider.gameObject : null; }
-        }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
     }
 
     public struct RaycastHit
     {
         internal Collider m_Collider;
-        internal Vector3 m_Point;
-        internal Vector3 m_Normal;
-        internal float m_Distance;
 
         public Collider collider
         {
             get { return m_Collider; }
-        }
-
-        public Transform transform
-        {
-            get { return m_Collider != null ? m_Collider.transform : null; }
-        }
-
-        public Vector3 point
-        {
-            get { return m_Point; }
-        }
-
-        public Vector3 normal
-        {
-            get { return m_Normal; }
-        }
-
-        public float distance
-        {
-            get { return m_Distance; }
         }
     }
 
     public struct RaycastHit2D
     {
         internal Collider2D m_Collider;
-        internal Vector2 m_Point;
-        internal Vector2 m_Normal;
-        internal float m_Distance;
 
         public Collider2D collider
         {
@@ -189,26 +94,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return m_Collider != null ? m_Collider.transform : null; }
-        }
-
-        public Vector2 point
-        {
-            get { return m_Point; }
-        }
-
-        public Vector2 normal
-        {
-            get { return m_Normal; }
-        }
-
-        public float distance
-        {
-            get { return m_Distance; }
-        }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
         }
     }
 
@@ -220,11 +105,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -242,11 +122,6 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
             return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-        {
-            return Raycast(origin, direction, distance, DefaultRaycastLayers);
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's cameras and screen services (Camera, ScreenCapture, Handheld, LayerMask): real projections, nothing rendered.
+// Stand-in for Unity's cameras and screen services (Camera, ScreenCapture, LayerMask): real projections, nothing rendered.
 using System;
 using System.IO;
 
@@ -15,9 +15,6 @@ namespace UnityEngine
         [SerializeField] private float m_OrthographicSize = 5f;
         [SerializeField] private float m_FieldOfView = 60f;
         [SerializeField] private float m_NearClipPlane = 0.3f;
-        [SerializeField] private float m_FarClipPlane = 1000f;
-        [SerializeField] private float m_Depth;
-        [SerializeField] private int m_CullingMask = -1;
         [SerializeField] private RenderTexture m_TargetTexture;
 
         /// <summary>The first enabled camera tagged "MainCamera" on an active object, or null.</summary>
@@ -38,46 +35,10 @@ namespace UnityEngine
             set { m_BackGroundColor = value; }
         }
 
-        public bool orthographic
-        {
-            get { return m_Orthographic; }
-            set { m_Orthographic = value; }
-        }
-
         public float orthographicSize
         {
             get { return m_OrthographicSize; }
             set { m_OrthographicSize = value; }
-        }
-
-        public float fieldOfView
-        {
-            get { return m_FieldOfView; }
-            set { m_FieldOfView = value; }
-        }
-
-        public float nearClipPlane
-        {
-            get { return m_NearClipPlane; }
-            set { m_NearClipPlane = value; }
-        }
-
-        public float farClipPlane
-        {
-            get { return m_FarClipPlane; }
-            set { m_FarClipPlane = value; }
-        }
-
-        public float depth
-        {
-            get { return m_Depth; }
-            set { m_Depth = value; }
-        }
-
-        public int cullingMask
-        {
-            get { return m_CullingMask; }
-            set { m_CullingMask = value; }
         }
 
         public RenderTexture targetTexture
@@ -122,16 +83,6 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfH = HalfHeight(local.z);
-            float halfW = halfH * aspect;
-            float nx = halfW != 0f ? local.x / halfW : 0f;
-            float ny = halfH != 0f ? local.y / halfH : 0f;
-            return new Vector3((nx + 1f) * 0.5f * pixelWidth, (ny + 1f) * 0.5f * pixelHeight, local.z);
-        }
-
         /// <summary>The ray from the near plane through the screen point.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
@@ -154,28 +105,6 @@ namespace UnityEngine
             int scale = Math.Max(1, superSize);
             return new Texture2D(Screen.width * scale, Screen.height * scale, TextureFormat.RGBA32, false);
         }
-
-        /// <summary>Writes the screen as a PNG; a relative path is under the persistent data path, as on a phone.</summary>
-        public static void CaptureScreenshot(string filename)
-        {
-            CaptureScreenshot(filename, 1);
-        }
-
-        public static void CaptureScreenshot(string filename, int superSize)
-        {
-            string path = Path.IsPathRooted(filename) ? filename : Path.Combine(Application.persistentDataPath, filename);
-            string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir))
-                Directory.CreateDirectory(dir);
-            File.WriteAllBytes(path, CaptureScreenshotAsTexture(superSize).EncodeToPNG());
-        }
-    }
-
-    public static class Handheld
-    {
-        public static void Vibrate()
-        {
-        }
     }
 
     /// <summary>A set of layers as a bit mask; the names are Unity's built-in layers.</summary>
@@ -183,50 +112,12 @@ namespace UnityEngine
     {
         static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
-        int m_Mask;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.m_Mask;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask m;
-            m.m_Mask = intVal;
-            return m;
-        }
-
         /// <summary>The layer's index, or -1 for a name no layer has.</summary>
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
                 return -1;
             return Array.IndexOf(s_Names, layerName);
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            if (layerNames != null)
-                foreach (string n in layerNames)
-                {
-                    int layer = NameToLayer(n);
-                    if (layer >= 0)
-                        mask |= 1 << layer;
-                }
-            return mask;
         }
     }
 }

@@ -64,27 +64,9 @@ namespace UnityEngine
             set { m_Shader = value; }
         }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
         ImmutableDictionary<string, object> Props
         {
             get { return m_Properties ?? ImmutableDictionary<string, object>.Empty; }
-        }
-
-        T Get<T>(string name, T fallback)
-        {
-            object v;
-            return name != null && Props.TryGetValue(name, out v) && v is T t ? t : fallback;
         }
 
         void Set(string name, object value)
@@ -97,58 +79,13 @@ namespace UnityEngine
             Set(name, value);
         }
 
-        public float GetFloat(string name)
-        {
-            return Get(name, 0f);
-        }
-
-        public void SetColor(string name, Color value)
-        {
-            Set(name, value);
-        }
-
-        /// <summary>A colour never set reads white, as a shader's default colour does.</summary>
-        public Color GetColor(string name)
-        {
-            return Get(name, Color.white);
-        }
-
         public void SetVector(string name, Vector4 value)
         {
             Set(name, value);
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return Get(name, Vector4.zero);
-        }
-
-        public void SetTexture(string name, Texture value)
-        {
-            Set(name, value);
-        }
-
-        public Texture GetTexture(string name)
-        {
-            Texture t = Get<Texture>(name, null);
-            return t != null ? t : null;
         }
     }
 
     public sealed class MeshFilter : Component
     {
-        [SerializeField] private Mesh m_Mesh;
-
-        public Mesh sharedMesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-
-        public Mesh mesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         [SerializeField] private bool m_Enabled = true;
         [SerializeField] private Material[] m_Materials = new Material[0];
-        [SerializeField] private string m_SortingLayerName = "Default";
         [SerializeField] private int m_SortingOrder;
 
         // Set once material/materials made this renderer's own copies of the shared materials.
@@ -19,36 +18,10 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return m_Materials != null && m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                if (m_Materials == null || m_Materials.Length == 0)
-                    m_Materials = new Material[1];
-                m_Materials[0] = value;
-            }
-        }
-
         public Material[] sharedMaterials
         {
             get { return (Material[])(m_Materials ?? new Material[0]).Clone(); }
             set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; }
-        }
-
-        /// <summary>This renderer's own copy of its first material (made on first use, as in Unity).</summary>
-        public Material material
-        {
-            get
-            {
-                Instance();
-                return sharedMaterial;
-            }
-            set
-            {
-                sharedMaterial = value;
-                m_Instanced = true;
-            }
         }
 
         /// <summary>This renderer's own copies of its materials.</summary>
@@ -82,22 +55,10 @@ namespace UnityEngine
             }
         }
 
-        public string sortingLayerName
-        {
-            get { return m_SortingLayerName; }
-            set { m_SortingLayerName = value ?? "Default"; }
-        }
-
         public int sortingOrder
         {
             get { return m_SortingOrder; }
             set { m_SortingOrder = value; }
-        }
-
-        /// <summary>World bounds: nothing is drawn, so an empty box at the object's position.</summary>
-        public Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
         }
     }
 
@@ -105,8 +66,6 @@ namespace UnityEngine
     {
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_FlipX;
-        [SerializeField] private bool m_FlipY;
 
         public Sprite sprite
         {
@@ -118,18 +77,6 @@ namespace UnityEngine
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public bool flipX
-        {
-            get { return m_FlipX; }
-            set { m_FlipX = value; }
-        }
-
-        public bool flipY
-        {
-            get { return m_FlipY; }
-            set { m_FlipY = value; }
         }
     }
 
@@ -151,7 +98,6 @@ namespace UnityEngine
         [SerializeField] private float m_StartWidth = 1f;
         [SerializeField] private float m_EndWidth = 1f;
         [SerializeField] private int m_NumCapVertices;
-        [SerializeField] private bool m_UseWorldSpace = true;
 
         Vector3[] Points
         {
@@ -196,15 +142,6 @@ namespace UnityEngine
             return m_Positions[index];
         }
 
-        /// <summary>Sets the first positionCount points from the array.</summary>
-        public void SetPositions(Vector3[] positions)
-        {
-            if (positions == null)
-                return;
-            Vector3[] p = Points;
-            Array.Copy(positions, p, Math.Min(p.Length, positions.Length));
-        }
-
         [Obsolete("Use startColor and endColor")]
         public void SetColors(Color start, Color end)
         {
@@ -241,28 +178,10 @@ namespace UnityEngine
             get { return m_NumCapVertices; }
             set { m_NumCapVertices = Math.Max(0, value); }
         }
-
-        public bool useWorldSpace
-        {
-            get { return m_UseWorldSpace; }
-            set { m_UseWorldSpace = value; }
-        }
     }
 
     public sealed class TrailRenderer : Renderer
     {
-        [SerializeField] private float m_Time = 5f;
-
-        /// <summary>Seconds a point of the trail lasts.</summary>
-        public float time
-        {
-            get { return m_Time; }
-            set { m_Time = value; }
-        }
-
-        public void Clear()
-        {
-        }
     }
 }
 

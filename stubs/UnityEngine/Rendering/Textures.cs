@@ -5,19 +5,12 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
         RGBA32 = 4,
-        ARGB32 = 5,
         RGB565 = 7,
         R16 = 9,
         DXT1 = 10,
-        DXT5 = 12,
-        RGBA4444 = 13,
-        BGRA32 = 14,
-        ETC_RGB4 = 34,
-        ETC2_RGBA8 = 47
+        ETC_RGB4 = 34
     }
 
     public partial class Texture
@@ -87,11 +80,6 @@ namespace UnityEngine
             set { throw new NotSupportedException("Texture2D.height can not be set; use Resize"); }
         }
 
-        public TextureFormat format
-        {
-            get { return m_TextureFormat; }
-        }
-
         internal bool HasAlpha
         {
             get { return m_TextureFormat != TextureFormat.RGB24 && m_TextureFormat != TextureFormat.RGB565 && m_TextureFormat != TextureFormat.DXT1 && m_TextureFormat != TextureFormat.ETC_RGB4 && m_TextureFormat != TextureFormat.R16; }
@@ -154,15 +142,6 @@ namespace UnityEngine
             Pixels[y * width + x] = Store(color);
         }
 
-        public Color[] GetPixels()
-        {
-            Color32[] src = Pixels;
-            Color[] result = new Color[src.Length];
-            for (int i = 0; i < src.Length; i++)
-                result[i] = src[i];
-            return result;
-        }
-
         /// <summary>The pixels of a block, row by row from its lower left corner.</summary>
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
@@ -174,11 +153,6 @@ namespace UnityEngine
                 for (int i = 0; i < blockWidth; i++)
                     result[j * blockWidth + i] = src[(y + j) * width + x + i];
             return result;
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])Pixels.Clone();
         }
 
         public void SetPixels(Color[] colors)
@@ -245,21 +219,11 @@ namespace UnityEngine
             m_DepthFormat = depth;
         }
 
-        public int depth
-        {
-            get { return m_DepthFormat; }
-            set { m_DepthFormat = value; }
-        }
-
         /// <summary>The render target that ReadPixels reads from; null is the screen.</summary>
         public static RenderTexture active
         {
             get { return s_Active; }
             set { s_Active = value; }
-        }
-
-        public void Release()
-        {
         }
     }
 
@@ -318,12 +282,6 @@ namespace UnityEngine
         public Rect rect
         {
             get { return m_Rect; }
-        }
-
-        /// <summary>The pivot in pixels from the rect's lower left corner.</summary>
-        public Vector2 pivot
-        {
-            get { return m_Pivot; }
         }
 
         public float pixelsPerUnit

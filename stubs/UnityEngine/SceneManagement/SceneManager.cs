@@ -21,11 +21,6 @@ namespace UnityEngine.SceneManagement
             m_Handle = handle;
         }
 
-        public int handle
-        {
-            get { return m_Handle; }
-        }
-
         public string name
         {
             get
@@ -42,25 +37,6 @@ namespace UnityEngine.SceneManagement
                 SceneManager.Info i = SceneManager.Find(m_Handle);
                 return i != null && i.Loaded;
             }
-        }
-
-        public int buildIndex
-        {
-            get
-            {
-                SceneManager.Info i = SceneManager.Find(m_Handle);
-                return i == null ? -1 : i.BuildIndex;
-            }
-        }
-
-        public bool IsValid()
-        {
-            return SceneManager.Find(m_Handle) != null;
-        }
-
-        public int rootCount
-        {
-            get { return GetRootGameObjects().Length; }
         }
 
         public GameObject[] GetRootGameObjects()
@@ -85,16 +61,6 @@ namespace UnityEngine.SceneManagement
         public override int GetHashCode()
         {
             return m_Handle;
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle == rhs.m_Handle;
-        }
-
-        public static bool operator !=(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle != rhs.m_Handle;
         }
     }
 
@@ -383,18 +349,6 @@ namespace UnityEngine.StandIn
             }
             e.Build = build;
             e.InBuild = inBuildSettings;
-        }
-
-        /// <summary>Forgets every scene.</summary>
-        public static void Clear()
-        {
-            s_Entries.Clear();
-        }
-
-        /// <summary>True when the table has the scene.</summary>
-        public static bool Contains(string sceneName)
-        {
-            return Get(sceneName) != null;
         }
 
         static Entry Get(string name)

@@ -3,13 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2
-    }
-
     public enum TextAnchor
     {
         UpperLeft = 0,
@@ -26,9 +19,7 @@ namespace UnityEngine
     public enum FontStyle
     {
         Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
+        Italic = 2
     }
 
     public interface ICanvasRaycastFilter
@@ -38,30 +29,8 @@ namespace UnityEngine
 
     public sealed class Canvas : Behaviour
     {
-        [SerializeField] private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
-        [SerializeField] private Camera m_Camera;
-        [SerializeField] private bool m_OverrideSorting;
         [SerializeField] private int m_SortingOrder;
         [SerializeField] private float m_ReferencePixelsPerUnit = 100f;
-        [NonSerialized] private float m_ScaleFactor = 1f;
-
-        public RenderMode renderMode
-        {
-            get { return m_RenderMode; }
-            set { m_RenderMode = value; }
-        }
-
-        public Camera worldCamera
-        {
-            get { return m_Camera; }
-            set { m_Camera = value; }
-        }
-
-        public bool overrideSorting
-        {
-            get { return m_OverrideSorting; }
-            set { m_OverrideSorting = value; }
-        }
 
         public int sortingOrder
         {
@@ -73,12 +42,6 @@ namespace UnityEngine
         {
             get { return m_ReferencePixelsPerUnit; }
             set { m_ReferencePixelsPerUnit = value; }
-        }
-
-        public float scaleFactor
-        {
-            get { return m_ScaleFactor; }
-            set { m_ScaleFactor = value > 0f ? value : 1f; }
         }
     }
 
@@ -172,11 +135,6 @@ namespace UnityEngine
                 return false;
             localPoint = rect.InverseTransformPoint(world);
             return true;
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint, null);
         }
 
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)

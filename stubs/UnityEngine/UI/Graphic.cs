@@ -122,11 +122,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual Texture mainTexture
-        {
-            get { return null; }
-        }
-
         public RectTransform rectTransform
         {
             get
@@ -268,16 +263,8 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] private bool m_Maskable = true;
-
         protected MaskableGraphic()
         {
-        }
-
-        public bool maskable
-        {
-            get { return m_Maskable; }
-            set { m_Maskable = value; }
         }
     }
 
@@ -296,11 +283,6 @@ namespace UnityEngine.UI
             get { return m_Verts.Count; }
         }
 
-        public int currentIndexCount
-        {
-            get { return m_Indices.Count; }
-        }
-
         public void Clear()
         {
             m_Verts.Clear();
@@ -312,16 +294,6 @@ namespace UnityEngine.UI
             Clear();
         }
 
-        public void PopulateUIVertex(ref UIVertex vertex, int i)
-        {
-            vertex = m_Verts[i];
-        }
-
-        public void SetUIVertex(UIVertex vertex, int i)
-        {
-            m_Verts[i] = vertex;
-        }
-
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
         {
             UIVertex v = UIVertex.simpleVert;
@@ -331,25 +303,11 @@ namespace UnityEngine.UI
             m_Verts.Add(v);
         }
 
-        public void AddVert(UIVertex v)
-        {
-            m_Verts.Add(v);
-        }
-
         public void AddTriangle(int idx0, int idx1, int idx2)
         {
             m_Indices.Add(idx0);
             m_Indices.Add(idx1);
             m_Indices.Add(idx2);
-        }
-
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = m_Verts.Count;
-            for (int i = 0; i < 4; i++)
-                m_Verts.Add(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
         }
 
         /// <summary>Adds the vertices of a triangle list, three a triangle.</summary>
@@ -437,12 +395,6 @@ namespace UnityEngine.UI
                 if (g != null)
                     g.SetVerticesDirty();
             }
-        }
-
-        public bool useGraphicAlpha
-        {
-            get { return m_UseGraphicAlpha; }
-            set { m_UseGraphicAlpha = value; }
         }
 
         // Copies of the vertices, offset and recoloured, placed before the originals.

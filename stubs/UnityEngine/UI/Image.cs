@@ -5,7 +5,6 @@ namespace UnityEngine.UI
 {
     public class Text : MaskableGraphic
     {
-        [SerializeField] private Font m_Font;
         [SerializeField] private int m_FontSize = 14;
         [SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
         [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
@@ -28,18 +27,6 @@ namespace UnityEngine.UI
                 m_Text = value;
                 SetVerticesDirty();
                 SetLayoutDirty();
-            }
-        }
-
-        public Font font
-        {
-            get { return m_Font; }
-            set
-            {
-                if (m_Font == value)
-                    return;
-                m_Font = value;
-                SetAllDirty();
             }
         }
 
@@ -77,11 +64,6 @@ namespace UnityEngine.UI
                 m_Alignment = value;
                 SetVerticesDirty();
             }
-        }
-
-        public override Texture mainTexture
-        {
-            get { return null; }
         }
 
         /// <summary>One quad (six stream vertices) per character, lines laid out by the alignment in a fixed-width font.</summary>
@@ -128,24 +110,12 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple = 0,
-            Sliced = 1,
-            Tiled = 2,
             Filled = 3
-        }
-
-        public enum FillMethod
-        {
-            Horizontal = 0,
-            Vertical = 1,
-            Radial90 = 2,
-            Radial180 = 3,
-            Radial360 = 4
         }
 
         [SerializeField] private Sprite m_Sprite;
         [NonSerialized] private Sprite m_OverrideSprite;
         [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] private float m_FillAmount = 1f;
         [SerializeField] private bool m_FillClockwise = true;
         [SerializeField] private int m_FillOrigin;
@@ -183,27 +153,6 @@ namespace UnityEngine.UI
         Sprite activeSprite
         {
             get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; }
-        }
-
-        public Type type
-        {
-            get { return m_Type; }
-            set
-            {
-                m_Type = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set
-            {
-                m_FillMethod = value;
-                SetVerticesDirty();
-                m_FillOrigin = 0;
-            }
         }
 
         public float fillAmount
@@ -250,11 +199,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public override Texture mainTexture
-        {
-            get { return activeSprite != null ? activeSprite.texture : null; }
-        }
-
         /// <summary>Sizes the rectangle to the sprite's pixels.</summary>
         public virtual void SetNativeSize()
         {
@@ -282,7 +226,6 @@ namespace UnityEngine.UI
     public class RawImage : MaskableGraphic
     {
         [SerializeField] private Texture m_Texture;
-        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
         protected RawImage()
         {
@@ -300,23 +243,6 @@ namespace UnityEngine.UI
                 SetVerticesDirty();
                 SetMaterialDirty();
             }
-        }
-
-        public Rect uvRect
-        {
-            get { return m_UVRect; }
-            set
-            {
-                if (m_UVRect == value)
-                    return;
-                m_UVRect = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public override Texture mainTexture
-        {
-            get { return m_Texture; }
         }
     }
 }

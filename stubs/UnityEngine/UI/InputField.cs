@@ -41,8 +41,7 @@ namespace UnityEngine.UI
         public enum LineType
         {
             SingleLine,
-            MultiLineSubmit,
-            MultiLineNewline
+            MultiLineNewline = 2
         }
 
         [Serializable]
@@ -87,26 +86,6 @@ namespace UnityEngine.UI
             get { return m_AllowInput; }
         }
 
-        public Text textComponent
-        {
-            get { return m_TextComponent; }
-            set
-            {
-                m_TextComponent = value;
-                UpdateLabel();
-            }
-        }
-
-        public Graphic placeholder
-        {
-            get { return m_Placeholder; }
-            set
-            {
-                m_Placeholder = value;
-                UpdateLabel();
-            }
-        }
-
         public int characterLimit
         {
             get { return m_CharacterLimit; }
@@ -136,12 +115,6 @@ namespace UnityEngine.UI
                 if (m_ContentType != ContentType.Standard && m_ContentType != ContentType.Autocorrected && m_ContentType != ContentType.Custom)
                     m_ContentType = ContentType.Custom;
             }
-        }
-
-        public bool readOnly
-        {
-            get { return m_ReadOnly; }
-            set { m_ReadOnly = value; }
         }
 
         public OnChangeEvent onValueChanged

@@ -63,24 +63,6 @@ namespace UnityEngine.UI
             set { m_MovementType = value; }
         }
 
-        public float elasticity
-        {
-            get { return m_Elasticity; }
-            set { m_Elasticity = value; }
-        }
-
-        public bool inertia
-        {
-            get { return m_Inertia; }
-            set { m_Inertia = value; }
-        }
-
-        public float decelerationRate
-        {
-            get { return m_DecelerationRate; }
-            set { m_DecelerationRate = value; }
-        }
-
         public RectTransform viewport
         {
             get { return m_Viewport; }

@@ -22,36 +22,6 @@ namespace UnityEngine.UI
             set { m_NormalColor = value; }
         }
 
-        public Color highlightedColor
-        {
-            get { return m_HighlightedColor; }
-            set { m_HighlightedColor = value; }
-        }
-
-        public Color pressedColor
-        {
-            get { return m_PressedColor; }
-            set { m_PressedColor = value; }
-        }
-
-        public Color disabledColor
-        {
-            get { return m_DisabledColor; }
-            set { m_DisabledColor = value; }
-        }
-
-        public float colorMultiplier
-        {
-            get { return m_ColorMultiplier; }
-            set { m_ColorMultiplier = value; }
-        }
-
-        public float fadeDuration
-        {
-            get { return m_FadeDuration; }
-            set { m_FadeDuration = value; }
-        }
-
         public static ColorBlock defaultColorBlock
         {
             get
@@ -83,18 +53,6 @@ namespace UnityEngine.UI
         {
             get { return m_Colors; }
             set { m_Colors = value; }
-        }
-
-        public Graphic targetGraphic
-        {
-            get { return m_TargetGraphic; }
-            set { m_TargetGraphic = value; }
-        }
-
-        public Image image
-        {
-            get { return m_TargetGraphic as Image; }
-            set { m_TargetGraphic = value; }
         }
 
         public bool interactable
@@ -210,20 +168,10 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
     {
-        public enum ToggleTransition
-        {
-            None,
-            Fade
-        }
-
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
         }
-
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
-
-        public Graphic graphic;
 
         // Not serialized here, unlike Unity: a placeholder would otherwise get a group of its own,
         // which refuses to switch its only toggle off. Groups are set from code.
@@ -235,16 +183,6 @@ namespace UnityEngine.UI
 
         protected Toggle()
         {
-        }
-
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                m_Group = value;
-                SetToggleGroup(m_Group, true);
-            }
         }
 
         public bool isOn
@@ -355,20 +293,6 @@ namespace UnityEngine.UI
         public bool AnyTogglesOn()
         {
             return m_Toggles.Find(t => t.isOn) != null;
-        }
-
-        public IEnumerable<Toggle> ActiveToggles()
-        {
-            return m_Toggles.FindAll(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            bool old = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray())
-                t.isOn = false;
-            m_AllowSwitchOff = old;
         }
     }
 }

@@ -32,42 +32,6 @@ namespace UnityEngine.UI
         {
         }
 
-        public Direction direction
-        {
-            get { return m_Direction; }
-            set { m_Direction = value; }
-        }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                m_MaxValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public bool wholeNumbers
-        {
-            get { return m_WholeNumbers; }
-            set
-            {
-                m_WholeNumbers = value;
-                Set(m_Value);
-            }
-        }
-
         public virtual float value
         {
             get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
@@ -171,12 +135,6 @@ namespace UnityEngine.UI
         {
             get { return m_Size; }
             set { m_Size = Mathf.Clamp01(value); }
-        }
-
-        public ScrollEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         void Set(float input, bool sendCallback)
@@ -294,19 +252,6 @@ namespace UnityEngine.UI
                 data = options[Mathf.Clamp(m_Value, 0, options.Count - 1)];
             if (m_CaptionText != null)
                 m_CaptionText.text = data != null && data.text != null ? data.text : "";
-        }
-
-        public void AddOptions(List<OptionData> options)
-        {
-            this.options.AddRange(options);
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<string> options)
-        {
-            foreach (string s in options)
-                this.options.Add(new OptionData(s));
-            RefreshShownValue();
         }
 
         public void ClearOptions()
