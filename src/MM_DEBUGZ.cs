@@ -1,12 +1,10 @@
-using UnityEngine;
-
 /// <summary>
-/// Log of the download code.
+/// Log of the download code, through the game's own log switch (U.Log).
 /// </summary>
 public static class MM_DEBUGZ
 {
     public static void Log(string message)
     {
-        Debug.Log("[MM] " + message);
+        U.Log(message);
     }
 }

@@ -9,33 +9,15 @@ namespace UnityEngine.UI
     {
         public enum ContentType
         {
-            Standard,
-            Autocorrected,
-            IntegerNumber,
-            DecimalNumber,
-            Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
-        }
-
-        public enum InputType
-        {
-            Standard,
-            AutoCorrect,
-            Password
+            Standard = 0,
+            IntegerNumber = 2,
+            Custom = 9
         }
 
         public enum CharacterValidation
         {
             None,
-            Integer,
-            Decimal,
-            Alphanumeric,
-            Name,
-            EmailAddress
+            Integer
         }
 
         public enum LineType
@@ -57,8 +39,6 @@ namespace UnityEngine.UI
         [SerializeField] protected Text m_TextComponent;
         [SerializeField] protected Graphic m_Placeholder;
         [SerializeField] private ContentType m_ContentType = ContentType.Standard;
-        [SerializeField] private InputType m_InputType = InputType.Standard;
-        [SerializeField] private char m_AsteriskChar = '*';
         [SerializeField] private LineType m_LineType = LineType.SingleLine;
         [SerializeField] private CharacterValidation m_CharacterValidation = CharacterValidation.None;
         [SerializeField] private int m_CharacterLimit;
@@ -109,12 +89,7 @@ namespace UnityEngine.UI
         public LineType lineType
         {
             get { return m_LineType; }
-            set
-            {
-                m_LineType = value;
-                if (m_ContentType != ContentType.Standard && m_ContentType != ContentType.Autocorrected && m_ContentType != ContentType.Custom)
-                    m_ContentType = ContentType.Custom;
-            }
+            set { m_LineType = value; }
         }
 
         public OnChangeEvent onValueChanged
@@ -129,54 +104,14 @@ namespace UnityEngine.UI
             set { m_OnEndEdit = value; }
         }
 
+        // An integer field is single-line and takes digits (and a leading minus) only; a custom one keeps its settings.
         void EnforceContentType()
         {
-            switch (m_ContentType)
-            {
-                case ContentType.Standard:
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.None;
-                    break;
-                case ContentType.Autocorrected:
-                    m_InputType = InputType.AutoCorrect;
-                    m_CharacterValidation = CharacterValidation.None;
-                    break;
-                case ContentType.IntegerNumber:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.Integer;
-                    break;
-                case ContentType.DecimalNumber:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.Decimal;
-                    break;
-                case ContentType.Alphanumeric:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.Alphanumeric;
-                    break;
-                case ContentType.Name:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.Name;
-                    break;
-                case ContentType.EmailAddress:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Standard;
-                    m_CharacterValidation = CharacterValidation.EmailAddress;
-                    break;
-                case ContentType.Password:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Password;
-                    m_CharacterValidation = CharacterValidation.None;
-                    break;
-                case ContentType.Pin:
-                    m_LineType = LineType.SingleLine;
-                    m_InputType = InputType.Password;
-                    m_CharacterValidation = CharacterValidation.Integer;
-                    break;
-            }
+            if (m_ContentType == ContentType.Custom)
+                return;
+            if (m_ContentType == ContentType.IntegerNumber)
+                m_LineType = LineType.SingleLine;
+            m_CharacterValidation = m_ContentType == ContentType.IntegerNumber ? CharacterValidation.Integer : CharacterValidation.None;
         }
 
         /// <summary>Sets the text through the field's rules: line type, validation and character limit.</summary>
@@ -213,30 +148,10 @@ namespace UnityEngine.UI
         {
             if (m_CharacterValidation == CharacterValidation.None || !enabled)
                 return ch;
-            if (m_CharacterValidation == CharacterValidation.Integer || m_CharacterValidation == CharacterValidation.Decimal)
-            {
-                bool dashOk = pos == 0 && (text.Length == 0 || text[0] != '-');
-                if (ch >= '0' && ch <= '9')
-                    return pos == 0 && text.Length > 0 && text[0] == '-' ? (char)0 : ch;
-                if (ch == '-' && dashOk)
-                    return ch;
-                if ((ch == '.' || ch == ',') && m_CharacterValidation == CharacterValidation.Decimal && text.IndexOf('.') < 0 && text.IndexOf(',') < 0)
-                    return ch;
-                return (char)0;
-            }
-            if (m_CharacterValidation == CharacterValidation.Alphanumeric)
-                return char.IsLetterOrDigit(ch) && ch < 128 ? ch : (char)0;
-            if (m_CharacterValidation == CharacterValidation.Name)
-                return char.IsLetter(ch) || ch == ' ' || ch == '\'' ? ch : (char)0;
-            if (m_CharacterValidation == CharacterValidation.EmailAddress)
-            {
-                if (char.IsLetterOrDigit(ch) && ch < 128)
-                    return ch;
-                if (ch == '@' && text.IndexOf('@') < 0)
-                    return ch;
-                return "!#$%&'*+-/=?^_`{|}~.".IndexOf(ch) >= 0 ? ch : (char)0;
-            }
-            return ch;
+            bool dashOk = pos == 0 && (text.Length == 0 || text[0] != '-');
+            if (ch >= '0' && ch <= '9')
+                return pos == 0 && text.Length > 0 && text[0] == '-' ? (char)0 : ch;
+            return ch == '-' && dashOk ? ch : (char)0;
         }
 
         void SendOnValueChanged()
@@ -255,7 +170,7 @@ namespace UnityEngine.UI
         protected void UpdateLabel()
         {
             if (m_TextComponent != null)
-                m_TextComponent.text = m_InputType == InputType.Password ? new string(m_AsteriskChar, m_Text.Length) : m_Text;
+                m_TextComponent.text = m_Text;
             if (m_Placeholder != null)
                 m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
         }
