@@ -92,6 +92,20 @@ namespace Launch
                     Act(p[0], go => Pointer.Drag(go, d));
                     return 0;
                 }
+                case "call":
+                {
+                    string[] p = rest.Split(' ', 3);
+                    if (p.Length < 2)
+                        Console.WriteLine("usage: call PATH METHOD [ARG]");
+                    else
+                        Act(p[0], go => Call(go, p[1], p.Length > 2 ? p[2] : null));
+                    return 0;
+                }
+                case "scene":
+                    // As the game's scene buttons do: the loading scene loads ToolKit.loadName.
+                    ToolKit.loadName = rest;
+                    SceneManager.LoadScene("loading");
+                    return 0;
                 case "wait":
                     return double.Parse(rest, CultureInfo.InvariantCulture);
                 case "back":
@@ -100,7 +114,7 @@ namespace Launch
                 case "quit":
                     return -1;
                 default:
-                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, wait SECONDS, back, quit");
+                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
                     return 0;
             }
         }
@@ -112,6 +126,35 @@ namespace Launch
                 Console.WriteLine("> no active object at " + path);
             else if (!action(go))
                 Console.WriteLine("> " + path + " did not take it");
+        }
+
+        /// <summary>
+        /// Calls a public method of a component on the object, as a button's persistent listener does: no
+        /// argument, or one (text, number, true/false or enum name).
+        /// </summary>
+        static bool Call(GameObject go, string method, string arg)
+        {
+            foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+            {
+                foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
+                {
+                    System.Reflection.ParameterInfo[] ps = m.GetParameters();
+                    if (m.IsStatic || m.Name != method || ps.Length != (arg == null ? 0 : 1))
+                        continue;
+                    object[] args = arg == null ? new object[0] : new[] { ps[0].ParameterType.IsEnum
+                        ? Enum.Parse(ps[0].ParameterType, arg) : Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
+                    try
+                    {
+                        m.Invoke(c, args);
+                    }
+                    catch (System.Reflection.TargetInvocationException e)
+                    {
+                        UnityEngine.Debug.LogException(e.InnerException);
+                    }
+                    return true;
+                }
+            }
+            return false;
         }
 
         static void Tree(string path)

@@ -18,7 +18,7 @@ namespace StandInServer
     /// data/school.json (the school, its teacher and classes) and data/lessons.json (the course catalogue);
     /// codes, tokens, profiles and cloud saves live in memory until the server stops.
     /// </summary>
-    public class Api
+    public partial class Api
     {
         readonly JsonObject m_School;
         readonly JsonArray m_Lessons;

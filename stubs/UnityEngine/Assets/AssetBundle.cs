@@ -1,4 +1,4 @@
-// Stand-in for Unity's AssetBundle: a bundle is a zip archive, one entry per asset, one empty "<Scene>.unity" entry per scene.
+// Stand-in for Unity's AssetBundle: a bundle is a zip archive, one entry per asset, one "<Scene>.unity" entry per scene (its content in SceneText's form, or empty).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,6 +137,17 @@ namespace UnityEngine
                         || string.Equals(Path.ChangeExtension(p, null), sceneName, StringComparison.OrdinalIgnoreCase))
                         return true;
             return false;
+        }
+
+        /// <summary>The text of a loaded bundle's scene entry (its content in SceneText's form), or null.</summary>
+        internal static string SceneTextOf(string sceneName)
+        {
+            foreach (AssetBundle b in s_Loaded)
+                foreach (string p in b.m_Scenes)
+                    if (string.Equals(Path.GetFileNameWithoutExtension(p), sceneName, StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(Path.ChangeExtension(p, null), sceneName, StringComparison.OrdinalIgnoreCase))
+                        return new TextAsset(b.m_Entries[p], sceneName).text;
+            return null;
         }
 
         public T LoadAsset<T>(string name) where T : Object

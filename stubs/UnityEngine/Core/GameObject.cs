@@ -136,9 +136,11 @@ namespace UnityEngine
             c.m_GameObject = this;
             m_Components.Add(c);
             Serializer.InitDefaults(c);
-            if (IsPlaceholder)
+            if (SceneText.Building)
+                SceneText.Defer(c);
+            else if (IsPlaceholder)
                 Placeholder.FillFields(c);
-            if (!m_IsAsset)
+            if (!m_IsAsset && !SceneText.Building)
                 Lifecycle.Added(c);
             return c;
         }

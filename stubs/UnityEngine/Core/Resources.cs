@@ -154,31 +154,13 @@ namespace UnityEngine
             return Assets.Blank(type, assetName);
         }
 
-        // A shipped view skeleton (<name>.prefab): the children that the view's code counts or names,
-        // one per line, indented two spaces a level; a trailing " -" marks one that starts inactive.
+        // A shipped view skeleton (<name>.prefab, in SceneText's form): the children that the view's code
+        // counts or names, with the Inspector values it reads.
         internal static void ApplySkeleton(GameObject root, string path)
         {
             string file = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
             if (File.Exists(file))
-                BuildSkeleton(root, File.ReadAllLines(file));
-        }
-
-        static void BuildSkeleton(GameObject root, string[] lines)
-        {
-            List<Transform> parents = new List<Transform> { root.m_Transform };
-            foreach (string raw in lines)
-            {
-                string line = raw.TrimEnd();
-                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
-                    continue;
-                int depth = Math.Min((line.Length - line.TrimStart().Length) / 2, parents.Count - 1);
-                bool inactive = line.EndsWith(" -");
-                string name = (inactive ? line.Substring(0, line.Length - 2) : line).Trim();
-                GameObject child = GameObject.CreatePlaceholder(name, parents[depth], root.m_IsAsset);
-                child.m_ActiveSelf = !inactive;
-                parents.RemoveRange(depth + 1, parents.Count - depth - 1);
-                parents.Add(child.m_Transform);
-            }
+                SceneText.Build(root.m_Transform, File.ReadAllText(file));
         }
 
         public static T[] LoadAll<T>(string path) where T : Object

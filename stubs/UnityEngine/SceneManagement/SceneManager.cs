@@ -273,12 +273,9 @@ namespace UnityEngine.SceneManagement
             s_Scenes.Add(scene);
             int previous = Loop.ActiveSceneHandle;
             Loop.ActiveSceneHandle = scene.Handle;
-            if (mode == LoadSceneMode.Single)
             try
             {
-                Action build = SceneTable.BuildOf(scene.Name);
-                if (build != null)
-                    build();
+                SceneText.Build(null, SceneTable.TextOf(scene.Name), AssetBundle.SceneTextOf(scene.Name));
             }
             catch (Exception e)
             {
@@ -330,14 +327,17 @@ namespace UnityEngine.StandIn
         sealed class Entry
         {
             internal string Name;
-            internal Action Build;
+            internal string Text;
             internal bool InBuild;
         }
 
         static readonly List<Entry> s_Entries = new List<Entry>();
 
-        /// <summary>Registers (or replaces) a scene; inBuildSettings false makes it a bundle scene.</summary>
-        public static void Register(string sceneName, Action build, bool inBuildSettings = true)
+        /// <summary>
+        /// Registers (or replaces) a scene with its roots in SceneText's form; inBuildSettings false makes it
+        /// a bundle scene, whose bundle's "&lt;name&gt;.unity" text adds to those roots.
+        /// </summary>
+        public static void Register(string sceneName, string text, bool inBuildSettings = true)
         {
             if (string.IsNullOrEmpty(sceneName))
                 throw new ArgumentException("A scene needs a name", "sceneName");
@@ -347,7 +347,7 @@ namespace UnityEngine.StandIn
                 e = new Entry { Name = sceneName };
                 s_Entries.Add(e);
             }
-            e.Build = build;
+            e.Text = text;
             e.InBuild = inBuildSettings;
         }
 
@@ -403,10 +403,10 @@ namespace UnityEngine.StandIn
             return e != null ? e.Name : name;
         }
 
-        internal static Action BuildOf(string name)
+        internal static string TextOf(string name)
         {
             Entry e = Get(name);
-            return e == null ? null : e.Build;
+            return e == null ? null : e.Text;
         }
     }
 }
