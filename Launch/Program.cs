@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -121,7 +123,7 @@ namespace Launch
 
         static void Act(string path, Func<GameObject, bool> action)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             if (go == null)
                 Console.WriteLine("> no active object at " + path);
             else if (!action(go))
@@ -129,12 +131,33 @@ namespace Launch
         }
 
         /// <summary>
-        /// Calls a public method of a component on the object, as a button's persistent listener does: no
-        /// argument, or one (text, number, true/false or enum name).
+        /// The object at a path of names from a root, inactive ones too; a name may end in [n], the n-th
+        /// child of that name (from 0, shown ones first), as a list's items share one name.
+        /// </summary>
+        static GameObject Find(string path)
+        {
+            Transform found = null;
+            foreach (string segment in path.Trim('/').Split('/'))
+            {
+                string name = segment;
+                int n = 0, open = segment.LastIndexOf('[');
+                if (open > 0 && segment.EndsWith("]") && int.TryParse(segment.Substring(open + 1, segment.Length - open - 2), out n))
+                    name = segment.Substring(0, open);
+                IEnumerable<Transform> level = found == null ? Loop.Roots().Select(g => g.transform) : found.Cast<Transform>();
+                found = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
+                if (found == null)
+                    return null;
+            }
+            return found == null ? null : found.gameObject;
+        }
+
+        /// <summary>
+        /// Calls a public method of a component on the object, or of the object itself (SetActive), as a
+        /// button's persistent listener does: no argument, or one (text, number, true/false or enum name).
         /// </summary>
         static bool Call(GameObject go, string method, string arg)
         {
-            foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+            foreach (object c in go.GetComponents<MonoBehaviour>().Append<object>(go))
             {
                 foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
                 {
@@ -162,7 +185,7 @@ namespace Launch
             StringBuilder sb = new StringBuilder();
             if (path.Length > 0)
             {
-                GameObject go = GameObject.Find(path);
+                GameObject go = Find(path);
                 if (go == null)
                     sb.Append("> no active object at ").Append(path).Append('\n');
                 else

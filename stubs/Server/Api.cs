@@ -44,6 +44,7 @@ namespace StandInServer
         {
             m_School = ReadJson(Path.Combine(dataDir, "school.json")).AsObject();
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
+            m_Pages = Path.Combine(dataDir, "pages");
         }
 
         static JsonNode ReadJson(string file)
@@ -80,7 +81,9 @@ namespace StandInServer
                 return UserOf(req) == null ? Locked() : Lesson(path.Substring("/api/school/lesson/".Length));
             if (path.StartsWith("/api/users/", StringComparison.Ordinal))
                 return SaveProfile(path.Substring("/api/users/".Length), body);
-            return null;
+            return AnswerAttendance(req, path, body)
+                ?? AnswerFeedback(req, path, body)
+                ?? AnswerPages(req, path, body);
         }
 
         // ---- start-up ----

@@ -36,7 +36,7 @@ namespace SuperScrollView
         readonly List<float> shownPos = new List<float>();
         readonly Dictionary<int, float> measured = new Dictionary<int, float>();
         readonly Dictionary<string, GameObject> templates = new Dictionary<string, GameObject>();
-        readonly Dictionary<string, Stack<LoopListViewItem2>> pools = new Dictionary<string, Stack<LoopListViewItem2>>();
+        readonly Dictionary<string, Queue<LoopListViewItem2>> pools = new Dictionary<string, Queue<LoopListViewItem2>>();
 
         // The first shown item, how far its leading edge lies before the viewport start, and the content's scroll.
         int firstIndex;
@@ -117,16 +117,16 @@ namespace SuperScrollView
             Layout();
         }
 
-        /// <summary>Takes an item made from the template of that name: a reused one, or a new copy under the content.</summary>
+        /// <summary>Takes an item made from the template of that name: a reused one (the first put back, so a refreshed list keeps its order), or a new copy under the content.</summary>
         public LoopListViewItem2 NewListViewItem(string itemPrefabName)
         {
             FindParts();
-            Stack<LoopListViewItem2> pool;
+            Queue<LoopListViewItem2> pool;
             if (pools.TryGetValue(itemPrefabName, out pool))
             {
                 while (pool.Count > 0)
                 {
-                    LoopListViewItem2 reused = pool.Pop();
+                    LoopListViewItem2 reused = pool.Dequeue();
                     if (reused != null)
                     {
                         reused.gameObject.SetActive(true);
@@ -572,13 +572,13 @@ namespace SuperScrollView
             item.itemIndex = -1;
             item.gameObject.SetActive(false);
             string key = item.prefabName ?? string.Empty;
-            Stack<LoopListViewItem2> pool;
+            Queue<LoopListViewItem2> pool;
             if (!pools.TryGetValue(key, out pool))
             {
-                pool = new Stack<LoopListViewItem2>();
+                pool = new Queue<LoopListViewItem2>();
                 pools.Add(key, pool);
             }
-            pool.Push(item);
+            pool.Enqueue(item);
         }
 
         /// <summary>Shows the items from firstIndex/firstOffset until the viewport is full, asking the game for new ones.</summary>

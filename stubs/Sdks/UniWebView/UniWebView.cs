@@ -1,7 +1,8 @@
-// Stand-in for UniWebView (onevcat): no page is drawn; loads raise the page events on later frames and uniwebview:// URLs arrive as messages.
+// Stand-in for UniWebView (onevcat): no page is drawn; loads fetch the page and raise the page events on later frames and uniwebview:// URLs arrive as messages.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Networking;
 
 public enum UniWebViewTransitionEdge
 {
@@ -86,7 +87,8 @@ public class UniWebView : MonoBehaviour
     }
 
     /// <summary>A uniwebview:// URL is delivered as a message, as when a page opens it; any other
-    /// URL becomes the page, started on the next frame and finished (200) on the one after.</summary>
+    /// URL is fetched for real (UnityWebRequest, so GAME_WEB_HOST applies) and becomes the page, started
+    /// on the next frame and finished with the answer's status once it comes (no answer: no finish).</summary>
     public void Load(string url, bool skipEncoding = false, string readAccessURL = null)
     {
         if (url != null && url.StartsWith("uniwebview://", StringComparison.OrdinalIgnoreCase))
@@ -102,19 +104,40 @@ public class UniWebView : MonoBehaviour
         }
         Url = url;
         Debug.Log("[UniWebView] Load " + url);
+        UnityWebRequest page = UnityWebRequest.Get(url);
+        page.SendWebRequest();
         Later(() =>
         {
             if (Url != url)
                 return;
             if (OnPageStarted != null)
                 OnPageStarted(this, url);
-            Later(() =>
+            Finish(page, url);
+        });
+    }
+
+    void Finish(UnityWebRequest page, string url)
+    {
+        Later(() =>
+        {
+            if (Url != url)
+                return;
+            if (!page.isDone)
             {
-                if (Url != url)
-                    return;
-                if (OnPageFinished != null)
-                    OnPageFinished(this, 200, url);
-            });
+                Finish(page, url);
+                return;
+            }
+            if (page.isNetworkError)
+            {
+                Debug.Log("[UniWebView] page error " + page.error);
+                return;
+            }
+            string text = page.downloadHandler.text;
+            int title = text.IndexOf("<title>", StringComparison.OrdinalIgnoreCase);
+            int end = title < 0 ? -1 : text.IndexOf("</title>", title, StringComparison.OrdinalIgnoreCase);
+            Debug.Log("[UniWebView] page " + page.responseCode + (end > 0 ? " " + text.Substring(title + 7, end - title - 7) : ""));
+            if (OnPageFinished != null)
+                OnPageFinished(this, (int)page.responseCode, url);
         });
     }
 
