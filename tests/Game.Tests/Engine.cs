@@ -20,11 +20,19 @@ namespace Game.Tests
             DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDir);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+            NewStart();
+        }
+
+        /// <summary>An empty world, as when the app starts again on the same device (the data folder stays).</summary>
+        protected static void NewStart()
+        {
             Loop.Reset();
             // Statics that the game fills once per app start (a test is a new start in the same process).
             typeof(Global).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
             foreach (string property in new[] { "SchoolIcon", "SchoolName", "TeacherName", "TeacherAvatar" })
                 typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
+            Global.Last_Grade = 0;
+            Global.Last_ZJ = 0;
         }
 
         public virtual void Dispose()

@@ -30,16 +30,19 @@ namespace Game.Tests
             ((IDisposable)Server).Dispose();
         }
 
-        /// <summary>
-        /// Boots the teacher app up to TC_Login (update check, CSVs, luadata_public, hot-fix chunk), then
-        /// types the phone number, ticks the agreement and asks for a code, as a user does.
-        /// </summary>
-        protected static Transform StartTeacherAndAskForCode()
+        /// <summary>Boots the teacher app up to TC_Login (update check, CSVs, luadata_public, hot-fix chunk).</summary>
+        protected static Transform StartTeacher()
         {
             Launch.Scenes.Register();
             SceneManager.LoadScene(Launch.Scenes.TeacherBoot);
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/TC_Login(Clone)") != null, 60f), "TC_Login was not shown");
-            Transform login = GameObject.Find("Canvas/TC_Login(Clone)").transform;
+            return GameObject.Find("Canvas/TC_Login(Clone)").transform;
+        }
+
+        /// <summary>Boots to TC_Login, then types the phone number, ticks the agreement and asks for a code, as a user does.</summary>
+        protected static Transform StartTeacherAndAskForCode()
+        {
+            Transform login = StartTeacher();
 
             Assert.True(Pointer.Type(Child(login, "input_phone").gameObject, TeacherPhone));
             Assert.True(Pointer.Click(Child(login, "tog_agreement").gameObject));
@@ -73,6 +76,36 @@ namespace Game.Tests
             Transform child = Child(parent, name);
             Text text = child == null ? null : child.GetComponentInChildren<Text>();
             return text == null ? null : text.text;
+        }
+
+        /// <summary>Clicks the button under parent whose label (its Text or a child's) reads label.</summary>
+        protected static void ClickLabelled(Transform parent, string label)
+        {
+            Button button = parent.GetComponentsInChildren<Button>().FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == label));
+            Assert.True(button != null && Pointer.Click(button.gameObject), "no button " + label);
+        }
+
+        /// <summary>Clicks the button on or under parent's child of that name.</summary>
+        protected static void ClickIn(Transform parent, string name)
+        {
+            Transform child = Child(parent, name);
+            Assert.True(child != null && Pointer.Click(child.GetComponentsInChildren<Button>().First().gameObject), "no button " + name);
+        }
+
+        /// <summary>Runs frames until the game logs a line holding text (the stand-ins log what a device shows).</summary>
+        protected static bool Logs(string text, float seconds)
+        {
+            bool seen = false;
+            Application.LogCallback hook = (line, stack, type) => seen |= line.Contains(text);
+            Application.logMessageReceived += hook;
+            try
+            {
+                return Loop.RunUntil(() => seen, seconds);
+            }
+            finally
+            {
+                Application.logMessageReceived -= hook;
+            }
         }
 
         /// <summary>ShowTip's toast: the portrait or landscape one, whichever the screen's orientation shows.</summary>
