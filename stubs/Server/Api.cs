@@ -44,6 +44,7 @@ namespace StandInServer
         {
             m_School = ReadJson(Path.Combine(dataDir, "school.json")).AsObject();
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
+            LoadStudent(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -80,7 +81,7 @@ namespace StandInServer
                 return UserOf(req) == null ? Locked() : Lesson(path.Substring("/api/school/lesson/".Length));
             if (path.StartsWith("/api/users/", StringComparison.Ordinal))
                 return SaveProfile(path.Substring("/api/users/".Length), body);
-            return null;
+            return AnswerStudent(req, path, body);
         }
 
         // ---- start-up ----
@@ -99,16 +100,8 @@ namespace StandInServer
                 ["desc"] = "",
                 ["prefix"] = self + "/newreconline",
                 ["prefix1"] = self + "/newreconline",
-                // The student app's switches (LoadingPage): all off, so nothing asks to buy.
-                ["purchaseswitch"] = "0",
-                ["isshowbindphonepage"] = "0",
-                ["isshowpasswordpage"] = "0",
-                ["registeredswitch"] = "0",
-                ["sigleclassswitch"] = "0",
-                ["exchangeswitch"] = "0",
-                ["loginbeforeswitch"] = "0",
-                ["isskipadimation"] = "0",
             };
+            AddSwitches(data);
             return Ok(data);
         }
 
@@ -169,7 +162,7 @@ namespace StandInServer
         {
             if (string.IsNullOrEmpty(user))
                 return Json(200, Envelope(301, "请重新登录", "请重新登录"));
-            JsonObject info = new JsonObject
+            JsonObject info = StudentInfo(user) ?? new JsonObject
             {
                 ["id"] = user,
                 ["unionid"] = "",

@@ -62,6 +62,12 @@ namespace StandInServer
         {
             return s_Site == null ? null : s_Site.Api.CodeSentTo(mobile);
         }
+
+        /// <summary>Sets a switch of the update check's answer (data/student_settings.json) until the server stops.</summary>
+        public static void SetSwitch(string name, string value)
+        {
+            s_Site.Api.SetSwitch(name, value);
+        }
     }
 
     /// <summary>One reply: status, content type, body.</summary>

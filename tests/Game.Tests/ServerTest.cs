@@ -14,6 +14,9 @@ namespace Game.Tests
     {
         protected const string TeacherPhone = "13800000000";
 
+        /// <summary>The phone of an account in the server's data (stubs/Server/data/student.json).</summary>
+        protected const string StudentPhone = "13900000001";
+
         protected readonly WebApplication Server;
 
         protected ServerTest()
@@ -58,6 +61,48 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => ClassRows().Select(row => TextAt(row.transform, "txt_title")).Contains("一年级（1）班"), 30f),
                 "TC_Hall did not show the class list");
             return GameObject.Find("Canvas/TC_Hall(Clone)");
+        }
+
+        /// <summary>Boots the student app (LoadingPage) on a new device, which gets a guest account, up to its home scene MainPage.</summary>
+        protected static void StartStudentAsGuest()
+        {
+            Launch.Scenes.Register();
+            SceneManager.LoadScene(Launch.Scenes.StudentBoot);
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MainPage" && GameObject.Find("WorldsManager") != null, 60f),
+                "MainPage was not reached");
+        }
+
+        /// <summary>
+        /// Boots the student app with the log-in page first (the server's loginbeforeswitch) and answers that
+        /// page (LoginPanel, shown under LoadingPage as "LoginPager").
+        /// </summary>
+        protected static Transform StartStudentAtLogin()
+        {
+            StandInServer.Program.SetSwitch("loginbeforeswitch", "1");
+            Launch.Scenes.Register();
+            SceneManager.LoadScene(Launch.Scenes.StudentBoot);
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LoadingPage/LoginPager") != null, 60f), "the log-in page was not shown");
+            return GameObject.Find("Canvas/LoadingPage/LoginPager").transform;
+        }
+
+        /// <summary>Logs a student in on the log-in page with a phone and its texted code, up to MainPage.</summary>
+        protected static void LogInStudent(string phone = StudentPhone)
+        {
+            Transform login = StartStudentAtLogin();
+            Assert.True(Pointer.Type(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/input_phone"), phone));
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/btn_getCode")));
+            Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(phone) != null, 10f), "no code was sent");
+            Assert.True(Pointer.Type(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/input_code"), StandInServer.Program.CodeSentTo(phone)));
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/btn_login")));
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MainPage", 60f), "MainPage was not reached");
+        }
+
+        /// <summary>Changes scene as the game's scene buttons and the console's scene command do (ToolKit.loadName, then loading).</summary>
+        protected static void GoToScene(string scene)
+        {
+            ToolKit.loadName = scene;
+            SceneManager.LoadScene("loading");
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 60f), scene + " was not reached");
         }
 
         /// <summary>The hall's shown class rows.</summary>
