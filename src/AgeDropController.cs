@@ -43,6 +43,19 @@ public class AgeDropController : SingleFramework<AgeDropController>
         });
     }
 
+    /// <summary>
+    /// The picker's confirm button: the chosen date becomes the child's birthday and the register
+    /// page's age (LoginPager.UpdateBirthdayText), and the picker closes.
+    /// </summary>
+    public void Confirm()
+    {
+        Global.userInfo.BabyYear = int.Parse(dropDown_Year.options[dropDown_Year.value].text);
+        Global.userInfo.BabyMonth = dropDown_Mouth.value + 1;
+        Global.userInfo.BabyDay = dropDown_Day.value + 1;
+        BasePager<LoginPager>.Instance.UpdateBirthdayText(Global.userInfo.BabyYear, Global.userInfo.BabyMonth, Global.userInfo.BabyDay);
+        gameObject.SetActive(false);
+    }
+
     private void InitDropDown(Dropdown dropTemp, int begin, int end)
     {
         dropTemp.ClearOptions();

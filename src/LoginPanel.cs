@@ -693,7 +693,7 @@ public partial class LoginPanel : SingleFrameworkWithPrefab<LoginPanel>
 
     string encryptPassword(string uid, string password)
     {
-        return Global.SHA1(PlayerPrefs.GetString("UID", string.Empty)+"PASSWORD_SALT"+password);
+        return Global.SHA1(uid+"PASSWORD_SALT"+password);
     }
 
     public void New_PhoneLogin(LitJson.JsonData jd){

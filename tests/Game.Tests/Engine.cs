@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -15,6 +16,10 @@ namespace Game.Tests
     {
         protected readonly string DataDir;
 
+        // The game's hosts as built (the student start moves apanserverUrl to its test IP).
+        static readonly (FieldInfo, object)[] s_Hosts = typeof(Http).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
         protected EngineTest()
         {
             DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -23,6 +28,10 @@ namespace Game.Tests
             Loop.Reset();
             // Statics that the game fills once per app start (a test is a new start in the same process).
             typeof(Global).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
+            Global.market = "Umeng";
+            Global.isPad = false;
+            foreach ((FieldInfo field, object value) in s_Hosts)
+                field.SetValue(null, value);
             foreach (string property in new[] { "SchoolIcon", "SchoolName", "TeacherName", "TeacherAvatar" })
                 typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
         }

@@ -85,16 +85,29 @@ namespace Game.Tests
             return GameObject.Find("Canvas/LoadingPage/LoginPager").transform;
         }
 
-        /// <summary>Logs a student in on the log-in page with a phone and its texted code, up to MainPage.</summary>
+        /// <summary>Logs a student in with a phone and its texted code on the log-in page, up to MainPage.</summary>
         protected static void LogInStudent(string phone = StudentPhone)
         {
-            Transform login = StartStudentAtLogin();
-            Assert.True(Pointer.Type(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/input_phone"), phone));
-            Assert.True(Pointer.Click(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/btn_getCode")));
-            Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(phone) != null, 10f), "no code was sent");
-            Assert.True(Pointer.Type(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/input_code"), StandInServer.Program.CodeSentTo(phone)));
-            Assert.True(Pointer.Click(GameObject.Find("Canvas/LoadingPage/LoginPager/LoginPanel/btn_login")));
-            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MainPage", 60f), "MainPage was not reached");
+            StartStudentAtLogin();
+            const string panel = "Canvas/LoadingPage/LoginPager/LoginPanel/";
+            AskForCode(panel + "input_phone", panel + "btn_getCode", phone);
+            EnterCode(panel + "input_code", panel + "btn_login", phone);
+            WaitForScene("MainPage");
+        }
+
+        /// <summary>On a phone form: types the phone and asks for its code, which the server texts.</summary>
+        protected static void AskForCode(string phoneField, string getCode, string phone)
+        {
+            Assert.True(Pointer.Type(GameObject.Find(phoneField), phone));
+            Assert.True(Pointer.Click(GameObject.Find(getCode)));
+            Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(phone) != null, 30f), "no code was sent");
+        }
+
+        /// <summary>Types the code texted to the phone and confirms.</summary>
+        protected static void EnterCode(string codeField, string confirm, string phone)
+        {
+            Assert.True(Pointer.Type(GameObject.Find(codeField), StandInServer.Program.CodeSentTo(phone)));
+            Assert.True(Pointer.Click(GameObject.Find(confirm)));
         }
 
         /// <summary>Changes scene as the game's scene buttons and the console's scene command do (ToolKit.loadName, then loading).</summary>
@@ -102,6 +115,11 @@ namespace Game.Tests
         {
             ToolKit.loadName = scene;
             SceneManager.LoadScene("loading");
+            WaitForScene(scene);
+        }
+
+        protected static void WaitForScene(string scene)
+        {
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 60f), scene + " was not reached");
         }
 

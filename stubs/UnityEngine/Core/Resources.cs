@@ -159,9 +159,21 @@ namespace UnityEngine
         internal static void ApplySkeleton(GameObject root, string path)
         {
             string file = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
-            if (File.Exists(file))
+            // A child named as the view it is in (LoginPanel's "LoginPanel") is not that view again.
+            if (!File.Exists(file) || s_Building.Contains(file))
+                return;
+            s_Building.Add(file);
+            try
+            {
                 SceneText.Build(root.m_Transform, File.ReadAllText(file));
+            }
+            finally
+            {
+                s_Building.Remove(file);
+            }
         }
+
+        static readonly HashSet<string> s_Building = new HashSet<string>();
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
