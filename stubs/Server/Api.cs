@@ -45,6 +45,7 @@ namespace StandInServer
             m_School = ReadJson(Path.Combine(dataDir, "school.json")).AsObject();
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
             m_Pages = Path.Combine(dataDir, "pages");
+            LoadStudent(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -83,7 +84,8 @@ namespace StandInServer
                 return SaveProfile(path.Substring("/api/users/".Length), body);
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
-                ?? AnswerPages(req, path, body);
+                ?? AnswerPages(req, path, body)
+                ?? AnswerStudent(req, path, body);
         }
 
         // ---- start-up ----
@@ -102,16 +104,8 @@ namespace StandInServer
                 ["desc"] = "",
                 ["prefix"] = self + "/newreconline",
                 ["prefix1"] = self + "/newreconline",
-                // The student app's switches (LoadingPage): all off, so nothing asks to buy.
-                ["purchaseswitch"] = "0",
-                ["isshowbindphonepage"] = "0",
-                ["isshowpasswordpage"] = "0",
-                ["registeredswitch"] = "0",
-                ["sigleclassswitch"] = "0",
-                ["exchangeswitch"] = "0",
-                ["loginbeforeswitch"] = "0",
-                ["isskipadimation"] = "0",
             };
+            AddSwitches(data);
             return Ok(data);
         }
 
@@ -172,7 +166,7 @@ namespace StandInServer
         {
             if (string.IsNullOrEmpty(user))
                 return Json(200, Envelope(301, "请重新登录", "请重新登录"));
-            JsonObject info = new JsonObject
+            JsonObject info = StudentInfo(user) ?? new JsonObject
             {
                 ["id"] = user,
                 ["unionid"] = "",

@@ -14,6 +14,9 @@ namespace Game.Tests
     {
         protected const string TeacherPhone = "13800000000";
 
+        /// <summary>The phone of an account in the server's data (stubs/Server/data/student.json).</summary>
+        protected const string StudentPhone = "13900000001";
+
         protected readonly WebApplication Server;
 
         protected ServerTest()
@@ -61,6 +64,66 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => ClassRows().Select(row => TextAt(row.transform, "txt_title")).Contains("一年级（1）班"), 30f),
                 "TC_Hall did not show the class list");
             return GameObject.Find("Canvas/TC_Hall(Clone)");
+        }
+
+        /// <summary>Boots the student app (LoadingPage) on a new device, which gets a guest account, up to its home scene MainPage.</summary>
+        protected static void StartStudentAsGuest()
+        {
+            Launch.Scenes.Register();
+            SceneManager.LoadScene(Launch.Scenes.StudentBoot);
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MainPage" && GameObject.Find("WorldsManager") != null, 60f),
+                "MainPage was not reached");
+        }
+
+        /// <summary>
+        /// Boots the student app with the log-in page first (the server's loginbeforeswitch) and answers that
+        /// page (LoginPanel, shown under LoadingPage as "LoginPager").
+        /// </summary>
+        protected static Transform StartStudentAtLogin()
+        {
+            StandInServer.Program.SetSwitch("loginbeforeswitch", "1");
+            Launch.Scenes.Register();
+            SceneManager.LoadScene(Launch.Scenes.StudentBoot);
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LoadingPage/LoginPager") != null, 60f), "the log-in page was not shown");
+            return GameObject.Find("Canvas/LoadingPage/LoginPager").transform;
+        }
+
+        /// <summary>Logs a student in with a phone and its texted code on the log-in page, up to MainPage.</summary>
+        protected static void LogInStudent(string phone = StudentPhone)
+        {
+            StartStudentAtLogin();
+            const string panel = "Canvas/LoadingPage/LoginPager/LoginPanel/";
+            AskForCode(panel + "input_phone", panel + "btn_getCode", phone);
+            EnterCode(panel + "input_code", panel + "btn_login", phone);
+            WaitForScene("MainPage");
+        }
+
+        /// <summary>On a phone form: types the phone and asks for its code, which the server texts.</summary>
+        protected static void AskForCode(string phoneField, string getCode, string phone)
+        {
+            Assert.True(Pointer.Type(GameObject.Find(phoneField), phone));
+            Assert.True(Pointer.Click(GameObject.Find(getCode)));
+            Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(phone) != null, 30f), "no code was sent");
+        }
+
+        /// <summary>Types the code texted to the phone and confirms.</summary>
+        protected static void EnterCode(string codeField, string confirm, string phone)
+        {
+            Assert.True(Pointer.Type(GameObject.Find(codeField), StandInServer.Program.CodeSentTo(phone)));
+            Assert.True(Pointer.Click(GameObject.Find(confirm)));
+        }
+
+        /// <summary>Changes scene as the game's scene buttons and the console's scene command do (ToolKit.loadName, then loading).</summary>
+        protected static void GoToScene(string scene)
+        {
+            ToolKit.loadName = scene;
+            SceneManager.LoadScene("loading");
+            WaitForScene(scene);
+        }
+
+        protected static void WaitForScene(string scene)
+        {
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 60f), scene + " was not reached");
         }
 
         /// <summary>The hall's shown class rows.</summary>
