@@ -19,7 +19,8 @@ namespace GameFramework.GameStructure.GameItems.ObjectModel
     {
         public enum UnlockModeType
         {
-            Completion = 1
+            Completion = 1,
+            None
         }
 
         public enum LocalisableSpriteType
@@ -29,7 +30,8 @@ namespace GameFramework.GameStructure.GameItems.ObjectModel
         /// <summary>Set when the item may be bought with coins (the game's data code sets it).</summary>
         public bool UnlockWithCoins;
 
-        // Whether IsUnlocked is true before anything was stored (the first item of its manager).
+        // Whether IsUnlocked is true before anything was stored (the first item of its manager; every level
+        // when levels need no unlocking).
         internal bool unlockedByDefault;
 
         /// <summary>The item's number; also its identity in the preferences.</summary>

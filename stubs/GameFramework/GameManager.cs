@@ -58,7 +58,9 @@ namespace GameFramework.GameStructure
         public MinMax[] WorldLevelNumbers = new MinMax[0];
         public GameItemSetupMode LevelSetupMode = GameItemSetupMode.Automatic;
         public int NumberOfAutoCreatedLevels;
-        public GameItem.UnlockModeType LevelUnlockMode = GameItem.UnlockModeType.Completion;
+        // As the game's GameScope has it: every level is open (nothing in the game unlocks a level, and its
+        // lesson pages offer them all).
+        public GameItem.UnlockModeType LevelUnlockMode = GameItem.UnlockModeType.None;
         public int CoinsToUnlockLevels;
         public Level LevelMaster;
         public List<NumberedLevelReference> NumberedLevelReferences = new List<NumberedLevelReference>();
@@ -356,7 +358,7 @@ namespace GameFramework.GameStructure
         Level NewLevel(int number, bool first)
         {
             Level level = ScriptableObject.CreateInstance<CustomLevel>();
-            level.InitialiseGameItem(number, Player, first);
+            level.InitialiseGameItem(number, Player, first || LevelUnlockMode == GameItem.UnlockModeType.None);
             return level;
         }
 
@@ -439,9 +441,14 @@ namespace GameFramework.GameStructure
             }
         }
 
+        /// <summary>
+        /// Goes to the scene through the game's loading scene (ToolKit.loadName), which loads a lesson
+        /// scene's bundle before the scene.
+        /// </summary>
         public static void LoadSceneWithTransitions(string sceneName)
         {
-            SceneManager.LoadScene(sceneName);
+            ToolKit.loadName = sceneName;
+            SceneManager.LoadScene("loading");
         }
 
         public static string GetIdentifierBase()

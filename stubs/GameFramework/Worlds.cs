@@ -151,4 +151,23 @@ namespace GameFramework.GameStructure.Levels.Components
             return GameManager.Instance.Levels;
         }
     }
+
+    /// <summary>
+    /// Fills its object with one LevelButton per level of the current levels when it wakes: a clone of
+    /// Prefab named after it and the level's number, whose context is that number.
+    /// </summary>
+    public class CreateLevelButtons : UnityEngine.MonoBehaviour
+    {
+        public UnityEngine.GameObject Prefab;
+
+        void Awake()
+        {
+            foreach (Level level in GameManager.Instance.Levels)
+            {
+                UnityEngine.GameObject button = Instantiate(Prefab, transform, false);
+                button.name = Prefab.name + "_" + level.number;
+                button.GetComponent<LevelButton>().Context.Number = level.number;
+            }
+        }
+    }
 }

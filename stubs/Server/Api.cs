@@ -80,6 +80,8 @@ namespace StandInServer
                 return UserOf(req) == null ? Locked() : Lesson(path.Substring("/api/school/lesson/".Length));
             if (path.StartsWith("/api/users/", StringComparison.Ordinal))
                 return SaveProfile(path.Substring("/api/users/".Length), body);
+            if (AnswerAttendance(req, path, body) is Reply attendance)
+                return attendance;
             return null;
         }
 

@@ -25,6 +25,8 @@ namespace Game.Tests
             typeof(Global).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
             foreach (string property in new[] { "SchoolIcon", "SchoolName", "TeacherName", "TeacherAvatar" })
                 typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
+            foreach (Type store in new[] { typeof(TC_ClassDataMgr), typeof(TC_StudentDataMgr) })
+                store.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public virtual void Dispose()

@@ -124,7 +124,7 @@ namespace Game.Tests
                 levels_jd = JsonMapper.ToObject("[{\"number\":1,\"scoretarget\":10,\"leveltype\":0}]")
             };
             SingleFramework<DataManager>.Instance.InitMainPartData(lesson, 55);
-            Loop.Step();
+            Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainParts", 10f));
             SingleFrameworkWithPrefab<NewCardShareUI>.Instance.InitData((CustomWorld)GameManager.Instance.Worlds.Selected);
         }
 

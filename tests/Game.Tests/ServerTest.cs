@@ -60,10 +60,10 @@ namespace Game.Tests
             return GameObject.Find("Canvas/TC_Hall(Clone)");
         }
 
-        /// <summary>The hall's shown class rows.</summary>
+        /// <summary>The hall's shown class rows (the hall from the log-in, or the Teacher_Hall scene's).</summary>
         protected static TC_ClassViewItem[] ClassRows()
         {
-            GameObject hall = GameObject.Find("Canvas/TC_Hall(Clone)");
+            TC_Hall hall = UnityEngine.Object.FindObjectOfType<TC_Hall>();
             return hall == null ? new TC_ClassViewItem[0] : hall.GetComponentsInChildren<TC_ClassViewItem>();
         }
 

@@ -25,9 +25,10 @@ namespace UnityEngine.StandIn
     /// Values: numbers, true/false, enum names, text (as written; "quoted" keeps spaces), (x, y[, z[, w]])
     /// for vectors, rects and colours, [a, b, c] for lists, null, and @path for a reference to an object of
     /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
-    /// Transform or its component). An object line that names a child which a text before it already made
-    /// adds to that child, so a scene's texts (the table's, the bundle's) build one scene. As in Unity, all
-    /// objects and values are in place before the first Awake.
+    /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)). An
+    /// object line that names a child which a text before it already made adds to that child, so a scene's
+    /// texts (the table's, the bundle's) build one scene. As in Unity, all objects and values are in place
+    /// before the first Awake, which runs in the order of the lines.
     /// </summary>
     public static class SceneText
     {
@@ -428,8 +429,10 @@ namespace UnityEngine.StandIn
 
         static Object Reference(string value, Type type, Member m, Transform parent, List<GameObject> top)
         {
+            if (value.StartsWith("$", StringComparison.Ordinal))
+                return Resources.Load(value.Substring(1), type);
             if (!value.StartsWith("@", StringComparison.Ordinal))
-                throw new FormatException("scene text: a reference is @path (" + m.Where + ")");
+                throw new FormatException("scene text: a reference is @path or $Asset (" + m.Where + ")");
             string[] names = value.Substring(1).Split('/');
             GameObject go = null;
             IEnumerable<GameObject> level = top;

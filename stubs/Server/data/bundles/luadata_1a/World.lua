@@ -1,0 +1,1 @@
+-- A world's Lua data (bundle luadata_1a): LuaManager.DoFile runs the selected world's chunks from it; these worlds' levels are C# parts and need none.

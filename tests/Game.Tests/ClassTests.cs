@@ -1,0 +1,215 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>A class from the hall to its lesson and back, against the stand-in server.</summary>
+    public class ClassTests : ServerTest
+    {
+        // The first class's lessons: 1 is over, 2 has started (levels Canvas_Part3_2, 5_2, 5_1, 6_monster_1),
+        // 3 is ready (Canvas_Part3_2, 7_2, 3_1).
+        static readonly string[] Lesson2Bundles = { "canvas_part3_2", "canvas_part5_2", "canvas_part5_1", "canvas_part6_monster_1", "luadata_1a" };
+
+        [Fact]
+        public void ALessonsResourcesDownloadAndPauseAndAreDeletedOnlyOnConfirm()
+        {
+            LogInTeacher();
+            Transform lesson = Lesson(2);
+
+            // The first click downloads what the lesson's world needs, the tile showing the progress.
+            Click(lesson, "btn_start");
+            Assert.True(Field(lesson, "downloadItem").gameObject.activeInHierarchy);
+            Assert.True(Loop.RunUntil(() => Field(lesson, "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
+            Assert.All(Lesson2Bundles, ab => Assert.True(File.Exists(Bundle(ab)), ab));
+            Assert.True(File.Exists(DataDir + "/lecture/2/review_1.png"));
+
+            // Delete asks first: cancel keeps the files, confirm removes them and the button.
+            Click(lesson, "btn_delete");
+            Assert.True(Pointer.Click(Dialog("btnCancel")));
+            Assert.True(File.Exists(Bundle("canvas_part5_2")));
+            Assert.True(Field(lesson, "btn_delete").gameObject.activeInHierarchy);
+            Click(lesson, "btn_delete");
+            Assert.True(Pointer.Click(Dialog("btnApply")));
+            Assert.False(File.Exists(Bundle("canvas_part5_2")));
+            Assert.False(Field(lesson, "btn_delete").gameObject.activeInHierarchy);
+
+            // The catalogue's lesson 1: its download pauses and goes on from its card, then is deleted.
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/TC_Hall(Clone)/Panel/buttonBar/1")));
+            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_CourseItem>() != null, 10f), "the catalogue did not show");
+            Transform card = Object.FindObjectsOfType<TC_CourseItem>().First(c => TextAt(c.transform, "textCardName") == "第1课 数一数").transform;
+            Assert.True(Pointer.Click(Child(card, "btn_read").gameObject));
+            Assert.True(Pointer.Click(Child(card, "btn_doanload").gameObject));
+            Loop.Run(2f);
+            Assert.Equal("已暂停", TextAt(Child(card, "btn_doanload"), "txt_stateInfo"));
+            Assert.False(Child(card, "btn_del").gameObject.activeSelf);
+            Assert.True(Pointer.Click(Child(card, "btn_doanload").gameObject));
+            Assert.True(Loop.RunUntil(() => Child(card, "btn_del").gameObject.activeSelf, 30f), "the download did not go on");
+            Assert.True(Pointer.Click(Child(card, "btn_del").gameObject));
+            Assert.True(Pointer.Click(Dialog("btnApply")));
+            Assert.False(Child(card, "btn_del").gameObject.activeSelf);
+            Assert.True(Child(card, "btn_read").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void StartingADownloadedLessonOpensItsClassWithItsLevels()
+        {
+            TC_AttendClass attend = StartLesson2();
+
+            Assert.Equal("第2课 比多少", TextAt(attend.transform, "txt_curseTitle"));
+            Assert.Equal("一年级（1）班", TextAt(attend.transform, "txt_gradeTitle"));
+            OpenLevels(attend);
+            Assert.Equal(new[] { "知识引导", "知识巩固", "巩固练习", "进阶练习" }, LevelButtons(attend).Select(b => TextAt(b, "TypeText")));
+        }
+
+        [Fact]
+        public void MarkingTheWholeClassAttendedKeepsItForTheStudentsList()
+        {
+            TC_AttendClass attend = StartLesson2();
+            // The server's answer for the lesson: nobody marked yet.
+            Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
+
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_allAttend").gameObject));
+            Assert.True(Loop.RunUntil(() => Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f), "the class was not marked");
+            Assert.False(Child(attend.transform, "btn_allAttend").gameObject.activeSelf);
+
+            // Back in the hall, the lesson's students' list has every student attended.
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Teacher_Hall" && ClassRows().Length == 2, 30f));
+            Click(Lesson(2), "btn_sign");
+            Assert.True(Loop.RunUntil(() => TC_StudentDataMgr.Get.TotalItemCount == 4, 10f), "the students' list did not show");
+            Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(TC_StudentState.Attend, TC_StudentDataMgr.Get.GetItemDataByIndex(i).state));
+        }
+
+        [Fact]
+        public void PickingALevelLoadsItsLessonSceneAndStartsItsPart()
+        {
+            TC_AttendClass attend = StartLesson2();
+
+            OpenLevels(attend);
+            Assert.True(Pointer.Click(LevelButtons(attend)[1].gameObject));
+
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Canvas_Part5_2", 30f), "the lesson scene did not load");
+            Canvas_Part5_2 part = Object.FindObjectOfType<Canvas_Part5_2>();
+            Assert.NotNull(part);
+            Assert.NotNull(part.transform.Find("MoveNum_7/SuanPanManager"));
+        }
+
+        [Fact]
+        public void ALevelWhoseBundleIsGoneTakesTheGamesWayBackFromTheAILesson()
+        {
+            // Lessons 2 and 3 share Canvas_Part3_2: deleting lesson 3's resources takes it from lesson 2.
+            LogInTeacher();
+            Click(Lesson(2), "btn_start");
+            Assert.True(Loop.RunUntil(() => Field(Lesson(2), "btn_delete").gameObject.activeInHierarchy, 30f));
+            Click(Lesson(3), "btn_ready");
+            Assert.True(Loop.RunUntil(() => Field(Lesson(3), "btn_delete").gameObject.activeInHierarchy, 30f));
+            Click(Lesson(3), "btn_delete");
+            Assert.True(Pointer.Click(Dialog("btnApply")));
+            Assert.False(File.Exists(Bundle("canvas_part3_2")));
+
+            Click(Lesson(2), "btn_start");
+            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_AttendClass>() != null, 30f));
+            Assert.True(Pointer.Click(Object.FindObjectOfType<TC_AttendClass>().transform.Find("AIClass/btn_AIClass").gameObject));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("WorldNameBroadcastUI(Clone)/btn_continue") != null, 10f), "the lesson's title did not show");
+            // The continue button's listener in the missing prefab.
+            Object.FindObjectOfType<WorldNameBroadcastUI>().StartCoroutineDelayedAFrame();
+
+            Assert.True(Loop.RunUntil(() => ToastShows("下一集还没有开放,先去学习其它课程吧!"), 10f), "no tip");
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MonsterHouse", 10f));
+            Assert.Null(Object.FindObjectOfType<Canvas_Part3_2>());
+        }
+
+        [Fact]
+        public void EndingTheClassReturnsToTheHallAndAttendOpensThatClass()
+        {
+            TC_AttendClass attend = StartLesson2();
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Teacher_Hall" && ClassRows().Length == 2, 30f), "the hall did not show");
+            Assert.Null(Object.FindObjectOfType<TC_StudentView>());
+
+            // Downloaded already: start goes straight to the class; attend comes back with its students.
+            Click(Lesson(2), "btn_start");
+            Assert.True(Loop.RunUntil(() => (attend = Object.FindObjectOfType<TC_AttendClass>()) != null, 30f));
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_attend").gameObject));
+            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_StudentView>() != null && TC_StudentDataMgr.Get.TotalItemCount == 4, 30f),
+                "the class's students did not show");
+            Assert.Equal("一年级（1）班", TextAt(Object.FindObjectOfType<TC_StudentView>().transform, "txt_title"));
+            Assert.False(Global.IsJumpToAttend);
+        }
+
+        [Fact]
+        public void AnUnknownTokenOnTheAttendanceRequestSendsTheTeacherBackToLogIn()
+        {
+            TC_AttendClass attend = StartLesson2();
+            Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
+            // A token the server does not know (as after it forgot it): 423.
+            Global.userInfo.UserToken = "0123456789abcdef";
+
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_allAttend").gameObject));
+            Loop.Run(3f);
+            Assert.True(Child(attend.transform, "btn_allAttend").gameObject.activeSelf);
+
+            Assert.True(Pointer.Click(Child(attend.transform, "btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/TC_Login(Clone)") != null, 30f), "TC_Login was not shown");
+            Assert.Empty(Global.userInfo.UID);
+            Assert.Null(GameObject.Find("Canvas/TC_Hall"));
+        }
+
+        /// <summary>Logs in, downloads the first class's lesson 2 and starts it: its class view in MainParts.</summary>
+        static TC_AttendClass StartLesson2()
+        {
+            LogInTeacher();
+            Click(Lesson(2), "btn_start");
+            Assert.True(Loop.RunUntil(() => Field(Lesson(2), "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
+            Click(Lesson(2), "btn_start");
+            // Half a second after its level buttons come, they are labelled and their list is folded.
+            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_AttendClass>() != null
+                && LevelButtons(Object.FindObjectOfType<TC_AttendClass>()).Length == 4 && !Object.FindObjectOfType<TC_AttendClass>().partContent.activeSelf, 30f),
+                "the class did not open");
+            Assert.Equal("MainParts", SceneManager.GetActiveScene().name);
+            return Object.FindObjectOfType<TC_AttendClass>();
+        }
+
+        /// <summary>The first class's lesson (1 to 3) in the hall.</summary>
+        static Transform Lesson(int n)
+        {
+            return ClassRows()[0].GetComponentsInChildren<TC_ClassItem>()[n - 1].transform;
+        }
+
+        /// <summary>The object of a view's Inspector field (a placeholder child named after it, holding the component).</summary>
+        static Transform Field(Transform view, string field)
+        {
+            return Child(Child(view, field), field) ?? Child(view, field);
+        }
+
+        static void Click(Transform view, string field)
+        {
+            Assert.True(Pointer.Click(Field(view, field).gameObject), field);
+        }
+
+        static void OpenLevels(TC_AttendClass attend)
+        {
+            Click(attend.transform, "btn_AIClass_Arrow");
+            Assert.True(attend.partContent.activeSelf);
+        }
+
+        static Transform[] LevelButtons(TC_AttendClass attend)
+        {
+            return attend.partContent.transform.Cast<Transform>().ToArray();
+        }
+
+        static GameObject Dialog(string button)
+        {
+            return GameObject.Find("TC_ShowTip(Clone)/0/0/0/1/0/" + button);
+        }
+
+        static string Bundle(string abPath)
+        {
+            return Md5Manager.Instance.GetAbFullPath(abPath, Md5Manager.Instance.GetAbMd5Config(abPath).AbVersion);
+        }
+    }
+}
