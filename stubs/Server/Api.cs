@@ -85,7 +85,8 @@ namespace StandInServer
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
                 ?? AnswerPages(req, path, body)
-                ?? AnswerStudent(req, path, body);
+                ?? AnswerStudent(req, path, body)
+                ?? AnswerUploads(req, path, bodyBytes);
         }
 
         // ---- start-up ----
@@ -241,8 +242,9 @@ namespace StandInServer
         /// <summary>
         /// The school and its classes from school.json. Each class's current_schedule entry names a
         /// lecture of its course (the grade's "lesson") by order_index; the answer carries that lecture
-        /// as lecture_data, an empty pre_schedule, and start_time/start_timestamp worked out from
-        /// start_offset_minutes (minutes from now) when the entry has no start_timestamp.
+        /// as lecture_data, the class's entry before it as pre_schedule (what the class reviews), and
+        /// start_time/start_timestamp worked out from start_offset_minutes (minutes from now) when the
+        /// entry has no start_timestamp.
         /// </summary>
         Reply TeacherHome()
         {
@@ -250,6 +252,7 @@ namespace StandInServer
             foreach (JsonNode grade in data["grades"].AsArray())
             {
                 int lesson = (int)grade["lesson"];
+                JsonObject pre = null;
                 foreach (JsonNode item in grade["current_schedule"].AsArray())
                 {
                     JsonObject s = item.AsObject();
@@ -262,10 +265,11 @@ namespace StandInServer
                     }
                     if (s["start_time"] == null)
                         s["start_time"] = WallTime((long)s["start_timestamp"]);
-                    if (s["pre_schedule"] == null)
-                        s["pre_schedule"] = new JsonObject();
                     if (s["lecture_data"] == null)
                         s["lecture_data"] = Lecture(lesson, (int)s["order_index"]);
+                    if (s["pre_schedule"] == null)
+                        s["pre_schedule"] = pre == null ? new JsonObject() : new JsonObject { ["id"] = pre["id"].DeepClone(), ["lecture_data"] = pre["lecture_data"].DeepClone() };
+                    pre = s;
                 }
             }
             return Ok(data);

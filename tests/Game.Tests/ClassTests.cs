@@ -159,47 +159,10 @@ namespace Game.Tests
             Assert.Null(GameObject.Find("Canvas/TC_Hall"));
         }
 
-        /// <summary>Logs in, downloads the first class's lesson 2 and starts it: its class view in MainParts.</summary>
-        static TC_AttendClass StartLesson2()
-        {
-            LogInTeacher();
-            Click(Lesson(2), "btn_start");
-            Assert.True(Loop.RunUntil(() => Field(Lesson(2), "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
-            Click(Lesson(2), "btn_start");
-            // Half a second after its level buttons come, they are labelled and their list is folded.
-            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_AttendClass>() != null
-                && LevelButtons(Object.FindObjectOfType<TC_AttendClass>()).Length == 4 && !Object.FindObjectOfType<TC_AttendClass>().partContent.activeSelf, 30f),
-                "the class did not open");
-            Assert.Equal("MainParts", SceneManager.GetActiveScene().name);
-            return Object.FindObjectOfType<TC_AttendClass>();
-        }
-
-        /// <summary>The first class's lesson (1 to 3) in the hall.</summary>
-        static Transform Lesson(int n)
-        {
-            return ClassRows()[0].GetComponentsInChildren<TC_ClassItem>()[n - 1].transform;
-        }
-
-        /// <summary>The object of a view's Inspector field (a placeholder child named after it, holding the component).</summary>
-        static Transform Field(Transform view, string field)
-        {
-            return Child(Child(view, field), field) ?? Child(view, field);
-        }
-
-        static void Click(Transform view, string field)
-        {
-            Assert.True(Pointer.Click(Field(view, field).gameObject), field);
-        }
-
         static void OpenLevels(TC_AttendClass attend)
         {
             Click(attend.transform, "btn_AIClass_Arrow");
             Assert.True(attend.partContent.activeSelf);
-        }
-
-        static Transform[] LevelButtons(TC_AttendClass attend)
-        {
-            return attend.partContent.transform.Cast<Transform>().ToArray();
         }
 
         static GameObject Dialog(string button)

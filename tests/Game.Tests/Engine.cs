@@ -42,6 +42,7 @@ namespace Game.Tests
                 typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
             Global.Last_Grade = 0;
             Global.Last_ZJ = 0;
+            GlobalFunManager.isPartToWorld = false;
             foreach (Type store in new[] { typeof(TC_ClassDataMgr), typeof(TC_StudentDataMgr) })
                 store.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }

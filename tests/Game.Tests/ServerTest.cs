@@ -126,6 +126,43 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 60f), scene + " was not reached");
         }
 
+        /// <summary>Logs in, downloads the first class's lesson 2 and starts it: its class view in MainParts.</summary>
+        protected static TC_AttendClass StartLesson2()
+        {
+            LogInTeacher();
+            Click(Lesson(2), "btn_start");
+            Assert.True(Loop.RunUntil(() => Field(Lesson(2), "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
+            Click(Lesson(2), "btn_start");
+            // Half a second after its level buttons come, they are labelled and their list is folded.
+            Assert.True(Loop.RunUntil(() => UnityEngine.Object.FindObjectOfType<TC_AttendClass>() != null
+                && LevelButtons(UnityEngine.Object.FindObjectOfType<TC_AttendClass>()).Length == 4 && !UnityEngine.Object.FindObjectOfType<TC_AttendClass>().partContent.activeSelf, 30f),
+                "the class did not open");
+            Assert.Equal("MainParts", SceneManager.GetActiveScene().name);
+            return UnityEngine.Object.FindObjectOfType<TC_AttendClass>();
+        }
+
+        /// <summary>The first class's lesson (1 to 3) in the hall.</summary>
+        protected static Transform Lesson(int n)
+        {
+            return ClassRows()[0].GetComponentsInChildren<TC_ClassItem>()[n - 1].transform;
+        }
+
+        /// <summary>The object of a view's Inspector field (a placeholder child named after it, holding the component).</summary>
+        protected static Transform Field(Transform view, string field)
+        {
+            return Child(Child(view, field), field) ?? Child(view, field);
+        }
+
+        protected static void Click(Transform view, string field)
+        {
+            Assert.True(Pointer.Click(Field(view, field).gameObject), field);
+        }
+
+        protected static Transform[] LevelButtons(TC_AttendClass attend)
+        {
+            return attend.partContent.transform.Cast<Transform>().ToArray();
+        }
+
         /// <summary>The hall's shown class rows (the hall from the log-in, or the Teacher_Hall scene's).</summary>
         protected static TC_ClassViewItem[] ClassRows()
         {

@@ -143,7 +143,7 @@ namespace Game.Tests
             TC_ZJItem[] chapters = view.ZjItem_Content.GetComponentsInChildren<TC_ZJItem>();
             Assert.Equal(new[] { "第一单元 数一数", "第二单元 10以内的加法" }, chapters.Select(c => TextAt(c.transform, "Image")));
             Assert.True(Pointer.Click(Child(chapters[1].transform, "Image").gameObject));
-            Assert.True(Loop.RunUntil(() => lessons().SequenceEqual(new[] { "第3课 认识加法" }), 5f), "chapter 2 was not shown");
+            Assert.True(Loop.RunUntil(() => lessons().SequenceEqual(new[] { "第3课 认识加法", "第4课 认识减法" }), 5f), "chapter 2 was not shown");
 
             // The top bar's button opens the grade list (a persistent listener of the missing prefab).
             Transform grades = Child(view.transform, "Grade_Obj");
