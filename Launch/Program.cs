@@ -85,12 +85,14 @@ namespace Launch
                 case "drag":
                 {
                     string[] p = rest.Split(' ');
-                    if (p.Length < 3)
+                    if (p.Length < 3 || p.Length % 2 == 0)
                     {
-                        Console.WriteLine("usage: drag PATH DX DY");
+                        Console.WriteLine("usage: drag PATH DX DY [DX DY ...]");
                         return 0;
                     }
-                    Vector2 d = new Vector2(float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture));
+                    Vector2[] d = new Vector2[p.Length / 2];
+                    for (int i = 0; i < d.Length; i++)
+                        d[i] = new Vector2(float.Parse(p[2 * i + 1], CultureInfo.InvariantCulture), float.Parse(p[2 * i + 2], CultureInfo.InvariantCulture));
                     Act(p[0], go => Pointer.Drag(go, d));
                     return 0;
                 }
@@ -116,7 +118,7 @@ namespace Launch
                 case "quit":
                     return -1;
                 default:
-                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
+                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY [DX DY ...], call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
                     return 0;
             }
         }

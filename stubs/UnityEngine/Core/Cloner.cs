@@ -263,7 +263,7 @@ namespace UnityEngine.StandIn
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
         }
 
-        internal static void FillFields(Component c)
+        internal static void FillFields(Component c, HashSet<(Component, string)> keepNull = null)
         {
             Type type = c.GetType();
             if (s_Filling == null)
@@ -278,6 +278,8 @@ namespace UnityEngine.StandIn
                     Type ft = f.FieldType;
                     FillAssetList(c, f);
                     if (!typeof(Object).IsAssignableFrom(ft) || !((f.GetValue(c) as Object) is null))
+                        continue;
+                    if (keepNull != null && keepNull.Remove((c, f.Name)))
                         continue;
                     Object v = Make(c.m_GameObject.m_Transform, f.Name, ft);
                     if (!(v is null))

@@ -23,10 +23,11 @@ namespace UnityEngine.StandIn
     /// .field = value            (top level, in a view skeleton) a value of the view's root
     /// </code>
     /// Values: numbers, true/false, enum names, text (as written; "quoted" keeps spaces), (x, y[, z[, w]])
-    /// for vectors, rects and colours, [a, b, c] for lists, null, and @path for a reference to an object of
-    /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
-    /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)). An
-    /// object line that names a child which a text before it already made adds to that child, so a scene's
+    /// for vectors, rects and colours, [a, b, c] for lists, null (a reference that a placeholder leaves
+    /// empty), and @path for a reference to an object of the same text (path from the top level:
+    /// Root/Child/...; the field's type picks the GameObject, its Transform or its component), or $Name
+    /// for a project asset such as a prefab (Resources.Load(Name)). An object line that names a child
+    /// which a text before it already made adds to that child, so a scene's
     /// texts (the table's, the bundle's) build one scene. As in Unity, all objects and values are in place
     /// before the first Awake, which runs in the order of the lines.
     /// </summary>
@@ -43,6 +44,9 @@ namespace UnityEngine.StandIn
 
         // Components added while a text is being built wait here for their values, then go live.
         [ThreadStatic] static List<Component> s_Pending;
+
+        // Object references a text sets to null, which placeholders then leave null.
+        static readonly HashSet<(Component, string)> s_Nulls = new HashSet<(Component, string)>();
 
         internal static bool Building
         {
@@ -85,7 +89,7 @@ namespace UnityEngine.StandIn
                 if (c.m_Destroyed)
                     continue;
                 if (c.m_GameObject.IsPlaceholder)
-                    Placeholder.FillFields(c);
+                    Placeholder.FillFields(c, s_Nulls);
                 if (!c.m_GameObject.m_IsAsset)
                     Lifecycle.Added(c);
             }
@@ -305,6 +309,8 @@ namespace UnityEngine.StandIn
             if (index < 0)
             {
                 object value = last ? Parse(m.Value, type, m, parent, top) : Set(Get(member, owner) ?? New(type), segments, i + 1, m, parent, top);
+                if (value == null && owner is Component c && typeof(Object).IsAssignableFrom(type))
+                    s_Nulls.Add((c, member.Name));
                 Put(member, owner, value);
                 return owner;
             }

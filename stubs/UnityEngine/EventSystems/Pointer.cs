@@ -261,10 +261,11 @@ namespace UnityEngine.StandIn
         }
 
         /// <summary>
-        /// Presses on the object, moves by delta (screen units) in DragSteps moves with a frame after each, and releases
-        /// over what is under the end point. False if the press does not reach the object.
+        /// Presses on the object, moves by each delta in turn (screen units, a path of straight legs) in DragSteps moves
+        /// a leg with a frame after each, and releases over what is under the end point. False if the press does not
+        /// reach the object.
         /// </summary>
-        public static bool Drag(GameObject go, Vector2 delta)
+        public static bool Drag(GameObject go, params Vector2[] deltas)
         {
             if (!Down(go))
                 return false;
@@ -272,10 +273,14 @@ namespace UnityEngine.StandIn
             Vector2 start = data.position;
             int steps = Math.Max(1, DragSteps);
             Loop.Step();
-            for (int i = 1; i <= steps && s_Data == data; i++)
+            foreach (Vector2 delta in deltas)
             {
-                Move(data, start + delta * ((float)i / steps));
-                Loop.Step();
+                for (int i = 1; i <= steps && s_Data == data; i++)
+                {
+                    Move(data, start + delta * ((float)i / steps));
+                    Loop.Step();
+                }
+                start += delta;
             }
             // The release frame looks again at what is under the end point, now that the drag has moved things.
             if (s_Data == data)
