@@ -11,7 +11,7 @@ namespace Game.Tests
     public class ClassTests : ServerTest
     {
         // The first class's lessons: 1 is over, 2 has started (levels Canvas_Part3_2, 5_2, 5_1, 6_monster_1),
-        // 3 is ready (Canvas_Part3_2, 7_2, 3_1).
+        // 3 is ready (Canvas_Part3_2, 7_3, 3_1).
         static readonly string[] Lesson2Bundles = { "canvas_part3_2", "canvas_part5_2", "canvas_part5_1", "canvas_part6_monster_1", "luadata_1a" };
 
         [Fact]
