@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -154,6 +155,8 @@ namespace Launch
         /// <summary>
         /// Calls a public method of a component on the object, or of the object itself (SetActive), as a
         /// button's persistent listener does: no argument, or one (text, number, true/false or enum name).
+        /// For a view that nothing in the code opens, the missing caller's values: a method of more text
+        /// parameters takes them split at spaces; optional parameters keep their defaults and callbacks do nothing.
         /// </summary>
         static bool Call(GameObject go, string method, string arg)
         {
@@ -162,10 +165,16 @@ namespace Launch
                 foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
                 {
                     System.Reflection.ParameterInfo[] ps = m.GetParameters();
-                    if (m.IsStatic || m.Name != method || ps.Length != (arg == null ? 0 : 1))
+                    int given = ps.Count(p => !p.IsOptional && !typeof(Delegate).IsAssignableFrom(p.ParameterType));
+                    if (m.IsStatic || m.Name != method || (arg == null ? given != 0 : given == 0 && ps.Length != 1))
                         continue;
-                    object[] args = arg == null ? new object[0] : new[] { ps[0].ParameterType.IsEnum
-                        ? Enum.Parse(ps[0].ParameterType, arg) : Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
+                    string[] texts = arg == null ? new string[0] : arg.Split(' ', Math.Max(given, 1));
+                    if (texts.Length < given)
+                        continue;
+                    object[] args = ps.Select((p, i) => i < texts.Length ? (p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, texts[i])
+                        : Convert.ChangeType(texts[i], p.ParameterType, CultureInfo.InvariantCulture)) : p.IsOptional ? p.DefaultValue
+                        : Expression.Lambda(p.ParameterType, Expression.Empty(), p.ParameterType.GetMethod("Invoke").GetParameters()
+                            .Select(q => Expression.Parameter(q.ParameterType))).Compile()).ToArray();
                     try
                     {
                         m.Invoke(c, args);

@@ -166,7 +166,7 @@ namespace StandInServer
                 ["invite_code"] = Str(body, "invite") ?? "",
                 ["app_v"] = Str(body, "app_v") ?? "",
                 ["nickname"] = Str(body, "nickname") ?? "",
-                ["create_time"] = Now(),
+                ["create_time"] = CreateTime(),
             };
             account[key] = value;
             m_Accounts.Add(account);

@@ -46,6 +46,7 @@ namespace StandInServer
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
             m_Pages = Path.Combine(dataDir, "pages");
             LoadStudent(dataDir);
+            m_Shop = ReadJson(Path.Combine(dataDir, "shop.json")).AsObject();
         }
 
         static JsonNode ReadJson(string file)
@@ -85,7 +86,8 @@ namespace StandInServer
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
                 ?? AnswerPages(req, path, body)
-                ?? AnswerStudent(req, path, body);
+                ?? AnswerStudent(req, path, body)
+                ?? AnswerShop(req, path, body);
         }
 
         // ---- start-up ----
@@ -181,7 +183,7 @@ namespace StandInServer
                 ["phone"] = PhoneOf(user),
                 ["school"] = (string)m_School["school_short_name"],
                 ["invite_code"] = "",
-                ["create_time"] = Now(),
+                ["create_time"] = CreateTime(),
                 ["app_v"] = "",
                 ["channel"] = "",
                 ["mskk_openid"] = "",
@@ -408,6 +410,12 @@ namespace StandInServer
         static long Now()
         {
             return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        /// <summary>Now as an account's create_time, which the game reads as "yyyy-MM-dd HH:mm:ss" (UTC+8).</summary>
+        static string CreateTime()
+        {
+            return DateTimeOffset.UtcNow.ToOffset(TimeSpan.FromHours(8)).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         /// <summary>Unix seconds as the game shows times: wall time in UTC+8.</summary>

@@ -73,6 +73,9 @@ public class UniWebView : MonoBehaviour
     bool shown;
     bool backButtonEnabled = true;
 
+    // The page's links (<a href="...">text</a>): the text a user taps and where it goes.
+    readonly List<KeyValuePair<string, string>> links = new List<KeyValuePair<string, string>>();
+
     // Work for a later frame: (frame it was queued in, action).
     readonly List<KeyValuePair<int, Action>> later = new List<KeyValuePair<int, Action>>();
 
@@ -136,9 +139,23 @@ public class UniWebView : MonoBehaviour
             int title = text.IndexOf("<title>", StringComparison.OrdinalIgnoreCase);
             int end = title < 0 ? -1 : text.IndexOf("</title>", title, StringComparison.OrdinalIgnoreCase);
             Debug.Log("[UniWebView] page " + page.responseCode + (end > 0 ? " " + text.Substring(title + 7, end - title - 7) : ""));
+            links.Clear();
+            foreach (System.Text.RegularExpressions.Match a in System.Text.RegularExpressions.Regex.Matches(text, "<a href=\"([^\"]*)\"[^>]*>([^<]*)</a>"))
+                links.Add(new KeyValuePair<string, string>(a.Groups[2].Value.Trim(), System.Net.WebUtility.HtmlDecode(a.Groups[1].Value)));
+            if (links.Count > 0)
+                Debug.Log("[UniWebView] links: " + string.Join(", ", links.ConvertAll(l => l.Key)));
             if (OnPageFinished != null)
                 OnPageFinished(this, (int)page.responseCode, url);
         });
+    }
+
+    /// <summary>The user taps the page's link of that text: a uniwebview:// link sends its message, another loads its page.</summary>
+    public void TapLink(string text)
+    {
+        int i = links.FindIndex(l => l.Key == text);
+        Debug.Log("[UniWebView] tap " + text + (i < 0 ? ": no such link on the page" : " -> " + links[i].Value));
+        if (i >= 0)
+            Load(links[i].Value.Contains("://") ? links[i].Value : new Uri(new Uri(Url), links[i].Value).AbsoluteUri);
     }
 
     public bool Show(bool fade = false, UniWebViewTransitionEdge edge = UniWebViewTransitionEdge.None, float duration = 0.4f, Action completionHandler = null)

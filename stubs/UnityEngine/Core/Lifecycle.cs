@@ -153,8 +153,10 @@ namespace UnityEngine.StandIn
         {
             if (go.m_IsAsset)
                 return;
-            List<GameObject> list = new List<GameObject>();
-            Subtree(go, list, true);
+            // The object itself, whose activeSelf has just changed, and its active children.
+            List<GameObject> list = new List<GameObject> { go };
+            foreach (Transform child in go.m_Transform.m_Children.ToArray())
+                Subtree(child.m_GameObject, list, true);
             foreach (GameObject g in list)
             {
                 foreach (Component c in g.m_Components.ToArray())
