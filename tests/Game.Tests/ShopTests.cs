@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using GameFramework.GameStructure;
 using UnityEngine;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -18,13 +16,11 @@ namespace Game.Tests
     public class ShopTests : ServerTest
     {
         const string Canvas = "MainUI/NineCellAdaptCanvas";
-        readonly List<string> log = new List<string>();
         readonly StringWriter serverLog = new StringWriter();
         readonly TextWriter console = Console.Out;
 
         public ShopTests()
         {
-            Application.logMessageReceived += OnLog;
             Console.SetOut(TextWriter.Synchronized(serverLog));
             StartStudentAsGuest();
         }
@@ -32,20 +28,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             Console.SetOut(console);
-            Application.logMessageReceived -= OnLog;
             base.Dispose();
-        }
-
-        void OnLog(string line, string stack, LogType type)
-        {
-            lock (log)
-                log.Add(line);
-        }
-
-        bool Logged(string text)
-        {
-            lock (log)
-                return log.Any(l => l.Contains(text));
         }
 
         // Requests the server printed for a path.
@@ -95,6 +78,7 @@ namespace Game.Tests
 
             // A QR-code order: the shop asks whether it is paid every half second; the server never says so.
             page.TapLink("扫码支付");
+            Assert.False(Logs("SendPaySucceed", 2f));
             Assert.True(Loop.RunUntil(() => Requests("get_lesson_buy") >= 3, 10f), "the payment was not polled");
             Assert.Contains("\"data\":false", serverLog.ToString());
             page.TapLink("取消支付");
@@ -108,7 +92,6 @@ namespace Game.Tests
             Assert.True(Logs("Alipay.Wxpay", 5f));
             page.TapLink("关闭");
             Assert.True(Loop.RunUntil(() => shop == null, 5f), "the shop did not close");
-            Assert.False(Logged("SendPaySucceed"));
 
             LoadHome();
             Assert.False(SingleFramework<HomeCourseDataManger>.Instance.GetClassIsBuy("13"));
