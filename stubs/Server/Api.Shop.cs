@@ -28,7 +28,7 @@ namespace StandInServer
                     case "/pay/pay/getallcoupons":
                         JsonArray coupons = Dated(m_Shop["coupons"]).AsArray();
                         if (user != null && m_ShareCoupon.Contains(user))
-                            coupons.Add(ShareCoupon(coupons.Count));
+                            coupons.Add(Dated(m_Shop["share_coupon"]));
                         return Ok(new JsonObject { ["list_coupons"] = coupons });
                     case "/pay/pay/getnewcoupon":
                         if (string.IsNullOrEmpty(user) || !m_ShareCoupon.Add(user))
@@ -38,7 +38,7 @@ namespace StandInServer
                             refused["messgae"] = "优惠券已经领取过了";
                             return Json(200, refused);
                         }
-                        return Ok(ShareCoupon(0).ToJsonString(s_Out));
+                        return Ok(Dated(m_Shop["share_coupon"]).ToJsonString(s_Out));
                     case "/v2_revision/get_lesson_buy":
                         return Ok(false);
                     case "/week_plan_times_new":
@@ -46,17 +46,6 @@ namespace StandInServer
                 }
             }
             return null;
-        }
-
-        JsonObject ShareCoupon(int index)
-        {
-            JsonObject c = Dated(m_Shop["share_coupon"]).AsObject();
-            c["id"] = 90 + index;
-            c["limit_value"] = 0;
-            c["limit_p"] = "";
-            c["used"] = "0";
-            c["version"] = "0";
-            return c;
         }
 
         /// <summary>A copy in which each key "x_days" is the time x, that many days from now (Unix seconds).</summary>
