@@ -49,6 +49,11 @@ namespace Launch
                 Loop.Step();
                 if (now < waitUntil)
                     continue;
+                if (s_Held != null)
+                {
+                    Pointer.Up(s_Held);
+                    s_Held = null;
+                }
                 string command;
                 while (now >= waitUntil && commands.TryTake(out command))
                 {
@@ -60,6 +65,8 @@ namespace Launch
             }
             return 0;
         }
+
+        static GameObject s_Held;
 
         /// <summary>Runs one command; answers how long to wait before the next, or -1 to quit.</summary>
         static double Run(string line)
@@ -76,6 +83,14 @@ namespace Launch
                 case "click":
                     Act(rest, go => Pointer.Click(go));
                     return 0;
+                case "hold":
+                {
+                    // Presses and keeps the pointer down for SECONDS, then lets go.
+                    string[] p = rest.Split(' ');
+                    double seconds = p.Length > 1 ? double.Parse(p[1], CultureInfo.InvariantCulture) : 1;
+                    Act(p[0], go => Pointer.Down(s_Held = go));
+                    return seconds;
+                }
                 case "type":
                 {
                     string[] p = rest.Split(' ', 2);
@@ -116,7 +131,7 @@ namespace Launch
                 case "quit":
                     return -1;
                 default:
-                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
+                    Console.WriteLine("commands: tree [PATH], click PATH, hold PATH SECONDS, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
                     return 0;
             }
         }

@@ -44,15 +44,19 @@ public class AgeDropController : SingleFramework<AgeDropController>
     }
 
     /// <summary>
-    /// The picker's confirm button: the chosen date becomes the child's birthday and the register
-    /// page's age (LoginPager.UpdateBirthdayText), and the picker closes.
+    /// The picker's confirm button: the chosen date becomes the child's birthday and goes to the page
+    /// that opened the picker (the parents' area, else the register page's age), and the picker closes.
     /// </summary>
     public void Confirm()
     {
         Global.userInfo.BabyYear = int.Parse(dropDown_Year.options[dropDown_Year.value].text);
         Global.userInfo.BabyMonth = dropDown_Mouth.value + 1;
         Global.userInfo.BabyDay = dropDown_Day.value + 1;
-        BasePager<LoginPager>.Instance.UpdateBirthdayText(Global.userInfo.BabyYear, Global.userInfo.BabyMonth, Global.userInfo.BabyDay);
+        ParentsAreaPage parents = FindObjectOfType<ParentsAreaPage>();
+        if (parents != null)
+            parents.UpdateBirthdayText(Global.userInfo.BabyYear, Global.userInfo.BabyMonth, Global.userInfo.BabyDay);
+        else
+            BasePager<LoginPager>.Instance.UpdateBirthdayText(Global.userInfo.BabyYear, Global.userInfo.BabyMonth, Global.userInfo.BabyDay);
         gameObject.SetActive(false);
     }
 

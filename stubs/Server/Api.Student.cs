@@ -177,7 +177,7 @@ namespace StandInServer
 
         /// <summary>
         /// Binds the phone to the account of the posted unionid (a WeChat or Huawei sign-up) or id. No
-        /// phone: nothing to bind, code 200 (the bind page's skip). Code 304: the phone is another account's.
+        /// phone on a sign-up: nothing to bind, code 200 (the bind page's skip). Code 304: the phone is another account's.
         /// </summary>
         Reply MobileBind(JsonObject body)
         {
@@ -187,7 +187,7 @@ namespace StandInServer
                 return Json(200, Envelope(400, "用户不存在", null));
             string mobile = Str(body, "mobile");
             if (string.IsNullOrEmpty(mobile))
-                return Json(200, Envelope(200, "ok", AccountText(account)));
+                return union == null ? Json(200, Envelope(400, "手机号格式不正确", null)) : Json(200, Envelope(200, "ok", AccountText(account)));
             if (!CodeRight(mobile, Str(body, "code")))
                 return Json(200, Envelope(400, "验证码错误", null));
             JsonObject owner = Find("phone", mobile);

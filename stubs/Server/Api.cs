@@ -85,7 +85,9 @@ namespace StandInServer
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
                 ?? AnswerPages(req, path, body)
-                ?? AnswerStudent(req, path, body);
+                ?? AnswerStudent(req, path, body)
+                ?? AnswerParents(req, path, body, bodyBytes)
+                ?? AnswerQiniu(req, path, bodyBytes);
         }
 
         // ---- start-up ----

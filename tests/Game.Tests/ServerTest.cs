@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -169,6 +172,22 @@ namespace Game.Tests
             {
                 Application.logMessageReceived -= hook;
             }
+        }
+
+        /// <summary>The server's answer to a JSON post (e.g. getuserinfo's userinfo is UserInfo(uid)).</summary>
+        protected JsonNode Post(string path, string json)
+        {
+            using (HttpClient http = new HttpClient())
+            {
+                HttpResponseMessage reply = http.PostAsync(Server.Urls.First() + path, new StringContent(json, Encoding.UTF8, "application/json")).Result;
+                return JsonNode.Parse(reply.Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        /// <summary>The server's getuserinfo answer for the user.</summary>
+        protected JsonNode UserInfo(string uid)
+        {
+            return Post("/user/index/getuserinfo", "{\"user_id\":\"" + uid + "\"}")["data"]["userinfo"];
         }
 
         /// <summary>ShowTip's toast: the portrait or landscape one, whichever the screen's orientation shows.</summary>

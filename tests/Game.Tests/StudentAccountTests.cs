@@ -1,7 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -150,17 +148,6 @@ namespace Game.Tests
             Assert.True(Pointer.Click(GameObject.Find(path)));
             WaitForScene("MainPage");
             Assert.True(Global.userInfo.IsRegister);
-        }
-
-        /// <summary>The server's getuserinfo answer for the user.</summary>
-        JsonNode UserInfo(string uid)
-        {
-            using (HttpClient http = new HttpClient())
-            {
-                string body = "{\"user_id\":\"" + uid + "\"}";
-                HttpResponseMessage reply = http.PostAsync(Server.Urls.First() + "/user/index/getuserinfo", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                return JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)["data"]["userinfo"];
-            }
         }
     }
 }

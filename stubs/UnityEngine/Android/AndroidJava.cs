@@ -1,4 +1,4 @@
-// Stand-in for Unity's Android bridge (AndroidJavaObject/AndroidJavaClass): the Android host answers default values, its sign-in services as the Java side does.
+// Stand-in for Unity's Android bridge (AndroidJavaObject/AndroidJavaClass): the Android host answers default values, its sign-in services, camera and gallery as the Java side does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,7 +29,8 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             AndroidHost.Log(m_ClassName + "." + methodName, args);
-            AndroidHost.SignIn(methodName);
+            if (!AndroidHost.SignIn(methodName))
+                AndroidHost.Photo(methodName, args);
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
@@ -104,6 +105,29 @@ namespace UnityEngine.StandIn
             else
                 return false;
             return true;
+        }
+
+        /// <summary>
+        /// The camera and the gallery of the game's plug-in (TakePhoto, OpenGallery: activity, object, method):
+        /// the camera saves a new picture where the game expects it (UNITY_GALLERY_PICTUER.png), the gallery
+        /// gives the picture it holds (DCIM/photo.png); the file's path goes to the object's method.
+        /// </summary>
+        internal static void Photo(string method, object[] args)
+        {
+            bool camera = method == "TakePhoto";
+            if ((!camera && method != "OpenGallery") || args == null || args.Length < 3)
+                return;
+            string file = Path.Combine(Application.persistentDataPath, camera ? "UNITY_GALLERY_PICTUER.png" : "DCIM/photo.png");
+            if (camera || !File.Exists(file))
+            {
+                Texture2D picture = new Texture2D(320, 240);
+                for (int y = 0; y < 240; y++)
+                    for (int x = 0; x < 320; x++)
+                        picture.SetPixel(x, y, new Color(x / 320f, y / 240f, camera ? 0.8f : 0.2f));
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllBytes(file, picture.EncodeToPNG());
+            }
+            s_Messages.Add(new[] { (string)args[1], (string)args[2], file });
         }
 
         /// <summary>initUmeng: the store this device installed the app from (the file "market" in the data folder), else the build's channel.</summary>

@@ -333,7 +333,7 @@ namespace UnityEngine.StandIn
                 return ChildFor(owner, name);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (!CanAdd(type) || s_Filling.Contains(type))
+                if (!CanAdd(type) || s_Filling.Contains(type) || type == typeof(UI.ToggleGroup))
                     return null;
                 // One level down, as a prefab's text sits in its button or panel: code that reaches the
                 // component's parent reaches that holder, not the owner.

@@ -173,9 +173,8 @@ namespace UnityEngine.UI
         {
         }
 
-        // Not serialized here, unlike Unity: a placeholder would otherwise get a group of its own,
-        // which refuses to switch its only toggle off. Groups are set from code.
-        [NonSerialized] private ToggleGroup m_Group;
+        // A placeholder gets no group of its own (Cloner.Make), which would refuse to switch its only toggle off.
+        [SerializeField] private ToggleGroup m_Group;
 
         public ToggleEvent onValueChanged = new ToggleEvent();
 
