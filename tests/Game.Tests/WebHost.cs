@@ -103,9 +103,17 @@ namespace Game.Tests
                     }
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
-                context.Response.StatusCode = status;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                try
+                {
+                    context.Response.StatusCode = status;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // The test ended and disposed the host while it answered.
+                    return;
+                }
             }
         }
 
