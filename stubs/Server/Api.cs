@@ -88,7 +88,8 @@ namespace StandInServer
                 ?? AnswerPages(req, path, body)
                 ?? AnswerStudent(req, path, body)
                 ?? AnswerUploads(req, path, bodyBytes)
-                ?? AnswerShop(req, path, body);
+                ?? AnswerShop(req, path, body)
+                ?? AnswerParents(req, path, body);
         }
 
         // ---- start-up ----
