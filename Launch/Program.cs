@@ -213,6 +213,12 @@ namespace Launch
                 sb.Append(toggle.isOn ? "  [x]" : "  [ ]");
             foreach (Button button in t.GetComponents<Button>())
                 sb.Append(button.interactable ? "  [button]" : "  [button, disabled]");
+            foreach (Image image in t.GetComponents<Image>())
+                if (image.fillAmount < 1f)
+                    sb.Append("  [fill ").Append(image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)).Append(']');
+            foreach (AudioSource audio in t.GetComponents<AudioSource>())
+                if (audio.isPlaying && audio.clip != null)
+                    sb.Append("  [sound \"").Append(audio.clip.name).Append("\"]");
             sb.Append('\n');
             foreach (Transform child in t)
                 if (child.gameObject.activeSelf)

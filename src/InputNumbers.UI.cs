@@ -3,5 +3,5 @@ using UnityEngine;
 public partial class InputNumbers
 {
     // The input box selected last; UIMenuControl reads it to type into or delete from.
-    public GameObject _lastObj;
+    [System.NonSerialized] public GameObject _lastObj;
 }

@@ -42,11 +42,13 @@ namespace DG.Tweening
             return all.Count;
         }
 
-        // The filtered operations behind the shortcut extensions (DOKill, DOComplete...).
+        // The filtered operations behind the shortcut extensions (DOKill, DOComplete...); a null target filters nothing in.
 
         internal static int Kill(object target, bool complete)
         {
             int n = 0;
+            if (target == null)
+                return n;
             foreach (Tween t in TweenManager.Roots())
                 if (ReferenceEquals(t.target, target))
                 {
@@ -59,6 +61,8 @@ namespace DG.Tweening
         internal static int Complete(object target, bool withCallbacks)
         {
             int n = 0;
+            if (target == null)
+                return n;
             foreach (Tween t in TweenManager.Roots())
                 if (ReferenceEquals(t.target, target) && t.active && !t.isComplete && t.loops >= 0)
                 {
@@ -71,6 +75,8 @@ namespace DG.Tweening
         internal static int Pause(object target)
         {
             int n = 0;
+            if (target == null)
+                return n;
             foreach (Tween t in TweenManager.Roots())
                 if (ReferenceEquals(t.target, target) && t.isPlaying)
                 {
@@ -83,6 +89,8 @@ namespace DG.Tweening
         internal static int Play(object target)
         {
             int n = 0;
+            if (target == null)
+                return n;
             foreach (Tween t in TweenManager.Roots())
                 if (ReferenceEquals(t.target, target) && !t.isPlaying)
                 {

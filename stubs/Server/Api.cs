@@ -85,7 +85,8 @@ namespace StandInServer
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
                 ?? AnswerPages(req, path, body)
-                ?? AnswerStudent(req, path, body);
+                ?? AnswerStudent(req, path, body)
+                ?? AnswerLesson(req, path, bodyBytes);
         }
 
         // ---- start-up ----

@@ -63,6 +63,12 @@ namespace StandInServer
             return s_Site == null ? null : s_Site.Api.CodeSentTo(mobile);
         }
 
+        /// <summary>The answer log rows a user uploaded (JSON), which the server keeps until it stops.</summary>
+        public static string AnswersLogOf(string user)
+        {
+            return s_Site.Api.AnswersLogOf(user);
+        }
+
         /// <summary>Sets a switch of the update check's answer (data/student_settings.json) until the server stops.</summary>
         public static void SetSwitch(string name, string value)
         {

@@ -263,7 +263,7 @@ namespace UnityEngine.StandIn
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
         }
 
-        internal static void FillFields(Component c)
+        internal static void FillFields(Component c, HashSet<(Component, string)> unset = null)
         {
             Type type = c.GetType();
             if (s_Filling == null)
@@ -276,6 +276,8 @@ namespace UnityEngine.StandIn
                 foreach (FieldInfo f in Serializer.Fields(type))
                 {
                     Type ft = f.FieldType;
+                    if (unset != null && unset.Contains((c, f.Name)))
+                        continue;
                     FillAssetList(c, f);
                     if (!typeof(Object).IsAssignableFrom(ft) || !((f.GetValue(c) as Object) is null))
                         continue;

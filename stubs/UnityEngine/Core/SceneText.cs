@@ -44,6 +44,9 @@ namespace UnityEngine.StandIn
         // Components added while a text is being built wait here for their values, then go live.
         [ThreadStatic] static List<Component> s_Pending;
 
+        // Reference fields a text sets to null: left empty, as an Inspector field left unset, not filled.
+        [ThreadStatic] static HashSet<(Component, string)> s_Unset;
+
         internal static bool Building
         {
             get { return s_Pending != null; }
@@ -65,6 +68,8 @@ namespace UnityEngine.StandIn
             // A text built inside another (a view skeleton under a new object) goes live with the outer one.
             List<Component> outer = s_Pending;
             List<Component> pending = outer ?? new List<Component>();
+            if (outer == null)
+                s_Unset = new HashSet<(Component, string)>();
             s_Pending = pending;
             try
             {
@@ -85,7 +90,7 @@ namespace UnityEngine.StandIn
                 if (c.m_Destroyed)
                     continue;
                 if (c.m_GameObject.IsPlaceholder)
-                    Placeholder.FillFields(c);
+                    Placeholder.FillFields(c, s_Unset);
                 if (!c.m_GameObject.m_IsAsset)
                     Lifecycle.Added(c);
             }
@@ -305,6 +310,8 @@ namespace UnityEngine.StandIn
             if (index < 0)
             {
                 object value = last ? Parse(m.Value, type, m, parent, top) : Set(Get(member, owner) ?? New(type), segments, i + 1, m, parent, top);
+                if (last && value == null && owner is Component c)
+                    s_Unset.Add((c, member.Name));
                 Put(member, owner, value);
                 return owner;
             }
