@@ -62,7 +62,7 @@ namespace Game.Tests
             Assert.Equal("第2课 比多少", TextAt(attend.transform, "txt_curseTitle"));
             Assert.Equal("一年级（1）班", TextAt(attend.transform, "txt_gradeTitle"));
             OpenLevels(attend);
-            Assert.Equal(new[] { "知识引导", "知识巩固", "巩固练习", "进阶练习" }, LevelButtons(attend).Select(b => TextAt(b, "TypeText")));
+            Assert.Equal(new[] { "知识引导", "知识巩固", "巩固练习", "拓展课程" }, LevelButtons(attend).Select(b => TextAt(b, "TypeText")));
         }
 
         [Fact]

@@ -18,6 +18,8 @@ namespace UnityEngine
         internal bool m_IsAsset;
         // Stands in for a prefab or scene object that the repo lacks (see Placeholder).
         internal bool m_Placeholder;
+        // Named by a scene text, whose parents hold what it gives them: looking up to them adds nothing.
+        internal bool m_Described;
         // The scene the object was made in (see SceneManagement).
         internal int m_SceneHandle = Loop.ActiveSceneHandle;
 
@@ -243,7 +245,7 @@ namespace UnityEngine
                 foreach (Component c in t.m_GameObject.m_Components)
                     if (!c.m_Destroyed && c is T found)
                         return found;
-            if (Placeholder.CanAdd(typeof(T)) && IsPlaceholder)
+            if (Placeholder.CanAdd(typeof(T)) && IsPlaceholder && !m_Described)
                 return (T)(object)AddComponent(typeof(T));
             return default(T);
         }

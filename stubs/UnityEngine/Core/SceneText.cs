@@ -149,6 +149,7 @@ namespace UnityEngine.StandIn
                     Resources.ApplySkeleton(go, name);
                     made.Add(go);
                 }
+                go.m_Described = true;
                 if (inactive)
                     go.m_ActiveSelf = false;
                 List<Component> comps = new List<Component>();
