@@ -57,7 +57,7 @@ namespace Game.Tests
         [Fact]
         public void StartingADownloadedLessonOpensItsClassWithItsLevels()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
 
             Assert.Equal("第2课 比多少", TextAt(attend.transform, "txt_curseTitle"));
             Assert.Equal("一年级（1）班", TextAt(attend.transform, "txt_gradeTitle"));
@@ -68,7 +68,7 @@ namespace Game.Tests
         [Fact]
         public void MarkingTheWholeClassAttendedKeepsItForTheStudentsList()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             // The server's answer for the lesson: nobody marked yet.
             Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
 
@@ -87,7 +87,7 @@ namespace Game.Tests
         [Fact]
         public void PickingALevelLoadsItsLessonSceneAndStartsItsPart()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
 
             OpenLevels(attend);
             Assert.True(Pointer.Click(LevelButtons(attend)[1].gameObject));
@@ -126,7 +126,7 @@ namespace Game.Tests
         [Fact]
         public void EndingTheClassReturnsToTheHallAndAttendOpensThatClass()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Assert.True(Pointer.Click(Child(attend.transform, "btn_back").gameObject));
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Teacher_Hall" && ClassRows().Length == 2, 30f), "the hall did not show");
             Assert.Null(Object.FindObjectOfType<TC_StudentView>());
@@ -144,7 +144,7 @@ namespace Game.Tests
         [Fact]
         public void AnUnknownTokenOnTheAttendanceRequestSendsTheTeacherBackToLogIn()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
             // A token the server does not know (as after it forgot it): 423.
             Global.userInfo.UserToken = "0123456789abcdef";
@@ -157,49 +157,6 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/TC_Login(Clone)") != null, 30f), "TC_Login was not shown");
             Assert.Empty(Global.userInfo.UID);
             Assert.Null(GameObject.Find("Canvas/TC_Hall"));
-        }
-
-        /// <summary>Logs in, downloads the first class's lesson 2 and starts it: its class view in MainParts.</summary>
-        static TC_AttendClass StartLesson2()
-        {
-            LogInTeacher();
-            Click(Lesson(2), "btn_start");
-            Assert.True(Loop.RunUntil(() => Field(Lesson(2), "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
-            Click(Lesson(2), "btn_start");
-            // Half a second after its level buttons come, they are labelled and their list is folded.
-            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<TC_AttendClass>() != null
-                && LevelButtons(Object.FindObjectOfType<TC_AttendClass>()).Length == 4 && !Object.FindObjectOfType<TC_AttendClass>().partContent.activeSelf, 30f),
-                "the class did not open");
-            Assert.Equal("MainParts", SceneManager.GetActiveScene().name);
-            return Object.FindObjectOfType<TC_AttendClass>();
-        }
-
-        /// <summary>The first class's lesson (1 to 3) in the hall.</summary>
-        static Transform Lesson(int n)
-        {
-            return ClassRows()[0].GetComponentsInChildren<TC_ClassItem>()[n - 1].transform;
-        }
-
-        /// <summary>The object of a view's Inspector field (a placeholder child named after it, holding the component).</summary>
-        static Transform Field(Transform view, string field)
-        {
-            return Child(Child(view, field), field) ?? Child(view, field);
-        }
-
-        static void Click(Transform view, string field)
-        {
-            Assert.True(Pointer.Click(Field(view, field).gameObject), field);
-        }
-
-        static void OpenLevels(TC_AttendClass attend)
-        {
-            Click(attend.transform, "btn_AIClass_Arrow");
-            Assert.True(attend.partContent.activeSelf);
-        }
-
-        static Transform[] LevelButtons(TC_AttendClass attend)
-        {
-            return attend.partContent.transform.Cast<Transform>().ToArray();
         }
 
         static GameObject Dialog(string button)

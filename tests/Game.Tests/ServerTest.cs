@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using GameFramework.GameStructure.Levels.Components;
+using LitJson;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -124,6 +128,103 @@ namespace Game.Tests
         protected static void WaitForScene(string scene)
         {
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == scene, 60f), scene + " was not reached");
+        }
+
+        /// <summary>Logs in, downloads a class's lesson (1 to 3; the first class's by default) and starts it: its class view in MainParts.</summary>
+        protected static TC_AttendClass StartLesson(int n, int row = 0)
+        {
+            LogInTeacher();
+            string start = Field(Lesson(n, row), "btn_start").gameObject.activeInHierarchy ? "btn_start" : "btn_ready";
+            Click(Lesson(n, row), start);
+            Assert.True(Loop.RunUntil(() => Field(Lesson(n, row), "btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
+            Click(Lesson(n, row), start);
+            // Half a second after its level buttons come, they are labelled and their list is folded.
+            Assert.True(Loop.RunUntil(() => UnityEngine.Object.FindObjectOfType<TC_AttendClass>() != null
+                && LevelButtons(UnityEngine.Object.FindObjectOfType<TC_AttendClass>()).Length > 0
+                && !UnityEngine.Object.FindObjectOfType<TC_AttendClass>().partContent.activeSelf, 30f), "the class did not open");
+            Assert.Equal("MainParts", SceneManager.GetActiveScene().name);
+            return UnityEngine.Object.FindObjectOfType<TC_AttendClass>();
+        }
+
+        /// <summary>A class's lesson (1 to 3) in the hall, of its row (the first class's by default).</summary>
+        protected static Transform Lesson(int n, int row = 0)
+        {
+            return ClassRows()[row].GetComponentsInChildren<TC_ClassItem>()[n - 1].transform;
+        }
+
+        /// <summary>The object of a view's Inspector field (a placeholder child named after it, holding the component).</summary>
+        protected static Transform Field(Transform view, string field)
+        {
+            return Child(Child(view, field), field) ?? Child(view, field);
+        }
+
+        protected static void Click(Transform view, string field)
+        {
+            Assert.True(Pointer.Click(Field(view, field).gameObject), field);
+        }
+
+        protected static void OpenLevels(TC_AttendClass attend)
+        {
+            Click(attend.transform, "btn_AIClass_Arrow");
+            Assert.True(attend.partContent.activeSelf);
+        }
+
+        protected static Transform[] LevelButtons(TC_AttendClass attend)
+        {
+            return attend.partContent.transform.Cast<Transform>().ToArray();
+        }
+
+        /// <summary>
+        /// Starts the first class's lesson (1 to 3) and picks its level that plays the scene, as a user does: the
+        /// lesson scene loads from its bundle, served by this test's server, through loading. Answers the part.
+        /// </summary>
+        protected static Transform PlayLevel(string scene, int lesson = 2)
+        {
+            TC_AttendClass attend = StartLesson(lesson);
+            OpenLevels(attend);
+            Transform level = LevelButtons(attend).First(b => ((CustomLevel)b.GetComponent<LevelButton>().GameItem).firstscenename == scene);
+            Assert.True(Pointer.Click(level.gameObject));
+            WaitForScene(scene);
+            Loop.Run(1f);
+            return GameObject.Find(scene).transform;
+        }
+
+        /// <summary>The lesson menu's object at path (UIMenuControl/path).</summary>
+        protected static GameObject Menu(string path)
+        {
+            return GameObject.Find("UIMenuControl/" + path);
+        }
+
+        /// <summary>Taps the digits on the lesson menu's keypad into the selected box, then its submit button.</summary>
+        protected static void Answer(string digits)
+        {
+            foreach (char digit in digits)
+                Assert.True(Pointer.Click(Menu("NumKeyboard/" + digit)), "key " + digit);
+            Assert.True(Pointer.Click(Menu("Btn_Submit")), "submit");
+        }
+
+        /// <summary>A right answer pauses the lesson for the teacher: taps the menu's play button when it shows.</summary>
+        protected static void Resume()
+        {
+            Loop.Run(0.5f);
+            Assert.True(Loop.RunUntil(() => Menu("Btn_Pause2Game(Clone)/Play") != null, 10f), "the lesson did not pause");
+            Assert.True(Pointer.Click(Menu("Btn_Pause2Game(Clone)/Play")));
+            Loop.Run(0.5f);
+        }
+
+        /// <summary>Drags a piece onto a target, from the one's screen point to the other's.</summary>
+        protected static void DragOnto(GameObject piece, Transform target)
+        {
+            Assert.True(Pointer.Drag(piece, Pointer.ScreenPointOf(target.gameObject) - Pointer.ScreenPointOf(piece)));
+            Loop.Run(0.5f);
+        }
+
+        /// <summary>The rows of the game's answer log (DataManager's AnswersLog0.1) of a level: "type name".</summary>
+        protected static string[] AnswersLog(int level)
+        {
+            string file = Path.Combine(Application.persistentDataPath, "AnswersLog0.1");
+            List<AnswersData> rows = JsonMapper.ToObject<AnswersDataList>(File.ReadAllText(file)).allAnswersDatas;
+            return rows.Where(r => r.LevelNum.EndsWith("*" + level)).Select(r => r.LogType + " " + r.AnswersName).ToArray();
         }
 
         /// <summary>The hall's shown class rows (the hall from the log-in, or the Teacher_Hall scene's).</summary>
