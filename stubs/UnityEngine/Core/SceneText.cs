@@ -23,12 +23,14 @@ namespace UnityEngine.StandIn
     /// .field = value            (top level, in a view skeleton) a value of the view's root
     /// </code>
     /// Values: numbers, true/false, enum names, text (as written; "quoted" keeps spaces), (x, y[, z[, w]])
-    /// for vectors, rects and colours, [a, b, c] for lists, null, and @path for a reference to an object of
+    /// for vectors, rects and colours, [a, b, c] for lists, null (a reference field left empty: no placeholder
+    /// fills it), and @path for a reference to an object of
     /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
     /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)). An
     /// object line that names a child which a text before it already made adds to that child, so a scene's
     /// texts (the table's, the bundle's) build one scene. As in Unity, all objects and values are in place
-    /// before the first Awake, which runs in the order of the lines.
+    /// before the first Awake, which runs in the order of the lines. Looking up from an object a text names
+    /// (GetComponentInParent) finds only the components the texts give its parents.
     /// </summary>
     public static class SceneText
     {
