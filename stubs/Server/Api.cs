@@ -89,7 +89,8 @@ namespace StandInServer
                 ?? AnswerStudent(req, path, body)
                 ?? AnswerUploads(req, path, bodyBytes)
                 ?? AnswerShop(req, path, body)
-                ?? AnswerParents(req, path, body);
+                ?? AnswerParents(req, path, body)
+                ?? AnswerLesson(req, path, bodyBytes);
         }
 
         // ---- start-up ----

@@ -57,18 +57,18 @@ namespace Game.Tests
         [Fact]
         public void StartingADownloadedLessonOpensItsClassWithItsLevels()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
 
             Assert.Equal("第2课 比多少", TextAt(attend.transform, "txt_curseTitle"));
             Assert.Equal("一年级（1）班", TextAt(attend.transform, "txt_gradeTitle"));
             OpenLevels(attend);
-            Assert.Equal(new[] { "知识引导", "知识巩固", "巩固练习", "进阶练习" }, LevelButtons(attend).Select(b => TextAt(b, "TypeText")));
+            Assert.Equal(new[] { "知识引导", "知识巩固", "巩固练习", "拓展课程" }, LevelButtons(attend).Select(b => TextAt(b, "TypeText")));
         }
 
         [Fact]
         public void MarkingTheWholeClassAttendedKeepsItForTheStudentsList()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             // The server's answer for the lesson: nobody marked yet.
             Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
 
@@ -87,7 +87,7 @@ namespace Game.Tests
         [Fact]
         public void PickingALevelLoadsItsLessonSceneAndStartsItsPart()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
 
             OpenLevels(attend);
             Assert.True(Pointer.Click(LevelButtons(attend)[1].gameObject));
@@ -126,7 +126,7 @@ namespace Game.Tests
         [Fact]
         public void EndingTheClassReturnsToTheHallAndAttendOpensThatClass()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Assert.True(Pointer.Click(Child(attend.transform, "btn_back").gameObject));
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Teacher_Hall" && ClassRows().Length == 2, 30f), "the hall did not show");
             Assert.Null(Object.FindObjectOfType<TC_StudentView>());
@@ -144,7 +144,7 @@ namespace Game.Tests
         [Fact]
         public void AnUnknownTokenOnTheAttendanceRequestSendsTheTeacherBackToLogIn()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Assert.True(Loop.RunUntil(() => !Child(attend.transform, "btn_allAttened").gameObject.activeSelf, 10f));
             // A token the server does not know (as after it forgot it): 423.
             Global.userInfo.UserToken = "0123456789abcdef";
@@ -157,12 +157,6 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/TC_Login(Clone)") != null, 30f), "TC_Login was not shown");
             Assert.Empty(Global.userInfo.UID);
             Assert.Null(GameObject.Find("Canvas/TC_Hall"));
-        }
-
-        static void OpenLevels(TC_AttendClass attend)
-        {
-            Click(attend.transform, "btn_AIClass_Arrow");
-            Assert.True(attend.partContent.activeSelf);
         }
 
         static GameObject Dialog(string button)

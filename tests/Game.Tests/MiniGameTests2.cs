@@ -19,7 +19,7 @@ namespace Game.Tests
         [Fact]
         public void TracingDigitsStartsADigitAgainWhenTheStrokeStopsShortAndGoesOnToTheNextLevel()
         {
-            Transform digits = PlayLevel("Canvas_Part2_2").Find("DrawLineGroup/WriteArea/ParentObj");
+            Transform digits = PlayLevel("Canvas_Part2_2", 1, 1).Find("DrawLineGroup/WriteArea/ParentObj");
 
             // Lifted at the third of four checkpoints: the digit starts again.
             Assert.True(Pointer.Drag(digits.Find("1/0").gameObject, new Vector2(0, -200)));
@@ -37,7 +37,7 @@ namespace Game.Tests
         [Fact]
         public void AnAbacusSetWrongIsRecordedAndSetRightMovesOnToTheEnd()
         {
-            Transform abaci = PlayLevel("Canvas_Part6_2").Find("MoveNumPanel/SuanPanGroup");
+            Transform abaci = PlayLevel("Canvas_Part6_2", 1, 1).Find("MoveNumPanel/SuanPanGroup");
             Loop.Run(1f);
 
             // 2 for 3: the wrong answer's record, then the beads go back.
@@ -63,7 +63,7 @@ namespace Game.Tests
         [Fact]
         public void ALineAlongAWrongPathIsRecordedAndTheRightPathsDrawBothGrids()
         {
-            Transform grid = PlayLevel("Canvas_Part7_3").Find("BtnManager/BtnGroup");
+            Transform grid = PlayLevel("Canvas_Part7_3", 3).Find("BtnManager/BtnGroup");
             // The game taps the path's first three itself and draws the line through them.
             LineRenderer line = grid.parent.parent.GetComponentInChildren<LineRenderer>();
             Assert.True(Loop.RunUntil(() => !grid.Find("5").GetComponent<Button>().interactable && line.positionCount == 3, 5f), "the path's start was not shown");
@@ -86,7 +86,7 @@ namespace Game.Tests
         [Fact]
         public void TappingTilesThatDoNotMatchIsRecordedAndMatchingSetsEndTheLevel()
         {
-            Transform rows = PlayLevel("Canvas_Part3_1").Find("ToggleSelect/GameGroup");
+            Transform rows = PlayLevel("Canvas_Part3_1", 3).Find("ToggleSelect/GameGroup");
             // The first time on a device, the help shows the first set by picking it.
             Assert.True(Loop.RunUntil(() => !rows.Find("算式/1+2").gameObject.activeSelf, 30f), "the guide did not show the first set");
             Resume();
@@ -112,14 +112,6 @@ namespace Game.Tests
             Assert.True(Pointer.Click(GameObject.Find("UIMenuControl/Btn_Submit")));
         }
 
-        /// <summary>After a right answer the teacher's lesson pauses until the play button is pressed.</summary>
-        static void Resume()
-        {
-            GameObject play = null;
-            Assert.True(Loop.RunUntil(() => (play = GameObject.Find("UIMenuControl/Btn_Pause2Game(Clone)/Play")) != null, 10f), "no pause");
-            Assert.True(Pointer.Click(play));
-        }
-
         /// <summary>
         /// Past the last right answer: the game over (played on), the level's stars kept, the scene the game goes on
         /// to, and the answer log on the device with each question's start and end and the wrong answers.
@@ -135,39 +127,6 @@ namespace Game.Tests
                 .Where(a => a.LevelNum.EndsWith("*" + level.number)).ToList();
             Assert.Equal(wrongs, log.Where(a => a.LogType == AnswersType.error).Select(a => a.AnswersName));
             Assert.Contains(log, a => a.LogType == AnswersType.end);
-        }
-
-        /// <summary>
-        /// Logs in, starts the first class's lesson (or the second class's first) that holds the level, opens its
-        /// level list and picks the level whose scene is named: its part's object, once the scene is loaded.
-        /// </summary>
-        static Transform PlayLevel(string scene)
-        {
-            LogInTeacher();
-            Transform lesson = null;
-            for (int r = 0; r < ClassRows().Length && lesson == null; r++)
-            {
-                TC_ClassItem[] items = ClassRows()[r].GetComponentsInChildren<TC_ClassItem>();
-                for (int i = 0; i < items.Length && lesson == null; i++)
-                {
-                    TC_ClassCourseData course = TC_ClassDataMgr.Get.GetItemDataByIndex(r).CourseData[i];
-                    if (course.State != TC_ClassState.Over && course.levels_jd.ToJson().Contains("\"" + scene + "\""))
-                        lesson = items[i].transform;
-                }
-            }
-            System.Func<string, Transform> button = name => Child(Child(lesson, name), name) ?? Child(lesson, name);
-            Transform start = button("btn_start").gameObject.activeInHierarchy ? button("btn_start") : button("btn_ready");
-            Assert.True(Pointer.Click(start.gameObject), "no lesson");
-            Assert.True(Loop.RunUntil(() => button("btn_delete").gameObject.activeInHierarchy, 30f), "the download did not end");
-            Assert.True(Pointer.Click(start.gameObject));
-            TC_AttendClass attend = null;
-            Assert.True(Loop.RunUntil(() => (attend = Object.FindObjectOfType<TC_AttendClass>()) != null && attend.partContent.transform.childCount > 0
-                && !attend.partContent.activeSelf, 30f), "the class did not open");
-            Assert.True(Pointer.Click(attend.transform.Find("btn_AIClass_Arrow/btn_AIClass_Arrow").gameObject));
-            LevelButton level = attend.partContent.GetComponentsInChildren<LevelButton>().First(b => ((CustomLevel)b.GameItem).firstscenename == scene);
-            Assert.True(Pointer.Click(level.gameObject));
-            WaitForScene(scene);
-            return ((Component)Object.FindObjectOfType(System.Type.GetType(scene + ", Assembly-CSharp"))).transform;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void TheReviewSummaryAndInteractionTabsPageThroughTheLecturesPictures()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Transform view = ReviewView();
 
             // The review: lesson 1's AI lesson, teacher and homework pages; the homework page has its answer.
@@ -53,7 +53,7 @@ namespace Game.Tests
         [Fact]
         public void AssignedHomeworkGoesUpAsAPictureAndIsSharedToWeChat()
         {
-            TC_AttendClass attend = StartLesson2();
+            TC_AttendClass attend = StartLesson(2);
             Transform view = ReviewView();
             ClickIn(attend.transform, "btn_homework");
             Assert.Equal("1/3", Page(view));

@@ -263,7 +263,7 @@ namespace UnityEngine.StandIn
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
         }
 
-        internal static void FillFields(Component c, HashSet<(Component, string)> keepNull = null)
+        internal static void FillFields(Component c, HashSet<(Component, string)> unset = null)
         {
             Type type = c.GetType();
             if (s_Filling == null)
@@ -276,10 +276,10 @@ namespace UnityEngine.StandIn
                 foreach (FieldInfo f in Serializer.Fields(type))
                 {
                     Type ft = f.FieldType;
+                    if (unset != null && unset.Contains((c, f.Name)))
+                        continue;
                     FillAssetList(c, f);
                     if (!typeof(Object).IsAssignableFrom(ft) || !((f.GetValue(c) as Object) is null))
-                        continue;
-                    if (keepNull != null && keepNull.Remove((c, f.Name)))
                         continue;
                     Object v = Make(c.m_GameObject.m_Transform, f.Name, ft);
                     if (!(v is null))
