@@ -98,7 +98,7 @@ namespace Launch
                 {
                     string[] p = rest.Split(' ', 3);
                     if (p.Length < 2)
-                        Console.WriteLine("usage: call PATH METHOD [ARG]");
+                        Console.WriteLine("usage: call PATH METHOD [ARG...]");
                     else
                         Act(p[0], go => Call(go, p[1], p.Length > 2 ? p[2] : null));
                     return 0;
@@ -116,7 +116,7 @@ namespace Launch
                 case "quit":
                     return -1;
                 default:
-                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
+                    Console.WriteLine("commands: tree [PATH], click PATH, type PATH TEXT, drag PATH DX DY, call PATH METHOD [ARG...], scene NAME, wait SECONDS, back, quit");
                     return 0;
             }
         }
@@ -144,28 +144,43 @@ namespace Launch
                 if (open > 0 && segment.EndsWith("]") && int.TryParse(segment.Substring(open + 1, segment.Length - open - 2), out n))
                     name = segment.Substring(0, open);
                 IEnumerable<Transform> level = found == null ? Loop.Roots().Select(g => g.transform) : found.Cast<Transform>();
-                found = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
+                Transform first = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
+                found = first ?? (found == null ? Manager(name) : null);
                 if (found == null)
                     return null;
             }
             return found == null ? null : found.gameObject;
         }
 
+        /// <summary>One of the game's data managers (a SingleFramework, made when first asked for), by its class name.</summary>
+        static Transform Manager(string name)
+        {
+            Type type = typeof(DataManager).Assembly.GetType(name);
+            for (Type t = type; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(SingleFramework<>))
+                    return ((Component)t.GetProperty("Instance").GetValue(null)).transform;
+            return null;
+        }
+
         /// <summary>
         /// Calls a public method of a component on the object, or of the object itself (SetActive), as a
-        /// button's persistent listener does: no argument, or one (text, number, true/false or enum name).
+        /// button's persistent listener does: no argument, or one (text, number, true/false or enum name); or,
+        /// as the missing pages' scripts do, one word per argument (a list of numbers as 1,2), optional ones
+        /// and callbacks left out.
         /// </summary>
         static bool Call(GameObject go, string method, string arg)
         {
+            string[] words = arg == null ? new string[0] : arg.Split(' ');
             foreach (object c in go.GetComponents<MonoBehaviour>().Append<object>(go))
             {
                 foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
                 {
                     System.Reflection.ParameterInfo[] ps = m.GetParameters();
-                    if (m.IsStatic || m.Name != method || ps.Length != (arg == null ? 0 : 1))
+                    string[] given = ps.Length == 1 && arg != null ? new[] { arg } : words;
+                    if (m.IsStatic || m.Name != method || given.Length > ps.Length
+                        || ps.Skip(given.Length).Any(p => !p.IsOptional && !typeof(Delegate).IsAssignableFrom(p.ParameterType)))
                         continue;
-                    object[] args = arg == null ? new object[0] : new[] { ps[0].ParameterType.IsEnum
-                        ? Enum.Parse(ps[0].ParameterType, arg) : Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
+                    object[] args = ps.Select((p, i) => i < given.Length ? Value(p.ParameterType, given[i]) : p.IsOptional ? p.DefaultValue : null).ToArray();
                     try
                     {
                         m.Invoke(c, args);
@@ -178,6 +193,15 @@ namespace Launch
                 }
             }
             return false;
+        }
+
+        static object Value(Type type, string text)
+        {
+            if (type.IsEnum)
+                return Enum.Parse(type, text);
+            if (type == typeof(List<int>))
+                return text.Split(',').Select(w => int.Parse(w, CultureInfo.InvariantCulture)).ToList();
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
         static void Tree(string path)
@@ -213,6 +237,13 @@ namespace Launch
                 sb.Append(toggle.isOn ? "  [x]" : "  [ ]");
             foreach (Button button in t.GetComponents<Button>())
                 sb.Append(button.interactable ? "  [button]" : "  [button, disabled]");
+            // What a user hears and sees move: a playing sound, a Spine animation.
+            foreach (AudioSource audio in t.GetComponents<AudioSource>())
+                if (audio.isPlaying && audio.clip != null)
+                    sb.Append("  [playing ").Append(audio.clip.name).Append(']');
+            foreach (Spine.Unity.SkeletonAnimation spine in t.GetComponents<Spine.Unity.SkeletonAnimation>())
+                if (spine.state != null && spine.state.GetCurrent(0) != null)
+                    sb.Append("  [spine ").Append(spine.state.GetCurrent(0)).Append(']');
             sb.Append('\n');
             foreach (Transform child in t)
                 if (child.gameObject.activeSelf)

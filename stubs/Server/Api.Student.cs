@@ -166,7 +166,8 @@ namespace StandInServer
                 ["invite_code"] = Str(body, "invite") ?? "",
                 ["app_v"] = Str(body, "app_v") ?? "",
                 ["nickname"] = Str(body, "nickname") ?? "",
-                ["create_time"] = Now(),
+                // As the game parses it (Global.GetUserCreateTime).
+                ["create_time"] = DateTimeOffset.UtcNow.ToOffset(TimeSpan.FromHours(8)).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
             };
             account[key] = value;
             m_Accounts.Add(account);

@@ -46,6 +46,7 @@ namespace StandInServer
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
             m_Pages = Path.Combine(dataDir, "pages");
             LoadStudent(dataDir);
+            LoadCourse(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -85,7 +86,8 @@ namespace StandInServer
             return AnswerAttendance(req, path, body)
                 ?? AnswerFeedback(req, path, body)
                 ?? AnswerPages(req, path, body)
-                ?? AnswerStudent(req, path, body);
+                ?? AnswerStudent(req, path, body)
+                ?? AnswerCourse(req, path, body);
         }
 
         // ---- start-up ----

@@ -28,7 +28,7 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("SetDeviceactivate"));
             DataManager data = SingleFramework<DataManager>.Instance;
             Assert.Equal(new[] { 1, 2 }, data.PlayersData.Keys.OrderBy(k => k));
-            Assert.Equal(2, data.WorldsData_ById[1].levelsData.Count);
+            Assert.Equal(4, data.WorldsData_ById[1].levelsData.Count);
             Assert.Equal("2", data.WorldsData_ById[2].worldCardData["id"].ToString());
             Assert.Equal("li_teacher", data.GetUserWechet(2)["wechat"].ToString());
         }

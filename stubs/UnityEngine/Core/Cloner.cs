@@ -252,7 +252,7 @@ namespace UnityEngine.StandIn
     /// <summary>
     /// Placeholders stand in for the prefabs, scenes and art the repo lacks: under a placeholder, Find and
     /// GetChild make missing children, GetComponent adds a missing component, and a component added there
-    /// gets its null Inspector references filled with placeholder children named after the field.
+    /// gets its null Inspector references (those not hidden from the Inspector) filled with placeholder children named after the field.
     /// </summary>
     internal static class Placeholder
     {
@@ -275,9 +275,13 @@ namespace UnityEngine.StandIn
             {
                 foreach (FieldInfo f in Serializer.Fields(type))
                 {
+                    // A field hidden from the Inspector is one no scene sets; one a scene text sets to null stays so.
+                    if (f.IsDefined(typeof(HideInInspector), true) || s_KeptNull.TryGetValue(c, out List<string> kept) && kept.Contains(f.Name))
+                        continue;
                     Type ft = f.FieldType;
                     FillAssetList(c, f);
-                    if (!typeof(Object).IsAssignableFrom(ft) || !((f.GetValue(c) as Object) is null))
+                    // A render texture is a target the code renders into, not art: a camera without one draws to the screen.
+                    if (!typeof(Object).IsAssignableFrom(ft) || ft == typeof(RenderTexture) || !((f.GetValue(c) as Object) is null))
                         continue;
                     Object v = Make(c.m_GameObject.m_Transform, f.Name, ft);
                     if (!(v is null))
@@ -288,6 +292,13 @@ namespace UnityEngine.StandIn
             {
                 s_Filling.Remove(type);
             }
+        }
+
+        static readonly ConditionalWeakTable<Component, List<string>> s_KeptNull = new ConditionalWeakTable<Component, List<string>>();
+
+        internal static void KeepNull(Component c, string field)
+        {
+            s_KeptNull.GetOrCreateValue(c).Add(field);
         }
 
         // How many blank assets stand in for an empty list of art (clips, sprites...) that the code indexes.

@@ -196,10 +196,9 @@ namespace UnityEngine
             return found;
         }
 
+        // The object asked is searched whatever its state; below it, inactive children are left out.
         Component FindInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy && !m_IsAsset)
-                return null;
             foreach (Component c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c))
                     return c;

@@ -398,17 +398,19 @@ namespace UnityEngine
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return HostInput.s_Touches.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return (Touch[])HostInput.s_Touches.Clone(); }
         }
 
         public static Touch GetTouch(int index)
         {
-            throw new ArgumentException("Index out of bounds.");
+            if (index < 0 || index >= HostInput.s_Touches.Length)
+                throw new ArgumentException("Index out of bounds.");
+            return HostInput.s_Touches[index];
         }
 
         public static DeviceOrientation deviceOrientation
@@ -428,6 +430,9 @@ namespace UnityEngine.StandIn
         internal static Vector3 s_Mouse;
         internal static bool s_MouseHeld, s_MouseDown, s_MouseUp;
         static bool s_PendingDown, s_PendingUp;
+        internal static Touch[] s_Touches = new Touch[0];
+        static Vector2 s_TapAt;
+        static int s_TapFrames;
 
         static HostInput()
         {
@@ -439,12 +444,26 @@ namespace UnityEngine.StandIn
                 s_MouseDown = s_PendingDown;
                 s_MouseUp = s_PendingUp;
                 s_PendingDown = s_PendingUp = false;
+                // A tap: the finger touches in one frame and lifts in the next; the mouse follows it.
+                s_Touches = s_TapFrames == 0 ? new Touch[0] : new[] { new Touch
+                {
+                    position = s_TapAt,
+                    phase = s_TapFrames == 2 ? TouchPhase.Began : TouchPhase.Ended,
+                    tapCount = 1,
+                } };
+                if (s_TapFrames > 0)
+                {
+                    s_Mouse = s_TapAt;
+                    s_TapFrames--;
+                }
             };
             Loop.Resetting += () =>
             {
                 s_Down.Clear();
                 s_Pending.Clear();
                 s_MouseHeld = s_MouseDown = s_MouseUp = s_PendingDown = s_PendingUp = false;
+                s_Touches = new Touch[0];
+                s_TapFrames = 0;
             };
         }
 
@@ -452,6 +471,13 @@ namespace UnityEngine.StandIn
         public static void PressKey(KeyCode key)
         {
             s_Pending.Add(key);
+        }
+
+        /// <summary>A finger taps the screen point: it touches in the next frame and lifts in the one after.</summary>
+        public static void Tap(Vector2 position)
+        {
+            s_TapAt = position;
+            s_TapFrames = 2;
         }
 
         /// <summary>Moves the mouse; a press or release shows in the next frame.</summary>

@@ -23,7 +23,7 @@ namespace UnityEngine.StandIn
     /// .field = value            (top level, in a view skeleton) a value of the view's root
     /// </code>
     /// Values: numbers, true/false, enum names, text (as written; "quoted" keeps spaces), (x, y[, z[, w]])
-    /// for vectors, rects and colours, [a, b, c] for lists, null, and @path for a reference to an object of
+    /// for vectors, rects and colours, [a, b, c] for lists, null (kept: no placeholder fills it), and @path for a reference to an object of
     /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
     /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)). An
     /// object line that names a child which a text before it already made adds to that child, so a scene's
@@ -306,6 +306,8 @@ namespace UnityEngine.StandIn
             {
                 object value = last ? Parse(m.Value, type, m, parent, top) : Set(Get(member, owner) ?? New(type), segments, i + 1, m, parent, top);
                 Put(member, owner, value);
+                if (value == null && owner is Component c)
+                    Placeholder.KeepNull(c, member.Name);
                 return owner;
             }
             Type element = Element(type);

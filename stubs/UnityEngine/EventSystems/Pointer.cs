@@ -251,12 +251,30 @@ namespace UnityEngine.StandIn
             Hovered = null;
         }
 
-        /// <summary>Presses and releases on the object; false if the press does not reach it.</summary>
+        /// <summary>
+        /// Presses and releases on the object; false if the press does not reach it. An object with a collider
+        /// (a scene object, not UI) is tapped where the main camera shows it: a touch the game reads from Input.
+        /// </summary>
         public static bool Click(GameObject go)
         {
+            Collider collider = UIUtil.Find<Collider>(go);
+            if (collider != null)
+                return Tap(go, collider);
             if (!Down(go))
                 return false;
             Up(go);
+            return true;
+        }
+
+        static bool Tap(GameObject go, Collider collider)
+        {
+            Camera camera = Camera.main;
+            if (!go.activeInHierarchy || camera == null)
+                return false;
+            Vector3 sp = camera.WorldToScreenPoint(collider.bounds.center);
+            if (sp.z <= 0f || sp.x < 0f || sp.y < 0f || sp.x > Screen.width || sp.y > Screen.height)
+                return false;
+            HostInput.Tap(sp);
             return true;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 3D and 2D physics: colliders and rigidbodies keep their state; nothing is simulated and raycasts hit nothing.
+// Stand-in for Unity's 3D and 2D physics: colliders and rigidbodies keep their state; nothing is simulated; a 3D ray meets box colliders.
 using System;
 
 namespace UnityEngine
@@ -17,6 +17,28 @@ namespace UnityEngine
 
     public class Collider : Component
     {
+        /// <summary>The world box the collider covers (a plain Collider: a point at its position).</summary>
+        public virtual Bounds bounds
+        {
+            get { return new Bounds(transform.position, Vector3.zero); }
+        }
+    }
+
+    /// <summary>A box of size (scaled by the object's scale) around center, unrotated.</summary>
+    public class BoxCollider : Collider
+    {
+        [SerializeField] private Vector3 m_Center;
+        [SerializeField] private Vector3 m_Size = Vector3.one;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Vector3 size = new Vector3(Mathf.Abs(m_Size.x * s.x), Mathf.Abs(m_Size.y * s.y), Mathf.Abs(m_Size.z * s.z));
+                return new Bounds(transform.TransformPoint(m_Center), size);
+            }
+        }
     }
 
     public class Collider2D : Behaviour
@@ -97,7 +119,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Nothing is simulated, so no ray meets a collider.</summary>
+    /// <summary>A ray meets the nearest collider of an active object whose box it passes through.</summary>
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
@@ -110,7 +132,42 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            float best = maxDistance;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                float d;
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && Meets(ray, c.bounds, out d) && d <= best)
+                {
+                    best = d;
+                    hitInfo.m_Collider = c;
+                }
+            }
+            return hitInfo.m_Collider != null;
+        }
+
+        // The slab test: the distance along the ray at which it enters the box.
+        static bool Meets(Ray ray, Bounds b, out float distance)
+        {
+            float near = 0f, far = float.PositiveInfinity;
+            Vector3 ro = ray.origin, rd = ray.direction, bl = b.min, bh = b.max;
+            float[] o = { ro.x, ro.y, ro.z }, d = { rd.x, rd.y, rd.z }, lo = { bl.x, bl.y, bl.z }, hi = { bh.x, bh.y, bh.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(d[i]) < 1e-6f)
+                {
+                    if (o[i] < lo[i] || o[i] > hi[i])
+                    {
+                        distance = 0f;
+                        return false;
+                    }
+                    continue;
+                }
+                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
         }
     }
 

@@ -83,6 +83,17 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
+        /// <summary>The screen point (z: the distance in front of the camera) where a world point shows.</summary>
+        internal Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float halfH = HalfHeight(local.z);
+            float halfW = halfH * aspect;
+            float x = halfW != 0f ? (local.x / halfW + 1f) * 0.5f * pixelWidth : 0f;
+            float y = halfH != 0f ? (local.y / halfH + 1f) * 0.5f * pixelHeight : 0f;
+            return new Vector3(x, y, local.z);
+        }
+
         /// <summary>The ray from the near plane through the screen point.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {

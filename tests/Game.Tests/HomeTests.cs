@@ -1,0 +1,169 @@
+using System.Linq;
+using GameFramework.GameStructure;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The student's home scene MMHome: the mascot, the gift box and energy, the toys, the magic book and the bag.</summary>
+    public class HomeTests : ServerTest
+    {
+        const string Balance = "MMHome/balancePanel/MMBalance/";
+        const string Weight = Balance + "DragPanel/AtWillDragPanel/DragTargetGroup/Image_balance/DragPrefabGroup/0/weight";
+
+        /// <summary>The home after the student start, once its guide has played (a tap then reaches the room).</summary>
+        static MMHome Home()
+        {
+            GoToScene("MMHome");
+            MMHome home = Object.FindObjectOfType<MMHome>();
+            Assert.True(Loop.RunUntil(() => home.canClick, 30f), "the home's guide did not end");
+            return home;
+        }
+
+        static void Tap(string name)
+        {
+            Assert.True(Pointer.Click(GameObject.Find("MMHome/Objs/" + name)), name + " was not tapped");
+        }
+
+        static string Shown(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            return go == null ? null : go.GetComponent<Text>().text;
+        }
+
+        static string Keke()
+        {
+            return GameObject.Find("MMHome/Objs/keke").GetComponent<SkeletonAnimation>().state.GetCurrent(0).ToString();
+        }
+
+        /// <summary>The home's course data (which the bottle asks whether the student has a class), as the (missing) course pages load it.</summary>
+        static void LoadCourse()
+        {
+            bool loaded = false;
+            SingleFramework<HomeCourseDataManger>.Instance.get_home_course_show(() => loaded = true);
+            Assert.True(Loop.RunUntil(() => loaded, 10f), "the home's course data did not load");
+        }
+
+        /// <summary>The energy the end of a lesson (or the PK hall) reads from the server, as the game does there.</summary>
+        static void ReadEnergy()
+        {
+            bool read = false;
+            SingleFramework<DataManager>.Instance.GetKekeLevelData(() => read = true);
+            Assert.True(Loop.RunUntil(() => read, 10f), "the energy was not read");
+        }
+
+        [Fact]
+        public void TappingTheMascotMakesItPlayAndTheWandMakesItCastMagic()
+        {
+            StartStudentAsGuest();
+            MMHome home = Home();
+
+            Tap("keke");
+            Assert.True(Loop.RunUntil(() => Keke() != "idle" || home.audioSource.isPlaying, 2f), "the mascot did nothing");
+            Assert.True(Loop.RunUntil(() => home.canClick, 30f));
+
+            // The wand first: a tap on the mascot then casts a spell.
+            Tap("Stick");
+            Assert.True(Loop.RunUntil(() => Keke() == "mofabang-talk", 10f), "the mascot did not raise the wand");
+            Assert.True(Loop.RunUntil(() => Keke() == "1skill2" || Keke() == "1skill" || Keke() == "mofabang-idle", 10f), "no spell was cast");
+        }
+
+        [Fact]
+        public void TheMascotDrinksTheEnergyBottleAndTheGiftBoxShowsTheServersGifts()
+        {
+            LogInStudent();
+            ReadEnergy();
+            MMHome home = Home();
+            LoadCourse();
+            Transform gift = GameObject.Find("MMHome/Objs/Gift").transform;
+            Assert.True(Loop.RunUntil(() => gift.GetChild(1).GetChild(2).GetComponent<SpriteRenderer>().sprite != null, 10f), "the gifts did not show");
+
+            Tap("Bottle");
+            Assert.True(Loop.RunUntil(() => Global.kekeScore == 620, 30f), "the energy was not drunk");
+            Assert.Equal(0, Global.shareScore);
+            Assert.True(Loop.RunUntil(() => Shown("Canvas/RankPage/topBar/txt_selfScore") == "620", 10f));
+            Assert.Equal("1500", Shown("Canvas/RankPage/topBar/txt_levelScore"));
+
+            // Drunk: the bottle is empty now, and the server keeps it so.
+            Assert.True(Loop.RunUntil(() => home.canClick, 60f));
+            ReadEnergy();
+            Assert.Equal(0, Global.shareScore);
+            Tap("EmptyBottle");
+            Assert.True(Loop.RunUntil(() => home.audioSource.isPlaying && home.audioSource.clip == home.clips[66], 5f), "the empty bottle said nothing");
+        }
+
+        [Fact]
+        public void TheEnergyBarShowsTheMascotsEnergyBetweenItsStars()
+        {
+            LogInStudent();
+            ReadEnergy();
+            Home();
+            Transform bar = RankPage.Inst.transform;
+            Assert.True(Loop.RunUntil(() => Shown("Canvas/RankPage/topBar/txt_selfScore") == "400", 10f), "the bar did not count up");
+            Assert.Equal("0", Shown("Canvas/RankPage/topBar/txt_preLevelScore"));
+            Assert.Equal("500", Shown("Canvas/RankPage/topBar/txt_levelScore"));
+            Assert.True(bar.Find("topBar/icon/1").gameObject.activeSelf);
+            Assert.Equal(0.8f, bar.Find("topBar/bar").localScale.x, 3);
+        }
+
+        [Fact]
+        public void TheBalanceAsksForTheMissingWeightAndTellsAWrongOne()
+        {
+            StartStudentAsGuest();
+            Home();
+            Tap("Balance");
+            // The first time, the balance is shown before the first task.
+            Assert.True(Loop.RunUntil(() => GameObject.Find(Balance + "DragPanel/TipGroup/BtnGroup/SubmitBtn") != null, 90f), "no task was given");
+            Loop.Run(1f);
+            GameObject submit = GameObject.Find(Balance + "DragPanel/TipGroup/BtnGroup/SubmitBtn");
+            Text[] tips = GameObject.Find(Balance + "NumPanelGroup/InputNumber/TipsGroup/TipLayoutGroup").GetComponentsInChildren<Text>();
+            string task = string.Concat(tips.Select(t => t.text == "" ? "x" : t.text));
+            string[] sides = task.Split('=');
+            bool xLeft = sides[0].Contains('x');
+            int answer = Sum(sides[xLeft ? 1 : 0]) - Sum(sides[xLeft ? 0 : 1]);
+
+            // A wrong weight first (on a free slot): the sign shows the pans are not even and the weight goes back.
+            int wrong = Enumerable.Range(1, 9).First(n => n != answer && !sides[xLeft ? 0 : 1].Split('+').Contains(n.ToString()));
+            Assert.True(Pointer.Drag(GameObject.Find(Weight), new Vector2((xLeft ? -50 : 50) * wrong, 0)));
+            Loop.Run(1f);
+            Assert.Contains(tips, t => t.text == wrong.ToString());
+            Assert.True(Pointer.Click(submit));
+            Assert.Contains(tips, t => t.text == ">" || t.text == "<");
+            Assert.True(Loop.RunUntil(() => tips.Any(t => t.text == "="), 10f), "the wrong weight stayed");
+            Loop.Run(1f);
+
+            Assert.True(Pointer.Drag(GameObject.Find(Weight), new Vector2((xLeft ? -50 : 50) * answer, 0)));
+            Loop.Run(1f);
+            Assert.True(Pointer.Click(submit));
+            // Right: the submit goes and the balance is free to play with.
+            Assert.False(submit.activeSelf);
+            Assert.True(Loop.RunUntil(() => tips.All(t => !t.gameObject.activeInHierarchy || !char.IsDigit(t.text.FirstOrDefault())), 10f),
+                "free play did not start");
+        }
+
+        static int Sum(string side)
+        {
+            return side.Split('+').Where(n => n != "x").Sum(int.Parse);
+        }
+
+        [Fact]
+        public void TheAbacusAsksForANumberAndTakesItFromTheBeads()
+        {
+            StartStudentAsGuest();
+            Home();
+            Tap("Abacus");
+            const string rods = "MMHome/suanpan/SuanPanGroup/SuanPanManagerInToolkit_Ge/";
+            Assert.True(Loop.RunUntil(() => Shown("MMHome/suanpan/txt_question") == "6", 10f), "no question");
+
+            // Six: the upper bead (five) down to the beam and one lower bead up.
+            Assert.True(Pointer.Drag(GameObject.Find(rods + "UpBead/MoveGroup/0"), new Vector2(0, -150)));
+            Assert.True(Pointer.Drag(GameObject.Find(rods + "DownBead/MoveGroup/0"), new Vector2(0, 150)));
+            Assert.True(Loop.RunUntil(() => Shown(rods + "ShowNumber/Text_Num") == "6", 5f), "the beads did not count");
+            Assert.True(Pointer.Click(GameObject.Find("MMHome/suanpan/btn_submit")));
+            Assert.True(GameObject.Find("MMHome/suanpan/questionPanel/rightBg").activeSelf);
+        }
+    }
+}
