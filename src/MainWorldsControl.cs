@@ -45,8 +45,8 @@ public class MainWorldsControl : SingleFramework<MainWorldsControl>
             // slot 0.
             WorldButton worldbutton = _Trans_CreateWorldsContent.GetChild(0).GetComponent<WorldButton>();
             worldbutton.Context.ContextMode = GameFramework.GameStructure.GameItems.ObjectModel.GameItemContext.ContextModeType.ByNumber;
-            // Numbers follow the original child order, 0 for the first button taken.
-            worldbutton.Context.Number = i;
+            // Numbers follow the original child order, 1 for the first button taken (as the worlds are numbered).
+            worldbutton.Context.Number = i + 1;
             CustomWorld world = worldbutton.GameItem as CustomWorld;
             // The label uses the world's own number, not the loop index.
             worldbutton.transform.Find("NumberName").GetComponent<Text>().text = "第" + world.number + "集";

@@ -96,6 +96,30 @@ namespace GameFramework.GameStructure.Worlds.Components
     }
 }
 
+namespace GameFramework.GameStructure.Worlds.Components
+{
+    using GameFramework.GameStructure.Worlds.ObjectModel;
+
+    /// <summary>
+    /// Fills its object with one WorldButton per world of the game manager when it wakes: a clone of Prefab
+    /// named after it and the world's number, whose context is that number.
+    /// </summary>
+    public class CreateWorldButtons : UnityEngine.MonoBehaviour
+    {
+        public UnityEngine.GameObject Prefab;
+
+        void Awake()
+        {
+            foreach (World world in GameManager.Instance.Worlds)
+            {
+                UnityEngine.GameObject button = Instantiate(Prefab, transform, false);
+                button.name = Prefab.name + "_" + world.number;
+                button.GetComponent<WorldButton>().Context.Number = world.number;
+            }
+        }
+    }
+}
+
 namespace GameFramework.GameStructure.Levels.ObjectModel
 {
     /// <summary>

@@ -41,6 +41,7 @@ namespace Game.Tests
             foreach (string property in new[] { "SchoolIcon", "SchoolName", "TeacherName", "TeacherAvatar" })
                 typeof(TC_TeacherAndSchoolInfo).GetProperty(property).SetValue(null, null);
             Global.Last_Grade = 0;
+            GlobalFunManager.isPartToWorld = false;
             Global.Last_ZJ = 0;
             foreach (Type store in new[] { typeof(TC_ClassDataMgr), typeof(TC_StudentDataMgr) })
                 store.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -39,14 +39,6 @@ namespace Game.Tests
             return GameObject.Find("MMHome/Objs/keke").GetComponent<SkeletonAnimation>().state.GetCurrent(0).ToString();
         }
 
-        /// <summary>The home's course data (which the bottle asks whether the student has a class), as the (missing) course pages load it.</summary>
-        static void LoadCourse()
-        {
-            bool loaded = false;
-            SingleFramework<HomeCourseDataManger>.Instance.get_home_course_show(() => loaded = true);
-            Assert.True(Loop.RunUntil(() => loaded, 10f), "the home's course data did not load");
-        }
-
         /// <summary>The energy the end of a lesson (or the PK hall) reads from the server, as the game does there.</summary>
         static void ReadEnergy()
         {
@@ -75,9 +67,9 @@ namespace Game.Tests
         public void TheMascotDrinksTheEnergyBottleAndTheGiftBoxShowsTheServersGifts()
         {
             LogInStudent();
+            OpenClass();
             ReadEnergy();
             MMHome home = Home();
-            LoadCourse();
             Transform gift = GameObject.Find("MMHome/Objs/Gift").transform;
             Assert.True(Loop.RunUntil(() => gift.GetChild(1).GetChild(2).GetComponent<SpriteRenderer>().sprite != null, 10f), "the gifts did not show");
 
@@ -164,6 +156,46 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => Shown(rods + "ShowNumber/Text_Num") == "6", 5f), "the beads did not count");
             Assert.True(Pointer.Click(GameObject.Find("MMHome/suanpan/btn_submit")));
             Assert.True(GameObject.Find("MMHome/suanpan/questionPanel/rightBg").activeSelf);
+        }
+
+        [Fact]
+        public void TheKnowledgeGuideOpensItsWebPageAndTheBookTheMagicBook()
+        {
+            // The home's knowledge guide button shows the guide; its first page opens the introduction.
+            StartStudentAsGuest();
+            GameObject.Find("MainUI").transform.Find("knowledgeNewUI").gameObject.SetActive(true);
+            Assert.True(Pointer.Click(GameObject.Find("MainUI/knowledgeNewUI/Viewport/Content/Image (1)/openBG")));
+            IntroductionPage intro = Object.FindObjectOfType<IntroductionPage>();
+            Assert.NotNull(intro);
+            // Its back button opens the guide's web page.
+            intro.Back();
+            Assert.True(Logs("page 200 知识指南", 10f), "the guide's web page did not load");
+
+            MMHome home = Home();
+            Tap("Book");
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/MMMagicBookPager(Clone)") != null, 5f), "the magic book did not open");
+            Assert.Equal("《新思维儿童数学》 1A", SingleFrameworkWithPrefab<MMMagicBookPager>.Instance.Img_Text.text);
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/MMMagicBookPager(Clone)/MMMagicBookPage/Cell2/Image/Pra/Btn_BackWorlds")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/MMMagicBookPager(Clone)") == null && home.canClick, 30f), "the room did not come back");
+        }
+
+        [Fact]
+        public void TheBagShowsTheAccountsCardsAndGiftsWithTheirPicturesAndSounds()
+        {
+            LogInStudent();
+            OpenClass();
+            Home();
+            Tap("magicBox");
+            Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<BagPager>() != null, 5f), "the bag did not open");
+            Transform bag = Object.FindObjectOfType<BagPager>().transform;
+            Transform cards = bag.Find("BagPage/BagPanel/Imagebag_bg/Left/ScrollView_LeftStar").GetComponent<ScrollRect>().content;
+            Transform gifts = bag.Find("BagPage/BagPanel/Imagebag_bg/Right/ScrollView_RightGift").GetComponent<ScrollRect>().content;
+            // The account's card 2 and gift 1 (kept in its cloud save): a card's frame gives way to its picture.
+            Assert.True(Loop.RunUntil(() => cards.GetChild(0).childCount == 2 && !cards.GetChild(0).GetChild(0).gameObject.activeSelf, 10f), "the cards did not show");
+            Assert.Equal(0, cards.GetChild(1).childCount);
+            Text info = bag.GetComponentsInChildren<Text>(true).First(t => t.name == "infoText");
+            Assert.True(Loop.RunUntil(() => Pointer.Click(cards.GetChild(0).gameObject) && info.text == "比较卡", 10f), "the card's name did not show");
+            Assert.True(Loop.RunUntil(() => Pointer.Click(gifts.GetChild(0).gameObject) && info.text == "数字礼盒", 10f), "the gift's name did not show");
         }
     }
 }

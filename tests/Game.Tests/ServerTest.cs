@@ -98,6 +98,20 @@ namespace Game.Tests
             WaitForScene("MainPage");
         }
 
+        /// <summary>
+        /// The student's class, as the (missing) course pages open it: the home's course data, the class the
+        /// student has, and its worlds handed to the game's data (GameManager.Worlds).
+        /// </summary>
+        protected static void OpenClass()
+        {
+            HomeCourseDataManger course = SingleFramework<HomeCourseDataManger>.Instance;
+            bool loaded = false;
+            course.get_home_course_show(() => loaded = true);
+            Assert.True(Loop.RunUntil(() => loaded, 10f), "the home's course data did not load");
+            course.CalcDefaultClassInfo();
+            SingleFramework<DataManager>.Instance.InitWorldConfig("一年级", course.curr_lessons_WorldList, course.curr_class_type, Global.userInfo.CurrentClassId);
+        }
+
         /// <summary>On a phone form: types the phone and asks for its code, which the server texts.</summary>
         protected static void AskForCode(string phoneField, string getCode, string phone)
         {
