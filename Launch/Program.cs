@@ -96,7 +96,9 @@ namespace Launch
                 }
                 case "call":
                 {
-                    string[] p = rest.Split(' ', 3);
+                    // A "quoted path" may hold spaces (an object the code names "New Game Object").
+                    int q = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : -1;
+                    string[] p = q > 0 ? new[] { rest.Substring(1, q - 1) }.Concat(rest.Substring(q + 1).Trim().Split(' ', 2)).ToArray() : rest.Split(' ', 3);
                     if (p.Length < 2)
                         Console.WriteLine("usage: call PATH METHOD [ARG...]");
                     else
@@ -165,8 +167,8 @@ namespace Launch
         /// <summary>
         /// Calls a public method of a component on the object, or of the object itself (SetActive), as a
         /// button's persistent listener does: no argument, or one (text, number, true/false or enum name); or,
-        /// as the missing pages' scripts do, one word per argument (a list of numbers as 1,2), optional ones
-        /// and callbacks left out.
+        /// as the missing pages' scripts do, one word per argument (a list of numbers as 1,2, data as JSON),
+        /// optional ones and objects (callbacks, data) left out.
         /// </summary>
         static bool Call(GameObject go, string method, string arg)
         {
@@ -177,8 +179,7 @@ namespace Launch
                 {
                     System.Reflection.ParameterInfo[] ps = m.GetParameters();
                     string[] given = ps.Length == 1 && arg != null ? new[] { arg } : words;
-                    if (m.IsStatic || m.Name != method || given.Length > ps.Length
-                        || ps.Skip(given.Length).Any(p => !p.IsOptional && !typeof(Delegate).IsAssignableFrom(p.ParameterType)))
+                    if (m.IsStatic || m.Name != method || given.Length > ps.Length || ps.Skip(given.Length).Any(p => !p.IsOptional && p.ParameterType.IsValueType))
                         continue;
                     object[] args = ps.Select((p, i) => i < given.Length ? Value(p.ParameterType, given[i]) : p.IsOptional ? p.DefaultValue : null).ToArray();
                     try
@@ -199,6 +200,8 @@ namespace Launch
         {
             if (type.IsEnum)
                 return Enum.Parse(type, text);
+            if (type == typeof(LitJson.JsonData))
+                return LitJson.JsonMapper.ToObject(text);
             if (type == typeof(List<int>))
                 return text.Split(',').Select(w => int.Parse(w, CultureInfo.InvariantCulture)).ToList();
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);

@@ -71,7 +71,8 @@ namespace Game.Tests
             ReadEnergy();
             MMHome home = Home();
             Transform gift = GameObject.Find("MMHome/Objs/Gift").transform;
-            Assert.True(Loop.RunUntil(() => gift.GetChild(1).GetChild(2).GetComponent<SpriteRenderer>().sprite != null, 10f), "the gifts did not show");
+            // The server's two gifts.
+            Assert.True(Loop.RunUntil(() => gift.childCount == 2 && gift.GetChild(1).gameObject.activeSelf, 10f), "the gifts did not show");
 
             Tap("Bottle");
             Assert.True(Loop.RunUntil(() => Global.kekeScore == 620, 30f), "the energy was not drunk");
