@@ -99,6 +99,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALevelsToolboxBalanceComparesWhatIsOnItsPans()
+        {
+            TC_AttendClass attend = StartLesson2();
+            OpenLevels(attend);
+            Assert.True(Pointer.Click(LevelButtons(attend)[1].gameObject));
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Canvas_Part5_2", 30f), "the lesson scene did not load");
+
+            // The menu's toolbox button shows the panel with the balance.
+            ToolKitPanel kit = Object.FindObjectOfType<UIMenuControl>().transform.Find("ToolKitPanel").GetComponent<ToolKitPanel>();
+            kit.gameObject.SetActive(true);
+            kit.ShowToolKitPanel(true);
+            Loop.Run(1f);
+            Transform pans = kit.transform.Find("ToolKitBalance/DragPanel/AtWillDragPanel/DragTargetGroup/Image_balance");
+            UnityEngine.UI.Text[] tips = kit.transform.Find("ToolKitBalance/NumPanelGroup/InputNumber/TipsGroup/TipLayoutGroup").GetComponentsInChildren<UnityEngine.UI.Text>();
+            // Mass 1 at lever 3 on the left, mass 2 at lever 2 on the right: 3 < 4.
+            DragOnto(pans.Find("DragPrefabGroup/0/weight"), pans.Find("Target_Left/6"));
+            DragOnto(pans.Find("DragPrefabGroup/1/weight"), pans.Find("Target_right/1"));
+            Assert.Equal("3<4", string.Concat(tips.Where(t => t.gameObject.activeInHierarchy).Select(t => t.text)));
+        }
+
+        static void DragOnto(Transform item, Transform target)
+        {
+            Assert.True(Pointer.Drag(item.gameObject, Pointer.ScreenPointOf(target.gameObject) - Pointer.ScreenPointOf(item.gameObject)));
+            Loop.Run(1f);
+        }
+
+        [Fact]
         public void ALevelWhoseBundleIsGoneTakesTheGamesWayBackFromTheAILesson()
         {
             // Lessons 2 and 3 share Canvas_Part3_2: deleting lesson 3's resources takes it from lesson 2.
