@@ -60,7 +60,7 @@ namespace Game.Tests
             // The wand first: a tap on the mascot then casts a spell.
             Tap("Stick");
             Assert.True(Loop.RunUntil(() => Keke() == "mofabang-talk", 10f), "the mascot did not raise the wand");
-            Assert.True(Loop.RunUntil(() => Keke() == "1skill2" || Keke() == "1skill" || Keke() == "mofabang-idle", 10f), "no spell was cast");
+            Assert.True(Loop.RunUntil(() => Keke() == "1skill2", 10f), "no spell was cast");
         }
 
         [Fact]

@@ -252,7 +252,8 @@ namespace UnityEngine.StandIn
     /// <summary>
     /// Placeholders stand in for the prefabs, scenes and art the repo lacks: under a placeholder, Find and
     /// GetChild make missing children, GetComponent adds a missing component, and a component added there
-    /// gets its null Inspector references (those not hidden from the Inspector) filled with placeholder children named after the field.
+    /// gets its null Inspector references (not those hidden from the Inspector) filled with placeholder
+    /// children named after the field.
     /// </summary>
     internal static class Placeholder
     {
