@@ -20,8 +20,9 @@ namespace Launch
         public static int Main(string[] args)
         {
             Console.OutputEncoding = Encoding.UTF8;
-            string boot = args.Length > 0 && args[0] == "student" ? Scenes.StudentBoot : Scenes.TeacherBoot;
-            Scenes.Register();
+            bool student = args.Length > 0 && args[0] == "student";
+            string boot = student ? Scenes.StudentBoot : Scenes.TeacherBoot;
+            Scenes.Register(student);
             SceneManager.LoadScene(boot);
 
             BlockingCollection<string> commands = new BlockingCollection<string>();
@@ -114,9 +115,11 @@ namespace Launch
                 }
                 case "call":
                 {
-                    string[] p = rest.Split(' ', 3);
+                    // A "quoted path" may hold spaces (an object the code names "New Game Object").
+                    int q = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : -1;
+                    string[] p = q > 0 ? new[] { rest.Substring(1, q - 1) }.Concat(rest.Substring(q + 1).Trim().Split(' ', 2)).ToArray() : rest.Split(' ', 3);
                     if (p.Length < 2)
-                        Console.WriteLine("usage: call PATH METHOD [ARG]");
+                        Console.WriteLine("usage: call PATH METHOD [ARG...]");
                     else
                         Act(p[0], go => Call(go, p[1], p.Length > 2 ? p[2] : null));
                     return 0;
@@ -134,7 +137,7 @@ namespace Launch
                 case "quit":
                     return -1;
                 default:
-                    Console.WriteLine("commands: tree [PATH], click PATH, hold PATH SECONDS, type PATH TEXT, drag PATH DX DY [DX DY ...], call PATH METHOD [ARG], scene NAME, wait SECONDS, back, quit");
+                    Console.WriteLine("commands: tree [PATH], click PATH, hold PATH SECONDS, type PATH TEXT, drag PATH DX DY [DX DY ...], call PATH METHOD [ARG...], scene NAME, wait SECONDS, back, quit");
                     return 0;
             }
         }
@@ -162,36 +165,47 @@ namespace Launch
                 if (open > 0 && segment.EndsWith("]") && int.TryParse(segment.Substring(open + 1, segment.Length - open - 2), out n))
                     name = segment.Substring(0, open);
                 IEnumerable<Transform> level = found == null ? Loop.Roots().Select(g => g.transform) : found.Cast<Transform>();
-                found = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
+                Transform first = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
+                found = first ?? (found == null ? Manager(name) : null);
                 if (found == null)
                     return null;
             }
             return found == null ? null : found.gameObject;
         }
 
+        /// <summary>One of the game's data managers (a SingleFramework, made when first asked for), by its class name.</summary>
+        static Transform Manager(string name)
+        {
+            Type type = typeof(DataManager).Assembly.GetType(name);
+            for (Type t = type; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(SingleFramework<>))
+                    return ((Component)t.GetProperty("Instance").GetValue(null)).transform;
+            return null;
+        }
+
         /// <summary>
         /// Calls a public method of a component on the object, or of the object itself (SetActive), as a
-        /// button's persistent listener does: no argument, or one (text, number, true/false or enum name).
-        /// For a view that nothing in the code opens, the missing caller's values: a method of more text
-        /// parameters takes them split at spaces; optional parameters keep their defaults and callbacks do nothing.
+        /// button's persistent listener does: no argument, or one (text, number, true/false or enum name); or,
+        /// as the missing pages' scripts and the callers of views no code opens do, one word per argument (a
+        /// list of numbers as 1,2, data as JSON), optional ones left at their defaults, callbacks that do
+        /// nothing, other objects null.
         /// </summary>
         static bool Call(GameObject go, string method, string arg)
         {
+            string[] words = arg == null ? new string[0] : arg.Split(' ');
             foreach (object c in go.GetComponents<MonoBehaviour>().Append<object>(go))
             {
                 foreach (System.Reflection.MethodInfo m in c.GetType().GetMethods())
                 {
                     System.Reflection.ParameterInfo[] ps = m.GetParameters();
-                    int given = ps.Count(p => !p.IsOptional && !typeof(Delegate).IsAssignableFrom(p.ParameterType));
-                    if (m.IsStatic || m.Name != method || (arg == null ? given != 0 : given == 0 && ps.Length != 1))
+                    string[] given = ps.Length == 1 && arg != null ? new[] { arg } : words;
+                    if (m.IsStatic || m.Name != method || given.Length > ps.Length
+                        || ps.Skip(given.Length).Any(p => !p.IsOptional && p.ParameterType.IsValueType))
                         continue;
-                    string[] texts = arg == null ? new string[0] : arg.Split(' ', Math.Max(given, 1));
-                    if (texts.Length < given)
-                        continue;
-                    object[] args = ps.Select((p, i) => i < texts.Length ? (p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, texts[i])
-                        : Convert.ChangeType(texts[i], p.ParameterType, CultureInfo.InvariantCulture)) : p.IsOptional ? p.DefaultValue
-                        : Expression.Lambda(p.ParameterType, Expression.Empty(), p.ParameterType.GetMethod("Invoke").GetParameters()
-                            .Select(q => Expression.Parameter(q.ParameterType))).Compile()).ToArray();
+                    object[] args = ps.Select((p, i) => i < given.Length ? Value(p.ParameterType, given[i]) : p.IsOptional ? p.DefaultValue
+                        : typeof(Delegate).IsAssignableFrom(p.ParameterType) ? Expression.Lambda(p.ParameterType, Expression.Empty(),
+                            p.ParameterType.GetMethod("Invoke").GetParameters().Select(q => Expression.Parameter(q.ParameterType))).Compile()
+                        : null).ToArray();
                     try
                     {
                         m.Invoke(c, args);
@@ -204,6 +218,17 @@ namespace Launch
                 }
             }
             return false;
+        }
+
+        static object Value(Type type, string text)
+        {
+            if (type.IsEnum)
+                return Enum.Parse(type, text);
+            if (type == typeof(LitJson.JsonData))
+                return LitJson.JsonMapper.ToObject(text);
+            if (type == typeof(List<int>))
+                return text.Split(',').Select(w => int.Parse(w, CultureInfo.InvariantCulture)).ToList();
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
         static void Tree(string path)
@@ -242,9 +267,13 @@ namespace Launch
             foreach (Image image in t.GetComponents<Image>())
                 if (image.fillAmount < 1f)
                     sb.Append("  [fill ").Append(image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)).Append(']');
+            // What a user hears and sees move: a playing sound, a Spine animation.
             foreach (AudioSource audio in t.GetComponents<AudioSource>())
                 if (audio.isPlaying && audio.clip != null)
-                    sb.Append("  [sound \"").Append(audio.clip.name).Append("\"]");
+                    sb.Append("  [playing ").Append(audio.clip.name).Append(']');
+            foreach (Spine.Unity.SkeletonAnimation spine in t.GetComponents<Spine.Unity.SkeletonAnimation>())
+                if (spine.state != null && spine.state.GetCurrent(0) != null)
+                    sb.Append("  [spine ").Append(spine.state.GetCurrent(0)).Append(']');
             sb.Append('\n');
             foreach (Transform child in t)
                 if (child.gameObject.activeSelf)

@@ -40,22 +40,28 @@ namespace Launch
             get { return Path.Combine(AppContext.BaseDirectory, "Scenes"); }
         }
 
-        static bool s_Registered;
-
-        /// <summary>Hands the table to the engine's SceneManager (once).</summary>
-        public static void Register()
+        /// <summary>
+        /// Hands the table to the engine's SceneManager: the teacher app's or the student app's. A scene both apps
+        /// load (MainParts) holds each app's own views: Scenes/teacher/&lt;name&gt;.unity or Scenes/student/&lt;name&gt;.unity
+        /// adds them.
+        /// </summary>
+        public static void Register(bool student = false)
         {
-            if (s_Registered)
-                return;
-            s_Registered = true;
             foreach (string scene in InBuild)
-                SceneTable.Register(scene, File.ReadAllText(Path.Combine(Folder, scene + ".unity")), true);
+                SceneTable.Register(scene, true, Texts(scene, student));
             foreach (string file in Directory.GetFiles(Folder, "*.unity"))
             {
                 string scene = Path.GetFileNameWithoutExtension(file);
                 if (Array.IndexOf(InBuild, scene) < 0)
-                    SceneTable.Register(scene, File.ReadAllText(file), false);
+                    SceneTable.Register(scene, false, Texts(scene, student));
             }
+        }
+
+        static string[] Texts(string scene, bool student)
+        {
+            string own = Path.Combine(Folder, student ? "student" : "teacher", scene + ".unity");
+            string text = File.ReadAllText(Path.Combine(Folder, scene + ".unity"));
+            return File.Exists(own) ? new[] { text, File.ReadAllText(own) } : new[] { text };
         }
     }
 }

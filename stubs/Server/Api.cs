@@ -47,6 +47,7 @@ namespace StandInServer
             m_Pages = Path.Combine(dataDir, "pages");
             LoadStudent(dataDir);
             m_Shop = ReadJson(Path.Combine(dataDir, "shop.json")).AsObject();
+            LoadCourse(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -90,7 +91,8 @@ namespace StandInServer
                 ?? AnswerUploads(req, path, bodyBytes)
                 ?? AnswerShop(req, path, body)
                 ?? AnswerParents(req, path, body)
-                ?? AnswerLesson(req, path, bodyBytes);
+                ?? AnswerLesson(req, path, bodyBytes)
+                ?? AnswerCourse(req, path, body);
         }
 
         // ---- start-up ----

@@ -76,7 +76,7 @@ namespace Game.Tests
         /// <summary>Boots the student app (LoadingPage) on a new device, which gets a guest account, up to its home scene MainPage.</summary>
         protected static void StartStudentAsGuest()
         {
-            Launch.Scenes.Register();
+            Launch.Scenes.Register(true);
             SceneManager.LoadScene(Launch.Scenes.StudentBoot);
             Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "MainPage" && GameObject.Find("WorldsManager") != null, 60f),
                 "MainPage was not reached");
@@ -89,7 +89,7 @@ namespace Game.Tests
         protected static Transform StartStudentAtLogin()
         {
             StandInServer.Program.SetSwitch("loginbeforeswitch", "1");
-            Launch.Scenes.Register();
+            Launch.Scenes.Register(true);
             SceneManager.LoadScene(Launch.Scenes.StudentBoot);
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LoadingPage/LoginPager") != null, 60f), "the log-in page was not shown");
             return GameObject.Find("Canvas/LoadingPage/LoginPager").transform;
@@ -103,6 +103,20 @@ namespace Game.Tests
             AskForCode(panel + "input_phone", panel + "btn_getCode", phone);
             EnterCode(panel + "input_code", panel + "btn_login", phone);
             WaitForScene("MainPage");
+        }
+
+        /// <summary>
+        /// The student's class, as the (missing) course pages open it: the home's course data, the class the
+        /// student has, and its worlds handed to the game's data (GameManager.Worlds).
+        /// </summary>
+        protected static void OpenClass()
+        {
+            HomeCourseDataManger course = SingleFramework<HomeCourseDataManger>.Instance;
+            bool loaded = false;
+            course.get_home_course_show(() => loaded = true);
+            Assert.True(Loop.RunUntil(() => loaded, 10f), "the home's course data did not load");
+            course.CalcDefaultClassInfo();
+            SingleFramework<DataManager>.Instance.InitWorldConfig("一年级", course.curr_lessons_WorldList, course.curr_class_type, Global.userInfo.CurrentClassId);
         }
 
         /// <summary>On a phone form: types the phone and asks for its code, which the server texts.</summary>

@@ -198,14 +198,15 @@ namespace Game.Tests
         [Fact]
         public void LoggingOutUploadsTheProgressThenClearsTheDeviceAndQuits()
         {
-            LogInStudent();
+            // The account without a cloud save on the server.
+            LogInStudent("13900000002");
             GoToScene("ParentsArea");
             Click("BtnList/Setting/Text");
             Click("Setting/Btn_Logout");
             ClickLabelled(GameObject.Find("ShowTip(Clone)").transform, "退出");
             Assert.True(Loop.RunUntil(() => Loop.QuitRequested, 30f), "the app did not quit");
             Assert.Equal("", PlayerPrefs.GetString("UID", ""));
-            Assert.Contains("TimesGamePlayed", (string)Post("/user/data/getalldata", "{\"user_id\":\"100001\"}")["data"]);
+            Assert.Contains("TimesGamePlayed", (string)Post("/user/data/getalldata", "{\"user_id\":\"100002\"}")["data"]);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for Unity's SceneManagement: scenes are built from the start's scene table (UnityEngine.StandIn.SceneTable).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 using UnityEngine.StandIn;
 
@@ -275,7 +276,7 @@ namespace UnityEngine.SceneManagement
             Loop.ActiveSceneHandle = scene.Handle;
             try
             {
-                SceneText.Build(null, SceneTable.TextOf(scene.Name), AssetBundle.SceneTextOf(scene.Name));
+                SceneText.Build(null, SceneTable.TextsOf(scene.Name).Append(AssetBundle.SceneTextOf(scene.Name)).ToArray());
             }
             catch (Exception e)
             {
@@ -327,17 +328,18 @@ namespace UnityEngine.StandIn
         sealed class Entry
         {
             internal string Name;
-            internal string Text;
+            internal string[] Texts;
             internal bool InBuild;
         }
 
         static readonly List<Entry> s_Entries = new List<Entry>();
 
         /// <summary>
-        /// Registers (or replaces) a scene with its roots in SceneText's form; inBuildSettings false makes it
-        /// a bundle scene, whose bundle's "&lt;name&gt;.unity" text adds to those roots.
+        /// Registers (or replaces) a scene with its roots in SceneText's form (texts built in order, each adding
+        /// to the ones before); inBuildSettings false makes it a bundle scene, whose bundle's "&lt;name&gt;.unity"
+        /// text adds to those roots.
         /// </summary>
-        public static void Register(string sceneName, string text, bool inBuildSettings = true)
+        public static void Register(string sceneName, bool inBuildSettings, params string[] texts)
         {
             if (string.IsNullOrEmpty(sceneName))
                 throw new ArgumentException("A scene needs a name", "sceneName");
@@ -347,7 +349,7 @@ namespace UnityEngine.StandIn
                 e = new Entry { Name = sceneName };
                 s_Entries.Add(e);
             }
-            e.Text = text;
+            e.Texts = texts;
             e.InBuild = inBuildSettings;
         }
 
@@ -403,10 +405,10 @@ namespace UnityEngine.StandIn
             return e != null ? e.Name : name;
         }
 
-        internal static string TextOf(string name)
+        internal static string[] TextsOf(string name)
         {
             Entry e = Get(name);
-            return e == null ? null : e.Text;
+            return e == null ? new string[0] : e.Texts;
         }
     }
 }
