@@ -10,8 +10,8 @@ using LitJson;
 public class HomeCourseDataManger : SingleFramework<HomeCourseDataManger> {
 
     private JsonData course_info;
-    private JsonData old_vip_info;
-    private JsonData new_vip_info;
+    private JsonData old_vip_info = string.Empty;
+    private JsonData new_vip_info = string.Empty;
     public JsonData free_info;
     public JsonData user_info;
     public string sunflower_package;

@@ -45,6 +45,7 @@ namespace StandInServer
             m_School = ReadJson(Path.Combine(dataDir, "school.json")).AsObject();
             m_Lessons = ReadJson(Path.Combine(dataDir, "lessons.json"))["lessons"].AsArray();
             LoadStudent(dataDir);
+            LoadParkour(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -81,7 +82,8 @@ namespace StandInServer
                 return UserOf(req) == null ? Locked() : Lesson(path.Substring("/api/school/lesson/".Length));
             if (path.StartsWith("/api/users/", StringComparison.Ordinal))
                 return SaveProfile(path.Substring("/api/users/".Length), body);
-            return AnswerStudent(req, path, body);
+            return AnswerStudent(req, path, body)
+                ?? AnswerParkour(req, path, body, bodyBytes);
         }
 
         // ---- start-up ----

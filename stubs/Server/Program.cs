@@ -76,6 +76,7 @@ namespace StandInServer
         public int Status = 200;
         public string ContentType = "application/json; charset=utf-8";
         public byte[] Body = new byte[0];
+        public string SetCookie;
     }
 
     /// <summary>Reads the request, routes it to the API or the download host, and logs both.</summary>
@@ -121,6 +122,8 @@ namespace StandInServer
 
             ctx.Response.StatusCode = reply.Status;
             ctx.Response.ContentType = reply.ContentType;
+            if (reply.SetCookie != null)
+                ctx.Response.Headers.SetCookie = reply.SetCookie;
             ctx.Response.ContentLength = reply.Body.Length;
             if (!HttpMethods.IsHead(req.Method))
                 await ctx.Response.Body.WriteAsync(reply.Body, 0, reply.Body.Length);

@@ -154,13 +154,24 @@ namespace UnityEngine
             return Assets.Blank(type, assetName);
         }
 
+        [ThreadStatic] static List<string> s_Applying;
+
         // A shipped view skeleton (<name>.prefab, in SceneText's form): the children that the view's code
-        // counts or names, with the Inspector values it reads.
+        // counts or names, with the Inspector values it reads. A child named as its view takes no skeleton.
         internal static void ApplySkeleton(GameObject root, string path)
         {
             string file = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");
-            if (File.Exists(file))
+            if (!File.Exists(file) || (s_Applying ??= new List<string>()).Contains(file))
+                return;
+            s_Applying.Add(file);
+            try
+            {
                 SceneText.Build(root.m_Transform, File.ReadAllText(file));
+            }
+            finally
+            {
+                s_Applying.Remove(file);
+            }
         }
 
         public static T[] LoadAll<T>(string path) where T : Object

@@ -25,9 +25,9 @@ namespace UnityEngine.StandIn
     /// Values: numbers, true/false, enum names, text (as written; "quoted" keeps spaces), (x, y[, z[, w]])
     /// for vectors, rects and colours, [a, b, c] for lists, null, and @path for a reference to an object of
     /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
-    /// Transform or its component). An object line that names a child which a text before it already made
-    /// adds to that child, so a scene's texts (the table's, the bundle's) build one scene. As in Unity, all
-    /// objects and values are in place before the first Awake.
+    /// Transform or its component); a TextAsset is its path under Resources. An object line that names a
+    /// child which a text before it already made adds to that child, so a scene's texts (the table's, the
+    /// bundle's) build one scene. As in Unity, all objects and values are in place before the first Awake.
     /// </summary>
     public static class SceneText
     {
@@ -209,6 +209,11 @@ namespace UnityEngine.StandIn
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                     if ((t = a.GetType(name)) != null)
                         break;
+            // A library the game references that nothing has loaded yet (e.g. SuperScrollView).
+            if (t == null && Type.GetType("ToolKit, Assembly-CSharp") is Type game)
+                foreach (AssemblyName r in game.Assembly.GetReferencedAssemblies())
+                    if ((t = Assembly.Load(r).GetType(name)) != null)
+                        break;
             if (t != null && !typeof(Component).IsAssignableFrom(t))
                 t = null;
             s_Types[name] = t;
@@ -372,6 +377,8 @@ namespace UnityEngine.StandIn
                 }
                 return list;
             }
+            if (type == typeof(TextAsset) && !value.Trim().StartsWith("@", StringComparison.Ordinal))
+                return Resources.Load(value.Trim(), type) ?? throw new FormatException("scene text: no text asset " + value + " in Resources (" + m.Where + ")");
             if (typeof(Object).IsAssignableFrom(type))
                 return Reference(value.Trim(), type, m, parent, top);
             if (type.IsValueType)
