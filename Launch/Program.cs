@@ -184,6 +184,9 @@ namespace Launch
             foreach (Text text in t.GetComponents<Text>())
                 if (!string.IsNullOrEmpty(text.text))
                     sb.Append("  \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            foreach (TextMesh text in t.GetComponents<TextMesh>())
+                if (!string.IsNullOrEmpty(text.text))
+                    sb.Append("  \"").Append(text.text.Replace("\n", "\\n")).Append('"');
             foreach (InputField input in t.GetComponents<InputField>())
                 sb.Append("  [input: \"").Append(input.text).Append("\"]");
             foreach (Toggle toggle in t.GetComponents<Toggle>())

@@ -18,8 +18,15 @@ namespace Game.Tests
         static void EnterHall()
         {
             StartStudentAsGuest();
+            GoToHall();
+        }
+
+        /// <summary>The console's scene LC_Hall; waits for this hall's PK data (the last hall's stays in statics until then).</summary>
+        static void GoToHall()
+        {
+            LC_PersistentData last = LC_PersistentData.Instance;
             GoToScene("LC_Hall");
-            Assert.True(Loop.RunUntil(() => LC_PersistentData.Instance?.SelfInfo != null && Global.userInfo.UID == LC_PersistentData.Instance.SelfInfo.id, 20f),
+            Assert.True(Loop.RunUntil(() => LC_PersistentData.Instance != last && LC_PersistentData.Instance.SelfInfo != null, 20f),
                 "the hall did not get the player's PK data");
         }
 
@@ -42,8 +49,37 @@ namespace Game.Tests
         /// <summary>Waits for the race scene and the end of its countdown.</summary>
         static PlayerCtrl WaitForRace()
         {
-            Assert.True(Loop.RunUntil(() => ParkourGlobalData.nowGameState == GameStateType.Playing, 40f), "the race did not start");
+            Assert.True(Loop.RunUntil(() => ParkourGlobalData.nowPlayerCtrl != null && ParkourGlobalData.nowGameState == GameStateType.Playing, 40f),
+                "the race did not start");
             return ParkourGlobalData.nowPlayerCtrl;
+        }
+
+        /// <summary>A returning player (the guides done) in the hall, in room 0 once the AIs are ready, and on the race's start.</summary>
+        static PlayerCtrl StartRace()
+        {
+            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
+            EnterHall();
+            Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
+            Assert.True(Loop.RunUntil(() => LC_Room.Inst.sites.All(site => site.IsReady() && !site.IsEmpty()), 20f), "the room did not fill");
+            Loop.Run(0.1f);
+            Assert.True(Pointer.Click(Room.Find("btn_begin").gameObject));
+            return WaitForRace();
+        }
+
+        /// <summary>Types the digits on the race's keypad (or on the guide's panel, where the guide moves a key).</summary>
+        static void Type(string digits)
+        {
+            foreach (char d in digits)
+            {
+                Transform key = Child(Parkour_UIManager.Instance.NumKeyBoardTrans, d.ToString())
+                    ?? Child(GameObject.Find("NewPlayerGuide/Canvas_GuideUI/GuidePanel").transform, d.ToString());
+                Assert.True(Pointer.Click(key.gameObject), "key " + d);
+            }
+        }
+
+        static string Answer(PlayerCtrl player)
+        {
+            return string.Concat(player.NowQuestionInfo.list_strAns);
         }
 
         [Fact]
@@ -80,8 +116,7 @@ namespace Game.Tests
             WaitForRace();
             Assert.Equal(new[] { "AI", "AI", "AI", "Player" }, ParkourGlobalData.list_parkourRole.Select(r => r.Hero.hero_Type.ToString()));
 
-            GoToScene("LC_Hall");
-            Assert.True(Loop.RunUntil(() => LC_PersistentData.Instance.SelfInfo != null, 20f));
+            GoToHall();
             Loop.Run(2f);
             Assert.Null(GameObject.Find("Canvas/LC_Guide(Clone)"));
         }
@@ -107,6 +142,98 @@ namespace Game.Tests
             Assert.Equal(4, Object.FindObjectsOfType<LC_LoadItem>().Length);
             WaitForRace();
             Assert.Equal(4, ParkourGlobalData.list_parkourRole.Count);
+        }
+    
+        [Fact]
+        public void TheRaceRunsOnTheKeypadsAnswersAndTheSkillsUntilARunnerReachesTheEnd()
+        {
+            PlayerCtrl player = StartRace();
+            // Room 0's first progress asks sums within ten, with the sum left open on the player's lane.
+            Assert.Matches(@"^\d\+\d=\d$", player.NowQuestionInfo.str_question);
+            Assert.Equal("?", Assert.Single(player.List_AnsText).text);
+
+            // A right answer sends the player on to the next question, faster.
+            int target = player.RoleTarCubeIndex;
+            Type(Answer(player));
+            Assert.True(player.RoleTarCubeIndex > target);
+            Assert.True(player.RunSpeed > player.Hero.hero_attribute.hero_defaultSpeed);
+            // The AI runners answer and run on their own.
+            int[] aiTargets = ParkourGlobalData.list_parkourRole.Take(3).Select(r => r.RoleTarCubeIndex).ToArray();
+            Loop.Run(8f);
+            Assert.All(Enumerable.Range(0, 3), i => Assert.True(ParkourGlobalData.list_parkourRole[i].RoleTarCubeIndex > aiTargets[i]));
+
+            // Two more right answers give the energy for the speed shield (1002): the skill button doubles the speed.
+            Type(Answer(player));
+            Type(Answer(player));
+            Transform shield = Parkour_UIManager.Instance.List_SkillsTrans[player.List_ActiveSkill.FindIndex(s => s.ModelSkill.sk_ID == 1002)];
+            Assert.True(Loop.RunUntil(() => player.RoleState != RoleStateType.jump, 5f));
+            Assert.True(Pointer.Click(shield.Find("But_one").gameObject));
+            Assert.Equal(2 * player.Hero.hero_attribute.hero_defaultSpeed, player.RunSpeed);
+
+            // The player answers every question and wins; the race ends with the victory panel.
+            for (int i = 0; i < 20 && !player.IsCompleteAllQuestion; i++)
+            {
+                Type(Answer(player));
+                Loop.Run(0.2f);
+            }
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 60f), "the race did not end");
+            Assert.True(player.IsSuccess);
+            Assert.NotNull(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Victory"));
+        }
+
+        [Fact]
+        public void AWrongAnswerLeavesThePlayerWhereItWasAndAsksAgain()
+        {
+            PlayerCtrl player = StartRace();
+            string answer = Answer(player);
+            int target = player.RoleTarCubeIndex;
+
+            Type(((answer[0] - '0' + 1) % 10).ToString() + answer.Substring(1));
+            Assert.Equal(target, player.RoleTarCubeIndex);
+            Assert.Equal(1, ParkourGlobalData.dics_StatisticalQuestionData[player.NowQuestionInfo.questionBankID].errorCount);
+            Loop.Run(1.2f);
+            Assert.All(player.List_AnsText, t => Assert.Equal("?", t.text));
+            Type(answer);
+            Assert.True(player.RoleTarCubeIndex > target);
+        }
+
+        [Fact]
+        public void AnAIRunnerReachingTheEndFirstLosesThePlayerTheRace()
+        {
+            PlayerCtrl player = StartRace();
+
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 180f), "the race did not end");
+            Assert.Contains(ParkourGlobalData.list_parkourRole, r => r.Hero.hero_Type == HeroType.AI && r.IsSuccess);
+            Assert.False(player.IsSuccess);
+            Assert.NotNull(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Defeated"));
+        }
+    
+        [Fact]
+        public void TheFirstRaceTeachesTheKeypadThenASkill()
+        {
+            EnterHall();
+            PassHallGuide();
+            PlayerCtrl player = WaitForRace();
+
+            // Step 1 pauses the race and lifts the answer's key onto the guide; answering goes on.
+            Assert.True(Loop.RunUntil(() => NewPlayerGuide.Instance.IsGuideing, 5f), "the keypad was not taught");
+            Assert.Equal(0f, Time.timeScale);
+            Assert.NotNull(GameObject.Find("NewPlayerGuide/Canvas_GuideUI/GuidePanel/" + Answer(player)));
+            Type(Answer(player));
+            Assert.Equal(2, LC_PersistentData.Instance.Guide);
+            Assert.Equal(1f, Time.timeScale);
+
+            // Step 2 comes when a skill is ready, and ends with its use.
+            for (int i = 0; i < 5 && !NewPlayerGuide.Instance.IsGuideing; i++)
+            {
+                Type(Answer(player));
+                Loop.Run(0.5f);
+            }
+            Assert.True(NewPlayerGuide.Instance.IsGuideing, "no skill was taught");
+            Transform skill = GameObject.Find("NewPlayerGuide/Canvas_GuideUI/GuidePanel").transform.GetChild(0);
+            Assert.True(Pointer.Click(skill.Find("But_one").gameObject));
+            Assert.Equal(10, LC_PersistentData.Instance.Guide);
+            Assert.False(NewPlayerGuide.Instance.IsGuideing);
         }
     }
 }
