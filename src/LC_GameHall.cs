@@ -336,14 +336,14 @@ public partial class LC_GameHall : SingleFrameworkWithPrefab<LC_GameHall> {
         U.L(new object[] { selfLevelItem.Level, "  ======", msgCountStar.type, "=====  " , selfLevelItem.starCount});
         PostUserLevel();
 
-        LC_PersistentData.Instance.SelfInfo.level = selfLevelItem.Level;
-        LC_PersistentData.Instance.SelfInfo.starCount = selfLevelItem.starCount;
         return true;
     }
 
     void PostUserLevel() {
         if (selfLevelItem.Level != LC_PersistentData.Instance.SelfInfo.level
              || selfLevelItem.starCount != LC_PersistentData.Instance.SelfInfo.starCount) {
+            LC_PersistentData.Instance.SelfInfo.level = selfLevelItem.Level;
+            LC_PersistentData.Instance.SelfInfo.starCount = selfLevelItem.starCount;
             LC_HttpMgr.Instance.PostUserLevel(null);
         }
     }

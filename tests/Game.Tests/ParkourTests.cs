@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -75,6 +77,24 @@ namespace Game.Tests
                     ?? Child(GameObject.Find("NewPlayerGuide/Canvas_GuideUI/GuidePanel").transform, d.ToString());
                 Assert.True(Pointer.Click(key.gameObject), "key " + d);
             }
+        }
+
+        /// <summary>What the stand-in server answers the game's GET on that path (its data).</summary>
+        JsonNode ServerData(string path)
+        {
+            using (HttpClient client = new HttpClient())
+                return JsonNode.Parse(client.GetStringAsync(Server.Urls.First() + path).GetAwaiter().GetResult())["data"];
+        }
+
+        /// <summary>Answers every question; the player reaches the end and the race's end panel offers to go on.</summary>
+        static void Win(PlayerCtrl player)
+        {
+            for (int i = 0; i < 20 && !player.IsCompleteAllQuestion; i++)
+            {
+                Type(Answer(player));
+                Loop.Run(0.2f);
+            }
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 60f), "the race did not end");
         }
 
         static string Answer(PlayerCtrl player)
@@ -171,12 +191,7 @@ namespace Game.Tests
             Assert.Equal(2 * player.Hero.hero_attribute.hero_defaultSpeed, player.RunSpeed);
 
             // The player answers every question and wins; the race ends with the victory panel.
-            for (int i = 0; i < 20 && !player.IsCompleteAllQuestion; i++)
-            {
-                Type(Answer(player));
-                Loop.Run(0.2f);
-            }
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 60f), "the race did not end");
+            Win(player);
             Assert.True(player.IsSuccess);
             Assert.NotNull(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Victory"));
         }
@@ -234,6 +249,37 @@ namespace Game.Tests
             Assert.True(Pointer.Click(skill.Find("But_one").gameObject));
             Assert.Equal(10, LC_PersistentData.Instance.Guide);
             Assert.False(NewPlayerGuide.Instance.IsGuideing);
+        }
+    
+        [Fact]
+        public void AWinsResultShowsThePlacesKeepsTheTimeAndEarnsEnergyThenGoesBackToTheRoom()
+        {
+            PlayerCtrl player = StartRace();
+            Win(player);
+            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
+
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+            Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Game_Parkour").isLoaded);
+            Transform panel = GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1").transform;
+            string time = TextAt(panel, "t_time");
+            Assert.Matches(@"^\d+秒$", time);
+            Assert.Equal("+20", TextAt(panel, "t_energy"));
+            // The places, first to fourth, with the player among them.
+            Assert.Contains("小学童", Enumerable.Range(0, 4).Select(i => TextAt(panel.Find("sites/" + i), "name")));
+            // The server kept the time as room 0's best and added the win's energy.
+            Assert.True(Loop.RunUntil(() => Global.totalScore == 20, 10f), "the energy was not added");
+            Assert.Equal(double.Parse(time.TrimEnd('秒')), (double)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["best_results"][0]);
+            Assert.Equal(20, (int)ServerData("/energy_grade?user_id=" + Global.userInfo.UID)["energy"]);
+
+            // Go on: the level and its new star, then back to the room.
+            Assert.True(Pointer.Click(panel.Find("btn_goto").gameObject));
+            Transform levels = GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2").transform;
+            Assert.True(Loop.RunUntil(() => levels.Find("btn_goto").gameObject.activeSelf, 10f));
+            Assert.Equal(1, LC_GameHall.Inst.selfLevelItem.starCount);
+            Assert.Equal(1, (int)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["stars"]);
+            Assert.True(Pointer.Click(levels.Find("btn_goto").gameObject));
+            Assert.Null(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2"));
+            Assert.True(Room.gameObject.activeInHierarchy);
         }
     }
 }
