@@ -57,10 +57,13 @@ namespace Game.Tests
         }
 
         /// <summary>A returning player (the guides done) in the hall, in room 0 once the AIs are ready, and on the race's start.</summary>
-        static PlayerCtrl StartRace()
+        static PlayerCtrl StartRace(bool registered = false)
         {
             GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            EnterHall();
+            StartStudentAsGuest();
+            // The log-in ways are another issue's: a registered player is this guest marked as logged in.
+            Global.userInfo.IsRegister = registered;
+            GoToHall();
             Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
             Assert.True(Loop.RunUntil(() => LC_Room.Inst.sites.All(site => site.IsReady() && !site.IsEmpty()), 20f), "the room did not fill");
             Loop.Run(0.1f);
@@ -280,6 +283,24 @@ namespace Game.Tests
             Assert.True(Pointer.Click(levels.Find("btn_goto").gameObject));
             Assert.Null(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2"));
             Assert.True(Room.gameObject.activeInHierarchy);
+        }
+    
+        [Fact]
+        public void TheRankListPlacesTheRegisteredPlayerOnceTheServerHasItsResult()
+        {
+            PlayerCtrl player = StartRace(true);
+            Assert.Equal("未上榜", lC_PlayerRankDataMgr.Get.SelfRank);
+            Win(player);
+            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+
+            GoToHall();
+            Assert.True(Loop.RunUntil(() => lC_PlayerRankDataMgr.Get.TotalItemCount == 3, 10f), "the rank list did not take the result");
+            // Behind 小明 (level 6) and 小红 (level 2): level 0 with its first star.
+            Assert.Equal("第3名", lC_PlayerRankDataMgr.Get.SelfRank);
+            Assert.Equal(Global.userInfo.UID, lC_PlayerRankDataMgr.Get.GetItemDataByIndex(2).playerInfo.id);
+            Assert.Equal(1, lC_PlayerRankDataMgr.Get.GetItemDataByIndex(2).playerInfo.starCount);
+            Assert.Equal("第3名", TextAt(GameObject.Find("Canvas/LC_Players(Clone)").transform, "m_txt_selfRank"));
         }
     }
 }
