@@ -82,6 +82,27 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Posts to the stand-in server as the game does (its user_id in the body).</summary>
+        void ServerPost(string path, string json)
+        {
+            using (HttpClient client = new HttpClient())
+                Assert.Contains("\"code\":200", client.PostAsync(Server.Urls.First() + path, new StringContent(json)).GetAwaiter().GetResult()
+                    .Content.ReadAsStringAsync().GetAwaiter().GetResult());
+        }
+
+        /// <summary>Records the answers of the share SDK before the page that set the handler gets them.</summary>
+        static System.Collections.Generic.List<cn.sharesdk.unity3d.ResponseState> WatchShares()
+        {
+            var answers = new System.Collections.Generic.List<cn.sharesdk.unity3d.ResponseState>();
+            cn.sharesdk.unity3d.ShareSDK.EventHandler page = Global.shareSDK.shareHandler;
+            Global.shareSDK.shareHandler = (id, state, platform, data) =>
+            {
+                answers.Add(state);
+                page(id, state, platform, data);
+            };
+            return answers;
+        }
+
         /// <summary>What the stand-in server answers the game's GET on that path (its data).</summary>
         JsonNode ServerData(string path)
         {
@@ -301,6 +322,49 @@ namespace Game.Tests
             Assert.Equal(Global.userInfo.UID, lC_PlayerRankDataMgr.Get.GetItemDataByIndex(2).playerInfo.id);
             Assert.Equal(1, lC_PlayerRankDataMgr.Get.GetItemDataByIndex(2).playerInfo.starCount);
             Assert.Equal("第3名", TextAt(GameObject.Find("Canvas/LC_Players(Clone)").transform, "m_txt_selfRank"));
+        }
+    
+        [Fact]
+        public void ARunnerIsUnlockedWithEnergySharedAndChosenAndTooLittleEnergyIsTold()
+        {
+            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
+            StartStudentAsGuest();
+            // A player that has come far: level 6 (达人 and up) and 2000 energy, as the server keeps them.
+            ServerPost("/api/parkour/parkour_user_info_update", "{\"user_id\":\"" + Global.userInfo.UID + "\",\"level_num\":6}");
+            ServerPost("/v2_revision/add_used", "{\"user_id\":\"" + Global.userInfo.UID + "\",\"number\":2000,\"source\":\"packour_win\"}");
+            GoToHall();
+            Assert.True(Loop.RunUntil(() => Global.totalScore == 2000, 10f));
+            Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
+            Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
+            Transform select = GameObject.Find("Canvas/LC_SelectCharacter(Clone)").transform;
+            Transform runners = select.Find("gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content");
+
+            // Runner 3 (the third, 1500): the buy panel, then the energy goes and the runner is the player's.
+            Assert.True(Pointer.Click(runners.Find("2/item/btns/2").gameObject));
+            Assert.Equal("1500", TextAt(select.Find("buyPanel"), "txt_energy"));
+            Assert.True(Pointer.Click(select.Find("buyPanel/btn_buy").gameObject));
+            Assert.True(Loop.RunUntil(() => LC_PersistentData.Instance.GetCharcterUnlock(2), 10f), "the runner was not unlocked");
+            Assert.Equal(500, Global.totalScore);
+            Assert.Equal(500, (int)ServerData("/energy_grade?user_id=" + Global.userInfo.UID)["energy"]);
+            Assert.True(Loop.RunUntil(() => ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["roles"].AsArray().Count == 2, 10f));
+
+            // Its card goes up to Qiniu and out through the share SDK.
+            var shares = WatchShares();
+            Assert.True(Pointer.Click(select.Find("buyPanel/btn_shareQ").gameObject));
+            Assert.True(Loop.RunUntil(() => shares.Count == 1, 10f), "the card was not shared");
+            Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[0]);
+
+            // Chosen, and kept as the current runner when leaving the choice.
+            Assert.True(Pointer.Click(runners.Find("2/item/btns/1").gameObject));
+            Assert.Equal(2, LC_PersistentData.Instance.SelfInfo.character);
+            Assert.True(Pointer.Click(select.Find("btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => (int)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["current_role"] == 3, 10f));
+
+            // Runner 4 costs 3000: the game says the energy is too little.
+            Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
+            Assert.True(Pointer.Click(runners.Find("3/item/btns/2").gameObject));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/0/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
+            Assert.False(LC_PersistentData.Instance.GetCharcterUnlock(3));
         }
     }
 }
