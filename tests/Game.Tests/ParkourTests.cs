@@ -366,5 +366,29 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/0/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
             Assert.False(LC_PersistentData.Instance.GetCharcterUnlock(3));
         }
+    
+        [Fact]
+        public void AResultAndTheLevelAreSharedAsCardsThroughQiniuAndTheShareSDK()
+        {
+            PlayerCtrl player = StartRace();
+            Win(player);
+            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1/btn_share")));
+            // The share card shows the player's place.
+            Assert.NotNull(GameObject.Find("Canvas/LC_Share(Clone)/share_rank/rank/" + (player.NowRank - 1)));
+            var shares = WatchShares();
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_Share(Clone)/btn_shareWeChat")));
+            Assert.True(Loop.RunUntil(() => shares.Count == 1, 10f), "the result was not shared");
+            Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[0]);
+
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1/btn_goto")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2/btn_share") != null, 10f));
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2/btn_share")));
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_Share(Clone)/btn_shareQ")));
+            Assert.True(Loop.RunUntil(() => shares.Count == 2, 10f), "the level was not shared");
+            Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[1]);
+        }
     }
 }
