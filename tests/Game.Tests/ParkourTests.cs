@@ -390,5 +390,37 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => shares.Count == 2, 10f), "the level was not shared");
             Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[1]);
         }
+    
+        [Fact]
+        public void TheInviteShowsAQRCodeOfTheInviteLinkAndSharesItAndAnInviterOrARankedPlayerShowsTheirCard()
+        {
+            // The invite link's arrival (the missing native part) names the inviter before the first entry.
+            StartStudentAsGuest();
+            Global.InvieUid = "100001";
+            GoToHall();
+            Transform inviter = GameObject.Find("Canvas/LC_InviePanel(Clone)").transform.GetChild(0);
+            Assert.Equal("小明", TextAt(inviter, "name"));
+            Assert.Equal(6, inviter.Find("levelItem").GetComponent<LC_LevelItem>().Level);
+            Loop.Run(0.6f);
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_InviePanel(Clone)")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_Guide(Clone)") != null, 5f), "the guide did not follow");
+
+            // A ranked player's head opens their card.
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_Players(Clone)/mLoopListView/Content/ItemPrefab1(Clone)/headIcon/mask") != null, 10f));
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_Players(Clone)/mLoopListView/Content/ItemPrefab1(Clone)/headIcon/mask")));
+            Assert.Equal("小明", TextAt(GameObject.Find("Canvas/LC_Players(Clone)").transform, "m_txt_name"));
+
+            // The invite: a QR code of the player's invite link, shared as a web page.
+            Assert.True(Pointer.Click(Hall.Find("hall/btn_invite").gameObject));
+            Texture2D code = (Texture2D)GameObject.Find("Canvas/LC_Invite(Clone)").GetComponentInChildren<RawImage>().texture;
+            byte[] gray = code.GetPixels(0, 0, code.width, code.height).Select(c => (byte)(c.g * 255)).ToArray();
+            var read = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(
+                new ZXing.RGBLuminanceSource(gray, code.width, code.height, ZXing.RGBLuminanceSource.BitmapFormat.Gray8))));
+            Assert.Equal("http://wap.mathgame.example/activity/gameshare?uid=" + Global.userInfo.UID, read.Text);
+            var shares = WatchShares();
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_Invite(Clone)/btn_shareWeChat")));
+            Assert.True(Loop.RunUntil(() => shares.Count == 1, 10f), "the invite was not shared");
+            Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[0]);
+        }
     }
 }
