@@ -422,5 +422,38 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => shares.Count == 1, 10f), "the invite was not shared");
             Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[0]);
         }
+    
+        [Fact]
+        public void ARegisteredPlayerSetsNameSexAndAPhotoAsHeadIcon()
+        {
+            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
+            StartStudentAsGuest();
+            Global.userInfo.IsRegister = true;
+            GoToHall();
+            Assert.True(Pointer.Click(Hall.Find("hall/userinfo").gameObject));
+            Transform form = GameObject.Find("Canvas/LC_ChangeName(Clone)").transform;
+            Transform setting = form.Find("LC_Setting");
+
+            Assert.True(Pointer.Type(setting.Find("InputField_name").gameObject, "乐乐"));
+            Assert.True(Pointer.Click(setting.Find("btn_girl").gameObject));
+            // The head: the camera, after the game's own ask for the permission; the photo is cut square and goes up.
+            Assert.True(Pointer.Click(setting.Find("btn_head").gameObject));
+            Assert.True(Pointer.Click(form.Find("get_photo/btn_1").gameObject));
+            Loop.Run(0.1f);
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_ChangeName(Clone)/requestUserAuthorization/requestUserAuthorization/btn_Apply")));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/CutTextureTool(Clone)/Btn_Sure") != null, 5f), "no photo to cut");
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/CutTextureTool(Clone)/Btn_Sure")));
+            Assert.True(Loop.RunUntil(() => (setting.Find("headIcon/mask/icon").GetComponent<RawImage>().texture as Texture2D)?.width == 48, 10f), "the photo did not come back");
+
+            Assert.True(Pointer.Click(setting.Find("btn_save").gameObject));
+            Assert.True(Loop.RunUntil(() => TextAt(Hall.Find("hall/userinfo"), "name") == "乐乐", 10f), "the name was not saved");
+            JsonNode record = ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID);
+            Assert.Equal("乐乐", (string)record["baby_info"]["baby_name"]);
+            Assert.Equal(1, (int)record["role_gender"]);
+            string icon = (string)record["baby_info"]["user_icon_image"];
+            Assert.StartsWith("/usericon/", icon);
+            using (HttpClient client = new HttpClient())
+                Assert.Equal(0xFF, client.GetByteArrayAsync(Server.Urls.First() + icon).GetAwaiter().GetResult()[0]);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Android bridge (AndroidJavaObject/AndroidJavaClass): the Android host answers default values.
 using System;
+using System.IO;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -25,6 +26,7 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             AndroidHost.Log(m_ClassName + "." + methodName, args);
+            AndroidHost.Photo(methodName, args);
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
@@ -69,6 +71,31 @@ namespace UnityEngine.StandIn
             if (args != null)
                 text += "(" + string.Join(", ", Array.ConvertAll(args, a => a == null ? "null" : a.ToString())) + ")";
             Debug.Log(text);
+        }
+
+        // The camera and the gallery (TakePhoto/OpenGallery(activity, object, method)): the device gives a picture,
+        // whose file path the host sends to that object's method on the next frame, as UnitySendMessage does.
+        internal static void Photo(string method, object[] args)
+        {
+            if ((method != "TakePhoto" && method != "OpenGallery") || args == null || args.Length < 3)
+                return;
+            Texture2D picture = new Texture2D(64, 48);
+            for (int y = 0; y < picture.height; y++)
+                for (int x = 0; x < picture.width; x++)
+                    picture.SetPixel(x, y, new Color(x / 64f, y / 48f, method == "TakePhoto" ? 1f : 0.5f));
+            Directory.CreateDirectory(Application.persistentDataPath);
+            string path = Path.Combine(Application.persistentDataPath, method + "_" + DateTime.Now.Ticks + ".png");
+            File.WriteAllBytes(path, picture.EncodeToPNG());
+            Action send = null;
+            send = () =>
+            {
+                Loop.FrameStart -= send;
+                GameObject target = GameObject.Find(args[1] as string ?? "");
+                if (target != null)
+                    foreach (Component c in target.GetComponents<Component>())
+                        Messages.Send(c, args[2] as string ?? "", new object[] { path });
+            };
+            Loop.FrameStart += send;
         }
 
         internal static T Answer<T>(string name)
