@@ -476,7 +476,7 @@ public class ABManager : SingleFramework<ABManager>
         }
     }
     //---------------------------------------------------------------场景加载----------------------------------------------------------------
-    private string[] levelNames = new string[] { "Part_try_study", "Part_try_study_M", "MMWorld", "LC_Hall", "Game_Parkour", "Teacher_Hall", "LoginScene", "MonsterHouse", "MainParts", "MMHome", "ParentsArea", "loading", "LoadingPage" };
+    private string[] levelNames = new string[] { "Part_try_study", "Part_try_study_M", "MMWorld", "LC_Hall", "Game_Parkour", "Teacher_Hall", "LoginScene", "MonsterHouse", "MainParts", "MMHome", "ParentsArea", "loading", "LoadingPage", "MainPage" };
     /// <summary>
     /// Scenes listed in levelNames are built in and load directly. Any other name must be a
     /// downloaded bundle. If it is unknown or stale, the learner is sent back to the hall.

@@ -455,5 +455,16 @@ namespace Game.Tests
             using (HttpClient client = new HttpClient())
                 Assert.Equal(0xFF, client.GetByteArrayAsync(Server.Urls.First() + icon).GetAwaiter().GetResult()[0]);
         }
+    
+        [Fact]
+        public void TheBackButtonLeavesTheHallForTheHome()
+        {
+            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
+            EnterHall();
+            Assert.True(Pointer.Click(Hall.Find("hall/btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainPage" && GameObject.Find("WorldsManager") != null, 20f),
+                "the home was not reached");
+            Assert.Null(GameObject.Find("Canvas/LC_GameHall"));
+        }
     }
 }
