@@ -466,5 +466,32 @@ namespace Game.Tests
                 "the home was not reached");
             Assert.Null(GameObject.Find("Canvas/LC_GameHall"));
         }
+    
+        [Fact]
+        public void AGuestLogsInFromTheHallAndTheHallShowsTheAccountsPKData()
+        {
+            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
+            EnterHall();
+            Assert.True(Pointer.Click(Hall.Find("hall/userinfo").gameObject));
+            Loop.Run(0.1f);
+            // LoginPanel names its page LoginPager; the hall's form has no one-key button.
+            Transform form = GameObject.Find("Canvas/LoginPager/Tran/LoginPanel").transform;
+            Assert.NotNull(GameObject.Find("Canvas/LoginPager").GetComponent<LC_Login>());
+            Assert.Null(Child(form, "btn_phone1"));
+
+            Assert.True(Pointer.Type(form.Find("input_phone").gameObject, StudentPhone));
+            Assert.True(Pointer.Click(form.Find("btn_getCode").gameObject));
+            Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(StudentPhone) != null, 10f), "no code was sent");
+            Assert.True(Pointer.Type(form.Find("input_code").gameObject, StandInServer.Program.CodeSentTo(StudentPhone)));
+            Assert.True(Pointer.Click(form.Find("btn_login").gameObject));
+
+            // The account's PK record: 小明 at level 6, first on the rank list; the rename page follows.
+            Assert.True(Loop.RunUntil(() => TextAt(Hall.Find("hall/userinfo"), "name") == "小明", 20f), "the hall did not take the account");
+            Assert.True(Global.userInfo.IsRegister);
+            Assert.Equal(6, LC_PersistentData.Instance.SelfInfo.level);
+            Assert.True(Loop.RunUntil(() => lC_PlayerRankDataMgr.Get.SelfRank == "第1名", 10f));
+            Assert.Null(GameObject.Find("Canvas/LoginPager"));
+            Assert.NotNull(GameObject.Find("Canvas/LC_ChangeName(Clone)"));
+        }
     }
 }
