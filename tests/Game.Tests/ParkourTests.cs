@@ -482,6 +482,8 @@ namespace Game.Tests
             Assert.True(Pointer.Type(form.Find("input_phone").gameObject, StudentPhone));
             Assert.True(Pointer.Click(form.Find("btn_getCode").gameObject));
             Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo(StudentPhone) != null, 10f), "no code was sent");
+            // The user reads the texted code after the page's two-second tip.
+            Loop.Run(3f);
             Assert.True(Pointer.Type(form.Find("input_code").gameObject, StandInServer.Program.CodeSentTo(StudentPhone)));
             Assert.True(Pointer.Click(form.Find("btn_login").gameObject));
 
