@@ -363,7 +363,7 @@ namespace Game.Tests
             // Runner 4 costs 3000: the game says the energy is too little.
             Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
             Assert.True(Pointer.Click(runners.Find("3/item/btns/2").gameObject));
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/0/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/panel/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
             Assert.False(LC_PersistentData.Instance.GetCharcterUnlock(3));
         }
     
