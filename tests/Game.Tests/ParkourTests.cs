@@ -110,19 +110,26 @@ namespace Game.Tests
                 return JsonNode.Parse(client.GetStringAsync(Server.Urls.First() + path).GetAwaiter().GetResult())["data"];
         }
 
-        /// <summary>Answers every question; the player reaches the end and the race's end panel offers to go on.</summary>
+        /// <summary>Answers every question and every AI's puzzle until the race's end panel offers to go on.</summary>
         static void Win(PlayerCtrl player)
         {
-            for (int i = 0; i < 20 && !player.IsCompleteAllQuestion; i++)
+            for (int i = 0; i < 600 && GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") == null; i++)
             {
-                Type(Answer(player));
+                if (!player.IsCompleteAllQuestion || player.list_OtherTextMeshs?.Count > 0)
+                    Type(Answer(player));
                 Loop.Run(0.2f);
             }
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 60f), "the race did not end");
+            Assert.True(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, "the race did not end");
         }
 
+        /// <summary>
+        /// The digits that answer what the keypad serves: an AI's puzzle in progress (its open boxes, whose cells are
+        /// named by their values) or else the race's question.
+        /// </summary>
         static string Answer(PlayerCtrl player)
         {
+            if (player.list_OtherTextMeshs != null && player.list_OtherTextMeshs.Count > 0)
+                return string.Concat(player.list_OtherTextMeshs.Select(box => box.transform.parent.parent.name));
             return string.Concat(player.NowQuestionInfo.list_strAns);
         }
 
@@ -141,7 +148,7 @@ namespace Game.Tests
             Assert.Equal("未登录", lC_PlayerRankDataMgr.Get.SelfRank);
             // The race's tables, as the server's Csvs/ have them.
             Assert.Equal(5, SingleFramework<ParkourCsv_HeroInfo>.Instance.configDics.Count);
-            Assert.Equal("1001_1002", SingleFramework<ParkourCsv_HeroInfo>.Instance.GetHeroAttributeByID(1).hero_activeSkillIds);
+            Assert.Equal("1001_1002_1003", SingleFramework<ParkourCsv_HeroInfo>.Instance.GetHeroAttributeByID(1).hero_activeSkillIds);
             Assert.Equal(4, SingleFramework<ParkourCsv_SkillInfo>.Instance.configDics.Count);
             Assert.Equal("a+b=c", SingleFramework<ParkourCsv_QuestionBankInfo>.Instance.configDics[1001].Qbank_form);
             Assert.Equal("1001_1002", SingleFramework<ParkourCsv_RankQuestionInfo>.Instance.configDics[1].room_0_QIDs);
@@ -494,6 +501,33 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => lC_PlayerRankDataMgr.Get.SelfRank == "第1名", 10f));
             Assert.Null(GameObject.Find("Canvas/LoginPager"));
             Assert.NotNull(GameObject.Find("Canvas/LC_ChangeName(Clone)"));
+        }
+    
+        [Fact]
+        public void AnAIsPuzzleTakesTheKeypadUntilItsBoxesAreFilledRightThenTheRaceGoesOn()
+        {
+            PlayerCtrl player = StartRace();
+            // An AI runner casts its puzzle (1003) at the player, as its skill roll does.
+            AICtrl ai = (AICtrl)ParkourGlobalData.list_parkourRole[0];
+            Parkour_Skill puzzle = ai.List_ActiveSkill.First(skill => skill.ModelSkill.sk_ID == 1003);
+            ai.AddEnergy(puzzle.ModelSkill.sk_Cost);
+            ai.ReleaseSkill(puzzle, player);
+            Assert.True(Loop.RunUntil(() => player.list_OtherTextMeshs?.Count > 0, 5f), "no puzzle came");
+            Assert.Equal(RoleStateType.limit, player.RoleState);
+            int target = player.RoleTarCubeIndex;
+            string answer = Answer(player);
+
+            // A wrong digit empties the boxes again, and the race's question waits.
+            Type(((answer[0] - '0' + 1) % 10).ToString() + answer.Substring(1));
+            Loop.Run(1.2f);
+            Assert.All(player.list_OtherTextMeshs, box => Assert.Equal("", box.text));
+            Assert.Equal(target, player.RoleTarCubeIndex);
+            Type(answer);
+            Assert.True(Loop.RunUntil(() => player.list_OtherTextMeshs == null, 5f), "the puzzle kept the keypad");
+            Assert.NotEqual(RoleStateType.limit, player.RoleState);
+
+            Type(Answer(player));
+            Assert.True(player.RoleTarCubeIndex > target);
         }
     }
 }
