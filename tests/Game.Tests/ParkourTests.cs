@@ -167,6 +167,13 @@ namespace Game.Tests
             WaitForRace();
             Assert.Equal(new[] { "AI", "AI", "AI", "Player" }, ParkourGlobalData.list_parkourRole.Select(r => r.Hero.hero_Type.ToString()));
 
+            // Leave the race, the room and the hall by their back buttons, then come into the hall again.
+            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/BtnBack")));
+            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/Return_panple/dialog/yes")));
+            Assert.True(Loop.RunUntil(() => !UnityEngine.SceneManagement.SceneManager.GetSceneByName("Game_Parkour").isLoaded, 5f), "the race stayed");
+            Assert.True(Pointer.Click(Room.Find("btn_back").gameObject));
+            Assert.True(Pointer.Click(Hall.Find("hall/btn_back").gameObject));
+            Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainPage", 20f));
             GoToHall();
             Loop.Run(2f);
             Assert.Null(GameObject.Find("Canvas/LC_Guide(Clone)"));
