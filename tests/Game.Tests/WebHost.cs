@@ -85,7 +85,9 @@ namespace Game.Tests
                     return;
                 }
                 HttpListenerRequest request = context.Request;
-                string path = request.Url.AbsolutePath;
+                // Doubled slashes collapsed, as the stand-in server does: a base URL ending in "/" (the game's
+                // default apanserverUrl) makes "//moshu_energy".
+                string path = "/" + string.Join("/", request.Url.AbsolutePath.Split('/', StringSplitOptions.RemoveEmptyEntries));
                 string body;
                 using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
                     body = reader.ReadToEnd();
