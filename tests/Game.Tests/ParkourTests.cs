@@ -11,6 +11,9 @@ namespace Game.Tests
     /// <summary>The PK race (LC_Hall, Game_Parkour) from the student app's start against the stand-in server.</summary>
     public class ParkourTests : ServerTest
     {
+        const string Door0 = "hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0";
+        const string Continue = "Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue";
+
         static Transform Hall
         {
             get { return GameObject.Find("Canvas/LC_GameHall").transform; }
@@ -56,19 +59,44 @@ namespace Game.Tests
             return ParkourGlobalData.nowPlayerCtrl;
         }
 
-        /// <summary>A returning player (the guides done) in the hall, in room 0 once the AIs are ready, and on the race's start.</summary>
-        static PlayerCtrl StartRace(bool registered = false)
+        /// <summary>Starts the app as a player who has done the guides (and is logged in, if registered), before the hall.</summary>
+        static void StartReturning(bool registered = false)
         {
             GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
             StartStudentAsGuest();
-            // The log-in ways are another issue's: a registered player is this guest marked as logged in.
+            // A registered player is this guest marked as logged in (the hall's own log-in is tested on its own).
             Global.userInfo.IsRegister = registered;
-            GoToHall();
-            Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
+        }
+
+        /// <summary>Room 0 until the three AIs are in and ready.</summary>
+        static void FillRoom()
+        {
+            Assert.True(Pointer.Click(Hall.Find(Door0).gameObject));
             Assert.True(Loop.RunUntil(() => LC_Room.Inst.sites.All(site => site.IsReady() && !site.IsEmpty()), 20f), "the room did not fill");
             Loop.Run(0.1f);
+        }
+
+        /// <summary>A returning player in the hall, in room 0, and on the race's start.</summary>
+        static PlayerCtrl StartRace(bool registered = false)
+        {
+            StartReturning(registered);
+            GoToHall();
+            FillRoom();
             Assert.True(Pointer.Click(Room.Find("btn_begin").gameObject));
             return WaitForRace();
+        }
+
+        /// <summary>The race's end panel's button: the result's first panel.</summary>
+        static Transform ToResult()
+        {
+            Assert.True(Pointer.Click(GameObject.Find(Continue)));
+            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+            return GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1").transform;
+        }
+
+        static bool Loaded(string scene)
+        {
+            return UnityEngine.SceneManagement.SceneManager.GetSceneByName(scene).isLoaded;
         }
 
         /// <summary>Types the digits on the race's keypad (or on the guide's panel, where the guide moves a key).</summary>
@@ -110,16 +138,22 @@ namespace Game.Tests
                 return JsonNode.Parse(client.GetStringAsync(Server.Urls.First() + path).GetAwaiter().GetResult())["data"];
         }
 
+        /// <summary>The player's PK record as the server keeps it.</summary>
+        JsonNode Record()
+        {
+            return ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID);
+        }
+
         /// <summary>Answers every question and every AI's puzzle until the race's end panel offers to go on.</summary>
         static void Win(PlayerCtrl player)
         {
-            for (int i = 0; i < 600 && GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") == null; i++)
+            for (int i = 0; i < 600 && GameObject.Find(Continue) == null; i++)
             {
                 if (!player.IsCompleteAllQuestion || player.list_OtherTextMeshs?.Count > 0)
                     Type(Answer(player));
                 Loop.Run(0.2f);
             }
-            Assert.True(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, "the race did not end");
+            Assert.True(GameObject.Find(Continue) != null, "the race did not end");
         }
 
         /// <summary>
@@ -131,6 +165,12 @@ namespace Game.Tests
             if (player.list_OtherTextMeshs != null && player.list_OtherTextMeshs.Count > 0)
                 return string.Concat(player.list_OtherTextMeshs.Select(box => box.transform.parent.parent.name));
             return string.Concat(player.NowQuestionInfo.list_strAns);
+        }
+
+        /// <summary>The answer with its first digit wrong.</summary>
+        static string Wrong(string answer)
+        {
+            return ((answer[0] - '0' + 1) % 10).ToString() + answer.Substring(1);
         }
 
         [Fact]
@@ -154,7 +194,7 @@ namespace Game.Tests
             Assert.Equal("1001_1002", SingleFramework<ParkourCsv_RankQuestionInfo>.Instance.configDics[1].room_0_QIDs);
             Assert.Equal("3_5", SingleFramework<ParkourCsv_AIInfo>.Instance.GetAIConfigByLevel("1").ansTimeRange);
         }
-    
+
         [Fact]
         public void TheFirstEntryGuidesThePlayerIntoARaceOnce()
         {
@@ -170,7 +210,7 @@ namespace Game.Tests
             // Leave the race, the room and the hall by their back buttons, then come into the hall again.
             Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/BtnBack")));
             Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/Return_panple/dialog/yes")));
-            Assert.True(Loop.RunUntil(() => !UnityEngine.SceneManagement.SceneManager.GetSceneByName("Game_Parkour").isLoaded, 5f), "the race stayed");
+            Assert.True(Loop.RunUntil(() => !Loaded("Game_Parkour"), 5f), "the race stayed");
             Assert.True(Pointer.Click(Room.Find("btn_back").gameObject));
             Assert.True(Pointer.Click(Hall.Find("hall/btn_back").gameObject));
             Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainPage", 20f));
@@ -182,26 +222,23 @@ namespace Game.Tests
         [Fact]
         public void ARoomSeatsThePlayerAndThreeAIsAndItsBeginButtonLoadsTheRaceBesideTheHall()
         {
-            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            EnterHall();
-
-            Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
+            StartReturning();
+            GoToHall();
+            // The AIs come in one by one and get ready; then the begin button begins.
+            FillRoom();
             Assert.Equal("小白训练场", TextAt(Room, "title"));
             Assert.Equal("小学童", TextAt(Room.Find("sites/0/ready"), "name"));
-            // The AIs come in one by one and get ready; then the begin button begins.
-            Assert.True(Loop.RunUntil(() => LC_Room.Inst.sites.All(site => site.IsReady() && !site.IsEmpty()), 20f), "the room did not fill");
             Assert.All(LC_Room.Inst.sites.Skip(1), site => Assert.StartsWith("AI_", site.player_info.id));
-            Loop.Run(0.1f);
             Assert.True(Room.Find("btn_begin/Begin").gameObject.activeSelf);
             Assert.True(Pointer.Click(Room.Find("btn_begin").gameObject));
 
-            Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetSceneByName("Game_Parkour").isLoaded, 20f), "the race was not loaded");
+            Assert.True(Loop.RunUntil(() => Loaded("Game_Parkour"), 20f), "the race was not loaded");
             Assert.Equal("LC_Hall", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             Assert.Equal(4, Object.FindObjectsOfType<LC_LoadItem>().Length);
             WaitForRace();
             Assert.Equal(4, ParkourGlobalData.list_parkourRole.Count);
         }
-    
+
         [Fact]
         public void TheRaceRunsOnTheKeypadsAnswersAndTheSkillsUntilARunnerReachesTheEnd()
         {
@@ -241,7 +278,7 @@ namespace Game.Tests
             string answer = Answer(player);
             int target = player.RoleTarCubeIndex;
 
-            Type(((answer[0] - '0' + 1) % 10).ToString() + answer.Substring(1));
+            Type(Wrong(answer));
             Assert.Equal(target, player.RoleTarCubeIndex);
             Assert.Equal(1, ParkourGlobalData.dics_StatisticalQuestionData[player.NowQuestionInfo.questionBankID].errorCount);
             Loop.Run(1.2f);
@@ -255,12 +292,12 @@ namespace Game.Tests
         {
             PlayerCtrl player = StartRace();
 
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue") != null, 180f), "the race did not end");
+            Assert.True(Loop.RunUntil(() => GameObject.Find(Continue) != null, 180f), "the race did not end");
             Assert.Contains(ParkourGlobalData.list_parkourRole, r => r.Hero.hero_Type == HeroType.AI && r.IsSuccess);
             Assert.False(player.IsSuccess);
             Assert.NotNull(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Defeated"));
         }
-    
+
         [Fact]
         public void TheFirstRaceTeachesTheKeypadThenASkill()
         {
@@ -288,17 +325,14 @@ namespace Game.Tests
             Assert.Equal(10, LC_PersistentData.Instance.Guide);
             Assert.False(NewPlayerGuide.Instance.IsGuideing);
         }
-    
+
         [Fact]
         public void AWinsResultShowsThePlacesKeepsTheTimeAndEarnsEnergyThenGoesBackToTheRoom()
         {
             PlayerCtrl player = StartRace();
             Win(player);
-            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
-
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
-            Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Game_Parkour").isLoaded);
-            Transform panel = GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1").transform;
+            Transform panel = ToResult();
+            Assert.False(Loaded("Game_Parkour"));
             string time = TextAt(panel, "t_time");
             Assert.Matches(@"^\d+秒$", time);
             Assert.Equal("+20", TextAt(panel, "t_energy"));
@@ -306,7 +340,7 @@ namespace Game.Tests
             Assert.Contains("小学童", Enumerable.Range(0, 4).Select(i => TextAt(panel.Find("sites/" + i), "name")));
             // The server kept the time as room 0's best and added the win's energy.
             Assert.True(Loop.RunUntil(() => Global.totalScore == 20, 10f), "the energy was not added");
-            Assert.Equal(double.Parse(time.TrimEnd('秒')), (double)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["best_results"][0]);
+            Assert.Equal(double.Parse(time.TrimEnd('秒')), (double)Record()["best_results"][0]);
             Assert.Equal(20, (int)ServerData("/energy_grade?user_id=" + Global.userInfo.UID)["energy"]);
 
             // Go on: the level and its new star, then back to the room.
@@ -314,20 +348,19 @@ namespace Game.Tests
             Transform levels = GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2").transform;
             Assert.True(Loop.RunUntil(() => levels.Find("btn_goto").gameObject.activeSelf, 10f));
             Assert.Equal(1, LC_GameHall.Inst.selfLevelItem.starCount);
-            Assert.Equal(1, (int)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["stars"]);
+            Assert.Equal(1, (int)Record()["stars"]);
             Assert.True(Pointer.Click(levels.Find("btn_goto").gameObject));
             Assert.Null(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel2"));
             Assert.True(Room.gameObject.activeInHierarchy);
         }
-    
+
         [Fact]
         public void TheRankListPlacesTheRegisteredPlayerOnceTheServerHasItsResult()
         {
             PlayerCtrl player = StartRace(true);
             Assert.Equal("未上榜", lC_PlayerRankDataMgr.Get.SelfRank);
             Win(player);
-            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+            ToResult();
 
             GoToHall();
             Assert.True(Loop.RunUntil(() => lC_PlayerRankDataMgr.Get.TotalItemCount == 3, 10f), "the rank list did not take the result");
@@ -337,18 +370,17 @@ namespace Game.Tests
             Assert.Equal(1, lC_PlayerRankDataMgr.Get.GetItemDataByIndex(2).playerInfo.starCount);
             Assert.Equal("第3名", TextAt(GameObject.Find("Canvas/LC_Players(Clone)").transform, "m_txt_selfRank"));
         }
-    
+
         [Fact]
         public void ARunnerIsUnlockedWithEnergySharedAndChosenAndTooLittleEnergyIsTold()
         {
-            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            StartStudentAsGuest();
+            StartReturning();
             // A player that has come far: level 6 (达人 and up) and 2000 energy, as the server keeps them.
             ServerPost("/api/parkour/parkour_user_info_update", "{\"user_id\":\"" + Global.userInfo.UID + "\",\"level_num\":6}");
             ServerPost("/v2_revision/add_used", "{\"user_id\":\"" + Global.userInfo.UID + "\",\"number\":2000,\"source\":\"packour_win\"}");
             GoToHall();
             Assert.True(Loop.RunUntil(() => Global.totalScore == 2000, 10f));
-            Assert.True(Pointer.Click(Hall.Find("hall/gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content/0/0").gameObject));
+            Assert.True(Pointer.Click(Hall.Find(Door0).gameObject));
             Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
             Transform select = GameObject.Find("Canvas/LC_SelectCharacter(Clone)").transform;
             Transform runners = select.Find("gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content");
@@ -360,7 +392,7 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => LC_PersistentData.Instance.GetCharcterUnlock(2), 10f), "the runner was not unlocked");
             Assert.Equal(500, Global.totalScore);
             Assert.Equal(500, (int)ServerData("/energy_grade?user_id=" + Global.userInfo.UID)["energy"]);
-            Assert.True(Loop.RunUntil(() => ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["roles"].AsArray().Count == 2, 10f));
+            Assert.True(Loop.RunUntil(() => Record()["roles"].AsArray().Count == 2, 10f));
 
             // Its card goes up to Qiniu and out through the share SDK.
             var shares = WatchShares();
@@ -372,7 +404,7 @@ namespace Game.Tests
             Assert.True(Pointer.Click(runners.Find("2/item/btns/1").gameObject));
             Assert.Equal(2, LC_PersistentData.Instance.SelfInfo.character);
             Assert.True(Pointer.Click(select.Find("btn_back").gameObject));
-            Assert.True(Loop.RunUntil(() => (int)ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID)["current_role"] == 3, 10f));
+            Assert.True(Loop.RunUntil(() => (int)Record()["current_role"] == 3, 10f));
 
             // Runner 4 costs 3000: the game says the energy is too little.
             Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
@@ -380,14 +412,13 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/panel/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
             Assert.False(LC_PersistentData.Instance.GetCharcterUnlock(3));
         }
-    
+
         [Fact]
         public void AResultAndTheLevelAreSharedAsCardsThroughQiniuAndTheShareSDK()
         {
             PlayerCtrl player = StartRace();
             Win(player);
-            Assert.True(Pointer.Click(GameObject.Find("Parkour_UIManager/Canvas_UI/GameOverPanel/Btn_Continue")));
-            Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1") != null, 10f), "no result");
+            ToResult();
 
             Assert.True(Pointer.Click(GameObject.Find("Canvas/LC_RankRoom(Clone)/panel1/btn_share")));
             // The share card shows the player's place.
@@ -404,7 +435,7 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => shares.Count == 2, 10f), "the level was not shared");
             Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[1]);
         }
-    
+
         [Fact]
         public void TheInviteShowsAQRCodeOfTheInviteLinkAndSharesItAndAnInviterOrARankedPlayerShowsTheirCard()
         {
@@ -436,13 +467,11 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => shares.Count == 1, 10f), "the invite was not shared");
             Assert.Equal(cn.sharesdk.unity3d.ResponseState.Success, shares[0]);
         }
-    
+
         [Fact]
         public void ARegisteredPlayerSetsNameSexAndAPhotoAsHeadIcon()
         {
-            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            StartStudentAsGuest();
-            Global.userInfo.IsRegister = true;
+            StartReturning(true);
             GoToHall();
             Assert.True(Pointer.Click(Hall.Find("hall/userinfo").gameObject));
             Transform form = GameObject.Find("Canvas/LC_ChangeName(Clone)").transform;
@@ -461,7 +490,7 @@ namespace Game.Tests
 
             Assert.True(Pointer.Click(setting.Find("btn_save").gameObject));
             Assert.True(Loop.RunUntil(() => TextAt(Hall.Find("hall/userinfo"), "name") == "乐乐", 10f), "the name was not saved");
-            JsonNode record = ServerData("/api/parkour/parkour_user_info/?user_id=" + Global.userInfo.UID);
+            JsonNode record = Record();
             Assert.Equal("乐乐", (string)record["baby_info"]["baby_name"]);
             Assert.Equal(1, (int)record["role_gender"]);
             string icon = (string)record["baby_info"]["user_icon_image"];
@@ -469,23 +498,23 @@ namespace Game.Tests
             using (HttpClient client = new HttpClient())
                 Assert.Equal(0xFF, client.GetByteArrayAsync(Server.Urls.First() + icon).GetAwaiter().GetResult()[0]);
         }
-    
+
         [Fact]
         public void TheBackButtonLeavesTheHallForTheHome()
         {
-            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            EnterHall();
+            StartReturning();
+            GoToHall();
             Assert.True(Pointer.Click(Hall.Find("hall/btn_back").gameObject));
             Assert.True(Loop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainPage" && GameObject.Find("WorldsManager") != null, 20f),
                 "the home was not reached");
             Assert.Null(GameObject.Find("Canvas/LC_GameHall"));
         }
-    
+
         [Fact]
         public void AGuestLogsInFromTheHallAndTheHallShowsTheAccountsPKData()
         {
-            GameFramework.Preferences.PreferencesFactory.SetInt("lc.gd", 10);
-            EnterHall();
+            StartReturning();
+            GoToHall();
             Assert.True(Pointer.Click(Hall.Find("hall/userinfo").gameObject));
             Loop.Run(0.1f);
             // LoginPanel names its page LoginPager; the hall's form has no one-key button.
@@ -509,7 +538,7 @@ namespace Game.Tests
             Assert.Null(GameObject.Find("Canvas/LoginPager"));
             Assert.NotNull(GameObject.Find("Canvas/LC_ChangeName(Clone)"));
         }
-    
+
         [Fact]
         public void AnAIsPuzzleTakesTheKeypadUntilItsBoxesAreFilledRightThenTheRaceGoesOn()
         {
@@ -525,7 +554,7 @@ namespace Game.Tests
             string answer = Answer(player);
 
             // A wrong digit empties the boxes again, and the race's question waits.
-            Type(((answer[0] - '0' + 1) % 10).ToString() + answer.Substring(1));
+            Type(Wrong(answer));
             Loop.Run(1.2f);
             Assert.All(player.list_OtherTextMeshs, box => Assert.Equal("", box.text));
             Assert.Equal(target, player.RoleTarCubeIndex);
