@@ -76,7 +76,7 @@ namespace StandInServer
                 ["roles"] = new JsonArray(1),
                 ["current_role"] = 1,
                 // The account's sex "0" is a girl (Sex_Type.Girl = 1).
-                ["role_gender"] = (string)account["sex"] == "0" ? 1 : 0,
+                ["role_gender"] = Str(account, "sex") == "0" ? 1 : 0,
                 ["best_results"] = new JsonArray(Enumerable.Repeat(0, Rooms).Select(v => (JsonNode)v).ToArray()),
             };
             m_PkRecords[user] = r;
