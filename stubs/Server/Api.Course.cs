@@ -28,13 +28,20 @@ namespace StandInServer
                 m_Saves[kv.Key] = kv.Value.ToJsonString(s_Out);
         }
 
+        /// <summary>A student's energy: all earned (less what was spent), and what the mascot has drunk of it.</summary>
+        int[] Energy(string user)
+        {
+            if (!m_Energy.TryGetValue(user ?? "", out int[] energy))
+                m_Energy[user ?? ""] = energy = new int[2];
+            return energy;
+        }
+
         Reply AnswerCourse(HttpRequest req, string path, JsonObject body)
         {
             string user = Str(body, "user_id") ?? req.Query["user_id"].ToString();
             lock (m_Lock)
             {
-                if (!m_Energy.TryGetValue(user, out int[] energy))
-                    m_Energy[user] = energy = new int[2];
+                int[] energy = Energy(user);
                 switch (path)
                 {
                     case "/energy_grade":

@@ -46,14 +46,15 @@ namespace StandInServer
             return null;
         }
 
-        /// <summary>A task's energy reward (data/student.json extra_energy), added to the account's energy; data.energy is the reward.</summary>
+        /// <summary>A task's energy reward (data/student.json extra_energy), added to the student's energy; data.energy is the reward.</summary>
         Reply ExtraEnergy(JsonObject account, string task)
         {
             JsonNode reward = task == null ? null : m_Student["extra_energy"]?[task];
             if (account == null || reward == null)
                 return Json(200, Envelope(400, "没有该奖励", null));
-            account["energy"] = ((int?)account["energy"] ?? 0) + (int)reward;
-            Site.Log("  energy for student " + account["id"] + " (" + task + "): +" + reward + ", now " + account["energy"]);
+            int[] energy = Energy((string)account["id"]);
+            energy[0] += (int)reward;
+            Site.Log("  energy for student " + account["id"] + " (" + task + "): +" + reward + ", now " + energy[0]);
             return Ok(new JsonObject { ["energy"] = (int)reward });
         }
 

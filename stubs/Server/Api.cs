@@ -48,6 +48,7 @@ namespace StandInServer
             LoadStudent(dataDir);
             m_Shop = ReadJson(Path.Combine(dataDir, "shop.json")).AsObject();
             LoadCourse(dataDir);
+            LoadParkour(dataDir);
         }
 
         static JsonNode ReadJson(string file)
@@ -92,7 +93,8 @@ namespace StandInServer
                 ?? AnswerShop(req, path, body)
                 ?? AnswerParents(req, path, body)
                 ?? AnswerLesson(req, path, bodyBytes)
-                ?? AnswerCourse(req, path, body);
+                ?? AnswerCourse(req, path, body)
+                ?? AnswerParkour(req, path, body);
         }
 
         // ---- start-up ----

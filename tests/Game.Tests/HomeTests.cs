@@ -75,10 +75,10 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => gift.childCount == 2 && gift.GetChild(1).gameObject.activeSelf, 10f), "the gifts did not show");
 
             Tap("Bottle");
-            Assert.True(Loop.RunUntil(() => Global.kekeScore == 620, 30f), "the energy was not drunk");
+            Assert.True(Loop.RunUntil(() => Global.kekeScore == 2000, 30f), "the energy was not drunk");
             Assert.Equal(0, Global.shareScore);
-            Assert.True(Loop.RunUntil(() => Shown("Canvas/RankPage/topBar/txt_selfScore") == "620", 10f));
-            Assert.Equal("1500", Shown("Canvas/RankPage/topBar/txt_levelScore"));
+            Assert.True(Loop.RunUntil(() => Shown("Canvas/RankPage/topBar/txt_selfScore") == "2000", 10f));
+            Assert.Equal("3500", Shown("Canvas/RankPage/topBar/txt_levelScore"));
 
             // Drunk: the bottle is empty now, and the server keeps it so.
             Assert.True(Loop.RunUntil(() => home.canClick, 60f));

@@ -154,8 +154,10 @@ namespace UnityEngine
             return Assets.Blank(type, assetName);
         }
 
+        [ThreadStatic] static List<string> s_Applying;
+
         // A shipped view skeleton (<name>.prefab, in SceneText's form): the children that the view's code
-        // counts or names, with the Inspector values it reads.
+        // counts or names, with the Inspector values it reads. A child named as its view takes no skeleton.
         internal static void ApplySkeleton(GameObject root, string path)
         {
             string file = Path.Combine(Folder, path.Replace('\\', '/') + ".prefab");

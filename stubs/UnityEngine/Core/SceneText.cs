@@ -26,7 +26,7 @@ namespace UnityEngine.StandIn
     /// for vectors, rects and colours, [a, b, c] for lists, null (a reference field left empty: no placeholder
     /// fills it), and @path for a reference to an object of
     /// the same text (path from the top level: Root/Child/...; the field's type picks the GameObject, its
-    /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)). An
+    /// Transform or its component), or $Name for a project asset such as a prefab (Resources.Load(Name)); a TextAsset is its path under Resources. An
     /// object line that names a child which a text before it already made adds to that child, so a scene's
     /// texts (the table's, the bundle's) build one scene. As in Unity, all objects and values are in place
     /// before the first Awake, which runs in the order of the lines. Looking up from an object a text names
@@ -148,7 +148,9 @@ namespace UnityEngine.StandIn
                 if (go == null)
                 {
                     go = GameObject.CreatePlaceholder(name, under, under != null && under.m_GameObject.m_IsAsset);
-                    Resources.ApplySkeleton(go, name);
+                    // A scene's view takes its skeleton; a view skeleton describes its own children.
+                    if (parent == null)
+                        Resources.ApplySkeleton(go, name);
                     made.Add(go);
                 }
                 go.m_Described = true;
@@ -217,6 +219,11 @@ namespace UnityEngine.StandIn
             if (t == null)
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                     if ((t = a.GetType(name)) != null)
+                        break;
+            // A library the game references that nothing has loaded yet (e.g. SuperScrollView).
+            if (t == null && Type.GetType("ToolKit, Assembly-CSharp") is Type game)
+                foreach (AssemblyName r in game.Assembly.GetReferencedAssemblies())
+                    if ((t = Assembly.Load(r).GetType(name)) != null)
                         break;
             if (t != null && !typeof(Component).IsAssignableFrom(t))
                 t = null;
@@ -383,6 +390,8 @@ namespace UnityEngine.StandIn
                 }
                 return list;
             }
+            if (type == typeof(TextAsset) && !value.Trim().StartsWith("@", StringComparison.Ordinal))
+                return Resources.Load(value.Trim(), type) ?? throw new FormatException("scene text: no text asset " + value + " in Resources (" + m.Where + ")");
             if (typeof(Object).IsAssignableFrom(type))
                 return Reference(value.Trim(), type, m, parent, top);
             if (type.IsValueType)
