@@ -139,6 +139,7 @@ namespace Game.Tests
         {
             ToolKit.loadName = scene;
             SceneManager.LoadScene("loading");
+            Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "loading", 10f), "loading was not reached");
             WaitForScene(scene);
         }
 

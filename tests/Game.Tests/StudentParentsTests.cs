@@ -180,6 +180,17 @@ namespace Game.Tests
             Assert.Equal(new[] { 2700f, 1800f }, new[] { Global.setting.StudyTime, Global.setting.RectTime });
             Assert.Equal("已设置45分钟", TextAt(Page + "BtnList/StudyTime/Txt_Time"));
             Assert.Equal("已设置30分钟", TextAt(Page + "BtnList/RectTime/Txt_Time"));
+
+            // The rest panel (opened as its missing button would) shows the same times and sets them too.
+            GameObject rest = GameObject.Find("Canvas/ParentsAreaPage").transform.parent.Find("RestSetting").gameObject;
+            rest.SetActive(true);
+            Loop.Run(0.1f);
+            Assert.True(rest.transform.Find("learn_time/45/select").gameObject.activeSelf);
+            Assert.True(Pointer.Click(rest.transform.Find("learn_time/25").gameObject));
+            Assert.True(Pointer.Click(rest.transform.Find("rest_time/20").gameObject));
+            Assert.Equal(new[] { 1500f, 1200f }, new[] { Global.setting.StudyTime, Global.setting.RectTime });
+            Assert.True(rest.transform.Find("rest_time/20/select").gameObject.activeSelf);
+            Assert.False(rest.transform.Find("rest_time/30/select").gameObject.activeSelf);
         }
 
         [Fact]
