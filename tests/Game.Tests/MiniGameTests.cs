@@ -117,24 +117,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheOtherKeypadDragAndMonsterPartsStartFromTheirBundlesWithoutAnError()
+        public void TheOtherPartsOfTheSceneTableStartFromTheirBundlesWithoutAnError()
         {
             // The second class's lesson 2 lists them after its first two levels.
             TC_AttendClass attend = StartLesson(2, 1);
             int errors = 0;
             Application.LogCallback hook = (line, stack, type) => errors += type == LogType.Error || type == LogType.Exception ? 1 : 0;
             Application.logMessageReceived += hook;
-            for (int i = 2; i < 18; i++)
+            for (int i = 2; i < 31; i++)
             {
                 OpenLevels(attend);
                 CustomLevel level = (CustomLevel)LevelButtons(attend)[i].GetComponent<GameFramework.GameStructure.Levels.Components.LevelButton>().GameItem;
                 Assert.True(Pointer.Click(LevelButtons(attend)[i].gameObject));
                 WaitForScene(level.firstscenename);
-                Loop.Run(3f);
+                // Past the first guide of a new device (10 s after the tip).
+                Loop.Run(15f);
                 Assert.True(Pointer.Click(Menu("Btn_Back")));
                 Assert.True(Pointer.Click(Menu("BackPanel/Image/Btn_Ok")));
                 WaitForScene("MainParts");
-                Assert.True(Loop.RunUntil(() => (attend = Object.FindObjectOfType<TC_AttendClass>()) != null && attend.partContent.transform.childCount == 18
+                Assert.True(Loop.RunUntil(() => (attend = Object.FindObjectOfType<TC_AttendClass>()) != null && attend.partContent.transform.childCount == 31
                     && !attend.partContent.activeSelf, 10f));
                 Assert.True(errors == 0, level.firstscenename + " logged an error");
             }
