@@ -589,7 +589,7 @@ public class DataManager : SingleFramework<DataManager>
     /// Converts float samples in -1..1 to 16-bit PCM, two bytes per sample in platform byte order.
     /// For example, 0.5 gives 16383.
     /// </summary>
-    private byte[] GetAudioByteArray(AudioClip clip)
+    public byte[] GetAudioByteArray(AudioClip clip)
     {
         //Need to extract the raw float array from the clip data
         float[] samples = new float[clip.samples];

@@ -201,11 +201,14 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
             // A stored -1 means the flag was never set. Any value other than 1 shows the
             // authorization page.
             RecordAuthorizationBool = (PlayerPrefs.GetInt("MicrophonoAuthorization", -1) == 1) ? true : false;
-            if (!RecordAuthorizationBool)
+            // As on iOS: the authorization page only while the microphone is not permitted, else recording starts.
+            if (!RecordAuthorizationBool && !IsPermitted())
             {
-                // This handler does not start a recording itself. It only shows the authorization
-                // page when the flag is not set.
                 SingleFrameworkWithPrefab<RequestUserAuthorization>.simpleShow(this.transform.parent, null);
+            }
+            else
+            {
+                Btn_begin_onClick();
             }
         }
     }
@@ -377,6 +380,7 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
         // counts as saved.
         isUpload = false;
         isRecording = true;
+        audioSource.clip = Microphone.Start(null, false, 300, 16000);
         // Recording is capped at 300 seconds: this delayed call ends it by itself if the child
         // never taps stop. StopRecord kills it, so a manual stop leaves no timer running.
         tween = DOVirtual.DelayedCall(300, StopRecord);
@@ -391,9 +395,42 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
         if (tween != null) tween.Kill();
         isRecording = false;
         _btn_end.SetActive(false);
+        int samples = Microphone.GetPosition(null);
+        Microphone.End(null);
         DOVirtual.DelayedCall(0.2f, () =>
         {
+            SaveRecord(samples);
         });
+    }
+
+    /// <summary>
+    /// The recording, cut to the time recorded, is the clip to replay and a 16-bit mono wav under
+    /// RecordDirname (named by user and episode) to upload.
+    /// </summary>
+    void SaveRecord(int samples)
+    {
+        current_clip = AudioClip.Create("record", Mathf.Max(samples, 1), 1, 16000, false);
+        byte[] pcm = SingleFramework<DataManager>.Instance.GetAudioByteArray(current_clip);
+        audiopath = string.Format("{0}/{1}/{2}_{3}.wav", Application.persistentDataPath, Http.RecordDirname, Global.userInfo.UID, SingleFrameworkWithPrefab<OnePartsPager>.Instance.Select_world.number);
+        Directory.CreateDirectory(Path.GetDirectoryName(audiopath));
+        using (BinaryWriter wav = new BinaryWriter(File.Create(audiopath)))
+        {
+            wav.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+            wav.Write(36 + pcm.Length);
+            wav.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+            wav.Write(16);
+            wav.Write((short)1);
+            wav.Write((short)1);
+            wav.Write(16000);
+            wav.Write(32000);
+            wav.Write((short)2);
+            wav.Write((short)16);
+            wav.Write(System.Text.Encoding.ASCII.GetBytes("data"));
+            wav.Write(pcm.Length);
+            wav.Write(pcm);
+        }
+        _obj_VoiceFile.SetActive(true);
+        SetVoiceTimeTxt(current_clip.length);
     }
 
     #endregion
@@ -432,6 +469,7 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
         StopTeacherAudio();
 
         // 开启自己的录制的声音
+        audioSource.clip = current_clip;
         audioSource.mute = false;
         // 设置循环播放一次
         audioSource.loop = false;
@@ -720,7 +758,7 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
                 ToolKit.UM_Event("fenxiangkapian");
                 ShareContent content = new ShareContent();
                 // This URL must match the "sharepic/" directory passed to the upload below.
-                content.SetImageUrl(Http.PicPrefix + "/" + strname + "sharepic/");
+                content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
                 content.SetShareType(2);//文件类型+链接
                 Global.shareSDK.ShareContent(plantform, content);
             }

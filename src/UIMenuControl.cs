@@ -239,7 +239,8 @@ public partial class UIMenuControl : SingleFrameworkWithPrefab<UIMenuControl>
     public override void Init()
     {
         CustomWorld nowWorld = GameManager.Instance.Worlds.Selected as CustomWorld;
-        LitJson.JsonData data = DataManager.Instance.currworlddata;
+        // A teacher's lesson names its world's data; a student's lesson is the selected world of the class.
+        LitJson.JsonData data = DataManager.Instance.currworlddata ?? DataManager.Instance.WorldsData_ById[nowWorld.id].worldData;
         int price = data["price"].GetValue<int>();
         int number = data["number"].GetValue<int>();
         int cardinherit = data["card_inherit"].GetValue<int>();

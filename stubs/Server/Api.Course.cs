@@ -1,6 +1,7 @@
 // Stand-in for the game's API servers: the student's course, energy, gift box, reports and practice counts, energy kept in memory.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Http;
 
@@ -60,7 +61,7 @@ namespace StandInServer
                         gifts["total"] = new JsonObject { ["energy"] = energy[0], ["msb"] = gifts["msb"].DeepClone() };
                         return Ok(gifts);
                     case "/report/report/getcard":
-                        return Report(Str(body, "card_num"));
+                        return Report(Str(body, "card_num"), user);
                     case "/v2_revision/get_course_info":
                         return Ok(new JsonObject { ["course_info"] = m_Course["course_info"].DeepClone() });
                     case "/v2_revision/learn_about_practice":
@@ -72,15 +73,27 @@ namespace StandInServer
             return null;
         }
 
+        /// <summary>The reports' world numbers that pass, as the game's list "1#,2#,".</summary>
+        string Studied(System.Func<JsonNode, bool> pass)
+        {
+            return string.Concat(m_Course["reports"].AsObject().Where(kv => pass(kv.Value)).Select(kv => kv.Key + "#,"));
+        }
+
         /// <summary>The report of a world number (monster reports end in "_M"), or code 400 when there is none.</summary>
-        Reply Report(string card)
+        Reply Report(string card, string user)
         {
             JsonNode r = card == null ? null : m_Course["reports"][card.Replace("_M", "")];
             if (r == null)
                 return Json(200, Envelope(400, "没有报告", null));
             return Ok(new JsonObject
             {
-                ["prefix"] = "",
+                ["prefix"] = "http://httpdownload.learnapp.example",
+                ["user_name"] = (string)StudentInfo(user)?["baby_name"] ?? "",
+                ["siwei"] = string.Join(",", r["siwei"].AsArray().Select(n => (string)n)),
+                ["knowledgepoint"] = string.Join("，", r["knowledgepoint"].AsArray().Select(n => (string)n)),
+                ["study_lessons_array"] = Studied(_ => true),
+                ["study_lessons_sum"] = Studied(_ => true),
+                ["do_exercise_array"] = Studied(n => (string)n["exerciseupload"] == "1"),
                 ["card"] = new JsonObject { ["cardcontentimage"] = "/card/" + card + "_content.png" },
                 ["wx_img"] = "",
                 ["stage"] = r["stage"].DeepClone(),

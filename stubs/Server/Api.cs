@@ -94,7 +94,8 @@ namespace StandInServer
                 ?? AnswerParents(req, path, body)
                 ?? AnswerLesson(req, path, bodyBytes)
                 ?? AnswerCourse(req, path, body)
-                ?? AnswerParkour(req, path, body);
+                ?? AnswerParkour(req, path, body)
+                ?? AnswerReports(req, path, body);
         }
 
         // ---- start-up ----

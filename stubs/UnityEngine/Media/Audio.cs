@@ -58,6 +58,40 @@ namespace UnityEngine
     }
 
     /// <summary>
+    /// The device's microphone, permission granted: a recording is a clip of the length asked, filled on the
+    /// unscaled frame clock (silence, as no sound comes in); GetPosition is the samples recorded so far.
+    /// </summary>
+    public static class Microphone
+    {
+        static AudioClip s_Clip;
+        static float s_Start;
+        static int s_Frequency;
+        static bool s_Loop;
+
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            s_Clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+            s_Start = Time.realtimeSinceStartup;
+            s_Frequency = frequency;
+            s_Loop = loop;
+            return s_Clip;
+        }
+
+        public static void End(string deviceName)
+        {
+            s_Clip = null;
+        }
+
+        public static int GetPosition(string deviceName)
+        {
+            if (s_Clip == null)
+                return 0;
+            int recorded = (int)((Time.realtimeSinceStartup - s_Start) * s_Frequency);
+            return s_Loop ? recorded % s_Clip.samples : Math.Min(recorded, s_Clip.samples);
+        }
+    }
+
+    /// <summary>
     /// Plays a clip on the unscaled frame clock (audio ignores Time.timeScale in Unity):
     /// isPlaying holds from Play until the clip's length has passed at the source's pitch,
     /// or for good when it loops.
