@@ -937,7 +937,11 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
             }
             else
             {
-                callAction.Invoke(filePath);
+                // The photo is kept under the data path at its path on the server, where it is shown from.
+                string fullPath = string.Format("{0}/{1}", Application.persistentDataPath, filePath);
+                Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
+                File.WriteAllBytes(fullPath, www.downloadHandler.data);
+                callAction.Invoke(fullPath);
             }
         }
     }
