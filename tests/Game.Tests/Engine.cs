@@ -44,6 +44,8 @@ namespace Game.Tests
             GlobalFunManager.isPartToWorld = false;
             Global.Last_ZJ = 0;
             GlobalFunManager.isPartToWorld = false;
+            ToolKit.PartShowType = default(LevelAbType);
+            Global.IsFastOpenTea = false;
             foreach (Type store in new[] { typeof(TC_ClassDataMgr), typeof(TC_StudentDataMgr) })
                 store.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }

@@ -11,20 +11,6 @@ namespace Game.Tests
     /// <summary>The student's episodes: the map MMWorld, an episode's parts in MainParts and its lessons.</summary>
     public class EpisodeTests : ServerTest
     {
-        const string Map = "Canvas/WorldsPager/WorldsPage/MapBtnGroup/ScrollViewGroup/ScrollViewWorlds/Viewport/Content/";
-        const string Four = "Canvas/OnePartsPager(Clone)/content/";
-
-        /// <summary>The map of the student's class (account 100001: episode 2 played through), then an episode.</summary>
-        static void OpenEpisode(int number)
-        {
-            GoToScene("MMWorld");
-            Assert.True(Pointer.Click(GameObject.Find(Map + "WorldButton_" + number)));
-            WaitForScene("MainParts");
-            Assert.True(Loop.RunUntil(() => GameObject.Find(Four) != null, 10f), "the episode's parts did not show");
-            // Its parts come in one after the other, then the mascot tells of them.
-            Loop.Run(10f);
-        }
-
         /// <summary>The object at a path under the episode's parts page (shown or not).</summary>
         static GameObject Part(string path)
         {
@@ -91,12 +77,9 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => ToastShows("下一集还没有下载,先下载才能看哟!"), 10f), "the missing lesson was not told");
             WaitForScene("MonsterHouse");
 
-            // The episode's download, as the (missing) course pages start it.
-            DataManager data = SingleFramework<DataManager>.Instance;
-            WorldDownLoad download = SingleFramework<ABManager>.Instance.GetWorldDownLoad(11, 1, data.WorldsData_ById[1].worldData,
-                JsonArray(data.WorldsData_ById[1].levelsData), null, null);
-            download.StartDownAllAbData();
-            Assert.True(Loop.RunUntil(() => download.isDone, 30f), "the episode did not download");
+            DownloadEpisode(1);
+            // The monster house shows its episodes' parts from then on; nothing in the code sets the map's back.
+            ToolKit.PartShowType = LevelAbType.普通;
 
             OpenEpisode(1);
             Assert.True(Pointer.Click(GameObject.Find(Four + "1")));
@@ -113,15 +96,6 @@ namespace Game.Tests
         {
             Assert.True(Loop.RunUntil(() => Object.FindObjectOfType<WorldNameBroadcastUI>() != null, 10f), "the episode's title did not show");
             Object.FindObjectOfType<WorldNameBroadcastUI>().StartCoroutineDelayedAFrame();
-        }
-
-        static LitJson.JsonData JsonArray(List<LitJson.JsonData> items)
-        {
-            LitJson.JsonData array = new LitJson.JsonData();
-            array.SetJsonType(LitJson.JsonType.Array);
-            foreach (LitJson.JsonData item in items)
-                array.Add(item);
-            return array;
         }
     }
 }

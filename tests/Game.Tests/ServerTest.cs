@@ -119,6 +119,32 @@ namespace Game.Tests
             SingleFramework<DataManager>.Instance.InitWorldConfig("一年级", course.curr_lessons_WorldList, course.curr_class_type, Global.userInfo.CurrentClassId);
         }
 
+        protected const string Four = "Canvas/OnePartsPager(Clone)/content/";
+
+        /// <summary>The map of the student's class (account 100001: episode 2 played through), then an episode's four parts.</summary>
+        protected static void OpenEpisode(int number)
+        {
+            GoToScene("MMWorld");
+            Assert.True(Pointer.Click(GameObject.Find("Canvas/WorldsPager/WorldsPage/MapBtnGroup/ScrollViewGroup/ScrollViewWorlds/Viewport/Content/WorldButton_" + number)));
+            WaitForScene("MainParts");
+            Assert.True(Loop.RunUntil(() => GameObject.Find(Four) != null, 10f), "the episode's parts did not show");
+            // Its parts come in one after the other, then the mascot tells of them.
+            Loop.Run(10f);
+        }
+
+        /// <summary>An episode's download (its lesson bundles), as the (missing) course pages start it.</summary>
+        protected static void DownloadEpisode(int id)
+        {
+            DataManager data = SingleFramework<DataManager>.Instance;
+            JsonData levels = new JsonData();
+            levels.SetJsonType(JsonType.Array);
+            foreach (JsonData level in data.WorldsData_ById[id].levelsData)
+                levels.Add(level);
+            WorldDownLoad download = SingleFramework<ABManager>.Instance.GetWorldDownLoad(11, id, data.WorldsData_ById[id].worldData, levels, null, null);
+            download.StartDownAllAbData();
+            Assert.True(Loop.RunUntil(() => download.isDone, 30f), "the episode did not download");
+        }
+
         /// <summary>On a phone form: types the phone and asks for its code, which the server texts.</summary>
         protected static void AskForCode(string phoneField, string getCode, string phone)
         {
