@@ -121,7 +121,7 @@ namespace Launch
                     if (p.Length < 2)
                         Console.WriteLine("usage: call PATH METHOD [ARG...]");
                     else
-                        Act(p[0], go => Call(go, p[1], p.Length > 2 ? p[2] : null));
+                        Act(p[0], go => Call(go, p[1], p.Length > 2 ? p[2] : null), true);
                     return 0;
                 }
                 case "scene":
@@ -142,9 +142,9 @@ namespace Launch
             }
         }
 
-        static void Act(string path, Func<GameObject, bool> action)
+        static void Act(string path, Func<GameObject, bool> action, bool manager = false)
         {
-            GameObject go = Find(path);
+            GameObject go = Find(path, manager);
             if (go == null)
                 Console.WriteLine("> no active object at " + path);
             else if (!action(go))
@@ -153,9 +153,10 @@ namespace Launch
 
         /// <summary>
         /// The object at a path of names from a root, inactive ones too; a name may end in [n], the n-th
-        /// child of that name (from 0, shown ones first), as a list's items share one name.
+        /// child of that name (from 0, shown ones first), as a list's items share one name; only for call (manager)
+        /// may the first name be one of the game's data managers.
         /// </summary>
-        static GameObject Find(string path)
+        static GameObject Find(string path, bool manager = false)
         {
             Transform found = null;
             foreach (string segment in path.Trim('/').Split('/'))
@@ -166,7 +167,7 @@ namespace Launch
                     name = segment.Substring(0, open);
                 IEnumerable<Transform> level = found == null ? Loop.Roots().Select(g => g.transform) : found.Cast<Transform>();
                 Transform first = level.Where(t => t.name == name).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1).Skip(n).FirstOrDefault();
-                found = first ?? (found == null ? Manager(name) : null);
+                found = first ?? (found == null && manager ? Manager(name) : null);
                 if (found == null)
                     return null;
             }

@@ -144,6 +144,9 @@ namespace Game.Tests
             Assert.Equal(new[] { "第一单元 数一数", "第二单元 10以内的加法" }, chapters.Select(c => TextAt(c.transform, "Image")));
             Assert.True(Pointer.Click(Child(chapters[1].transform, "Image").gameObject));
             Assert.True(Loop.RunUntil(() => lessons().SequenceEqual(new[] { "第3课 认识加法", "第4课 认识减法" }), 5f), "chapter 2 was not shown");
+            // The chapters' toggles share a group: one tap goes back to chapter 1.
+            Assert.True(Pointer.Click(Child(chapters[0].transform, "Image").gameObject));
+            Assert.True(Loop.RunUntil(() => lessons().SequenceEqual(new[] { "第1课 数一数", "第2课 比多少" }), 5f), "chapter 1 was not shown again");
 
             // The top bar's button opens the grade list (a persistent listener of the missing prefab).
             Transform grades = Child(view.transform, "Grade_Obj");
@@ -153,6 +156,14 @@ namespace Game.Tests
                 && lessons().SequenceEqual(new[] { "第1课 两位数加法", "第2课 两位数减法" }), 10f), "grade 2 was not shown");
             Assert.False(grades.gameObject.activeSelf);
             Assert.Equal("共2节课", TextAt(Child(view.transform, "topBar"), "studentAmount"));
+
+            // The grade left behind takes taps again, and only the grade picked stays ticked.
+            grades.gameObject.SetActive(true);
+            TC_GradeItem[] items = grades.GetComponentsInChildren<TC_GradeItem>();
+            Assert.True(Pointer.Click(Child(items[0].transform, "Image").gameObject));
+            Assert.True(Loop.RunUntil(() => view.txt_school.text == "一年级上册"
+                && lessons().SequenceEqual(new[] { "第1课 数一数", "第2课 比多少" }), 10f), "grade 1 was not shown again");
+            Assert.Equal(new[] { true, false }, items.Select(i => Child(i.transform, "Image").GetComponent<Toggle>().isOn));
         }
 
         [Fact]
