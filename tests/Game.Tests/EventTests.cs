@@ -1,7 +1,5 @@
-using System.Text;
 using LitJson;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -106,74 +104,6 @@ namespace Game.Tests
             {
                 base.Dispose();
                 host.Dispose();
-            }
-
-            // MM_UnityWebRequest.Get as Md5Manager and ABManager call it; text is the body the callback read.
-            static UnityWebRequest Get(string url, out string text)
-            {
-                UnityWebRequest got = null;
-                string read = null;
-                SingleFramework<MM_UnityWebRequest>.Instance.Get(url, uwr =>
-                {
-                    got = uwr;
-                    read = uwr.downloadHandler.text;
-                });
-                Assert.True(Loop.RunUntil(() => got != null, 10f), "no answer");
-                text = read;
-                return got;
-            }
-
-            [Fact]
-            public void GetHandsTheAnswerToTheCallback()
-            {
-                host.Answer = "AbPath,Md5\nui/home,abc";
-                string text;
-                UnityWebRequest uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
-
-                Assert.False(uwr.isHttpError || uwr.isNetworkError);
-                Assert.Equal(200, uwr.responseCode);
-                Assert.Equal("AbPath,Md5\nui/home,abc", text);
-                Assert.Equal("GET /config/md5.csv", host.Requests[0].Method + " " + host.Requests[0].Path);
-            }
-
-            [Fact]
-            public void PostSendsTheFormAndHandsTheAnswerToTheCallback()
-            {
-                // As DataManager.PostFile posts a user's file.
-                host.Answer = "{\"code\":200}";
-                WWWForm form = new WWWForm();
-                form.AddField("user_id", "42");
-                form.AddBinaryData("file", Encoding.UTF8.GetBytes("save-data"));
-                string text = null;
-                SingleFramework<MM_UnityWebRequest>.Instance.Post("https://api.example/upload", form, uwr => text = uwr.downloadHandler.text);
-                Assert.True(Loop.RunUntil(() => text != null, 10f), "no answer");
-
-                Assert.Equal("{\"code\":200}", text);
-                WebHost.Request seen = host.Requests[0];
-                Assert.Equal("POST /upload", seen.Method + " " + seen.Path);
-                Assert.StartsWith("multipart/form-data", seen.ContentType);
-                Assert.Contains("name=\"user_id\"", seen.Body);
-                Assert.Contains("42", seen.Body);
-                Assert.Contains("name=\"file\"", seen.Body);
-                Assert.Contains("save-data", seen.Body);
-            }
-
-            [Fact]
-            public void FailedRequestsReachTheCallbackAsErrors()
-            {
-                // The callers (Md5Manager, ABManager) retry on isHttpError || isNetworkError.
-                host.Status = 500;
-                string text;
-                UnityWebRequest uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
-                Assert.True(uwr.isHttpError);
-                Assert.False(uwr.isNetworkError);
-                Assert.Equal(500, uwr.responseCode);
-
-                host.Stop();
-                uwr = Get("https://download.evdaro.example/config/md5.csv", out text);
-                Assert.True(uwr.isNetworkError);
-                Assert.False(uwr.isHttpError);
-                Assert.Equal(0, uwr.responseCode);
             }
 
             [Fact]

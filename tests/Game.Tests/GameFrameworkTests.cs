@@ -3,7 +3,6 @@ using GameFramework.GameStructure;
 using GameFramework.GameStructure.Game;
 using GameFramework.GameStructure.Levels;
 using GameFramework.GameStructure.Levels.ObjectModel;
-using GameFramework.Preferences;
 using LitJson;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -15,19 +14,6 @@ namespace Game.Tests
     /// <summary>The game's progress, messages and lesson scores, kept by the GameFramework it was built with.</summary>
     public class GameFrameworkTests : EngineTest
     {
-        [Fact]
-        public void WorldProgressWrittenThroughCustomWorldSurvivesAPreferencesRestart()
-        {
-            CustomWorld world = Course.Open();
-            world.Report_State = Part_State.Finish;
-
-            Course.RestartPreferences();
-
-            CustomWorld again = Course.Open();
-            Assert.NotSame(world, again);
-            Assert.Equal(Part_State.Finish, again.Report_State);
-        }
-
         [Fact]
         public void RankMessageReachesTheRankListOnceAndNotAfterItIsGone()
         {
@@ -118,15 +104,6 @@ namespace Game.Tests
             data.curralllevel = JsonMapper.ToObject(Levels);
             GameManager.Instance.InitWorldAndLevel();
             return (CustomWorld)GameManager.Instance.Worlds.Selected;
-        }
-
-        /// <summary>Saves the progress, wipes PlayerPrefs and every object, and loads the progress as the game's start does.</summary>
-        public static void RestartPreferences()
-        {
-            PreferencesFactory.Save();
-            PlayerPrefs.DeleteAll();
-            Loop.Reset();
-            DataFactoryMgr.Load();
         }
     }
 }

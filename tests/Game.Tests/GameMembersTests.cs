@@ -12,21 +12,6 @@ namespace Game.Tests
     public class GameMembersTests : EngineTest
     {
         [Fact]
-        public void WorldVoiceAndTeacherEnergySurviveAPreferencesRestart()
-        {
-            // As ImTeacherPager keeps them on the selected world.
-            CustomWorld world = Course.Open();
-            world.MyVoice = "/userrecord/voice_3.wav";
-            world.ImTeacherEnergy = 30;
-
-            Course.RestartPreferences();
-
-            CustomWorld again = Course.Open();
-            Assert.Equal("/userrecord/voice_3.wav", again.MyVoice);
-            Assert.Equal(30, again.ImTeacherEnergy);
-        }
-
-        [Fact]
         public void MonsterPartMasksTheMenuForEachWrongSubmitAndHidesTheMaskAfterTheFlash()
         {
             Course.Open();

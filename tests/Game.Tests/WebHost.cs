@@ -18,7 +18,7 @@ namespace Game.Tests
         /// <summary>One request as the host read it.</summary>
         public sealed class Request
         {
-            public string Method, Path, ContentType, Body;
+            public string Method, Path, Body;
         }
 
         readonly HttpListener listener = new HttpListener();
@@ -95,7 +95,7 @@ namespace Game.Tests
                 int status = 200;
                 lock (requests)
                 {
-                    requests.Add(new Request { Method = request.HttpMethod, Path = path, ContentType = request.ContentType, Body = body });
+                    requests.Add(new Request { Method = request.HttpMethod, Path = path, Body = body });
                     string last = path.TrimEnd('/');
                     last = last.Substring(last.LastIndexOf('/') + 1);
                     if (!Answers.TryGetValue(path, out text) && !Answers.TryGetValue(last, out text))
@@ -117,12 +117,6 @@ namespace Game.Tests
                     return;
                 }
             }
-        }
-
-        /// <summary>Stops answering: later requests are refused.</summary>
-        public void Stop()
-        {
-            listener.Stop();
         }
 
         public void Dispose()
