@@ -18,7 +18,7 @@ namespace Game.Tests
         /// <summary>One request as the host read it.</summary>
         public sealed class Request
         {
-            public string Method, Path, Body;
+            public string Path, Body;
         }
 
         readonly HttpListener listener = new HttpListener();
@@ -95,7 +95,7 @@ namespace Game.Tests
                 int status = 200;
                 lock (requests)
                 {
-                    requests.Add(new Request { Method = request.HttpMethod, Path = path, Body = body });
+                    requests.Add(new Request { Path = path, Body = body });
                     string last = path.TrimEnd('/');
                     last = last.Substring(last.LastIndexOf('/') + 1);
                     if (!Answers.TryGetValue(path, out text) && !Answers.TryGetValue(last, out text))
