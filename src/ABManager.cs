@@ -305,7 +305,7 @@ public class ABManager : SingleFramework<ABManager>
             {
                 AllLoadTask = new List<AbDownLoad>();
             }
-            if (AllLoadTask.Count == 0 && ABConfigs.Count != 0)
+            if (AllLoadTask != null && AllLoadTask.Count == 0 && ABConfigs.Count != 0)
             {
                 PreLoadAbData();
             }
@@ -674,9 +674,10 @@ public class ABManager : SingleFramework<ABManager>
     /// </summary>
     public IEnumerator loadScene()
     {
-        async = SceneManager.LoadSceneAsync(ToolKit.loadName);
-        yield return async;
-        if (async == null)
+        var sceneOp = SceneManager.LoadSceneAsync(ToolKit.loadName);
+        async = sceneOp;
+        yield return sceneOp;
+        if (sceneOp == null)
         {
             SingleFramework<Md5Manager>.Instance.DelLocalBadFile(ToolKit.loadName);
             Global.DelWorldnum = Singleton<GameManager>.Instance.Worlds.Selected.number;
@@ -772,13 +773,17 @@ public class ABManager : SingleFramework<ABManager>
         if (!allConfigAssetBundle.ContainsKey(config.AbPath))
         {
             bundle = UnityEngine.AssetBundle.LoadFromFile(Md5Manager.Instance.GetAbFullPath(config.AbPath, config.AbVersion));
+            if (bundle == null)
+            {
+                return null;
+            }
             AssetBundleData data = new AssetBundleData();
             data.V = config.AbVersion;
             data.A = bundle;
             allConfigAssetBundle.Add(config.AbPath, data);
         }
         T result = null;
-        // If LoadFromFile fails, bundle is null, and the null is also stored in the cache.
+        // If LoadFromFile fails, null is returned above and nothing is stored in the cache.
         result = bundle.LoadAsset<T>(name);
         return result;
     }
