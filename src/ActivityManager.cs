@@ -101,9 +101,9 @@ public class ActivityManager : SingleFramework<ActivityManager>
             {
                 IsActivityt = true;
             }
-            // Days are dropped here, so 90061 seconds remaining shows 1时1分1秒, not 25 hours.
+            // Hours include whole days here, so 90061 seconds remaining shows 25时1分1秒.
             return "剩余时间:"+
-                   (activityconfig.endTime - timestamp) % (24 * 3600) / 3600 +
+                   (activityconfig.endTime - timestamp) / 3600 +
                    "时" +
                    (activityconfig.endTime - timestamp) % (24 * 3600) % 3600 / 60 +
                    "分" +
