@@ -298,7 +298,7 @@ public partial class AtWillDragManager : MonoBehaviour
                     if (listListOfTarget[index][i].IsUsed == false)
                     {
                         _isCompleteAll = false;
-                        return;
+                        break;
                     }
 
                     _countTarget++;
@@ -312,7 +312,7 @@ public partial class AtWillDragManager : MonoBehaviour
                             {
                                 // Reports the first wrong slot by its index within the group.
                                 OnDragWrong(index, j);
-                                return;
+                                break;
                             }
 
                             _isTarget++;
@@ -340,8 +340,7 @@ public partial class AtWillDragManager : MonoBehaviour
                 break;
         }
 
-        // Runs for every style, even when the movePos check returned early above, in which case it
-        // is skipped.
+        // Runs for every style, even when the movePos check stopped early above.
         if (CallBack_ChangeDrag != null)
         {
             CallBack_ChangeDrag(isInGride, atwilldragTarget, atwilldragPrefab, isalsoMax);
