@@ -152,7 +152,10 @@ public class AtWillDragPrefab : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         if (_isInGrid)
         {
             _isInGrid = false;
-            _atWillDragManager.CompleteNumNow--;
+            if (!_isBalance)
+            {
+                _atWillDragManager.CompleteNumNow--;
+            }
             int index = 0;
             if (_atwillDragTargetNow != null)
             {
@@ -289,6 +292,10 @@ public class AtWillDragPrefab : MonoBehaviour, IBeginDragHandler, IDragHandler, 
                         }
                     }
                 }
+                if (childRectTrans == _RectParentBeginDrag)
+                {
+                    isInGrid = false;
+                }
             }
             else
             {
@@ -339,7 +346,10 @@ public class AtWillDragPrefab : MonoBehaviour, IBeginDragHandler, IDragHandler, 
             if (_isBalance)
             {
                 // Balance drops report a weight to the slot and never change CompleteNumNow.
-                _atwillDragTargetNow.ChangeBalance(weightMass, true, this);
+                if (_atwillDragTargetNow != null)
+                {
+                    _atwillDragTargetNow.ChangeBalance(weightMass, true, this);
+                }
             }
             else
             {
