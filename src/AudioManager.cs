@@ -10,6 +10,8 @@ public class AudioManager : SingleFramework<AudioManager>
 
 	private AudioUIType audioUiType = AudioUIType.basics;
 
+	private float backgroundPitch = 1f;
+
 	// The normal button click: its clip's index in ListAudioControl.list_EffectsAudio.
 	public const int ST_ANNIU_NORMAL = 2;
 
@@ -45,6 +47,7 @@ public class AudioManager : SingleFramework<AudioManager>
 			this.BackgroundAudioSource.Stop();
 		}
 		this.BackgroundAudioSource.clip = clip;
+		this.backgroundPitch = newPitch;
 		this.BackgroundAudioSource.pitch = newPitch;
 		this.BackgroundAudioSource.Play();
 	}
@@ -53,9 +56,9 @@ public class AudioManager : SingleFramework<AudioManager>
 	{
 		if (this.BackgroundAudioSource.isPlaying)
 		{
-			// This compounds and nothing here restores it except PlayBGAudio. For example, 1
-			// becomes 0.8 after one UI sound and 0.64 after two.
-			this.BackgroundAudioSource.pitch = this.BackgroundAudioSource.pitch * 0.8f;
+			// This is taken from the pitch set by PlayBGAudio and does not compound. For example, 1
+			// becomes 0.8 after one UI sound and stays 0.8 after two.
+			this.BackgroundAudioSource.pitch = this.backgroundPitch * 0.8f;
 		}
 		if (this.UIAudioSource.isPlaying)
 		{
