@@ -253,11 +253,11 @@ public abstract partial class BasePager<T> : MonoBehaviour where T : BasePager<T
     {
         // The static instance is overwritten with the most recently awakened component.
         instance = (T)this;
-        // Init runs before the root is checked. InitComponent must therefore not depend on a root
-        // that has not been loaded yet.
+        // The root is resolved or loaded first, and init runs with it if it has not run yet.
         if( isInitOnAwake ) {
-            InitAll();
             CheckOrLoadObject();
+            if( !isInited )
+                InitAll();
         }
         _Awake();
     }
