@@ -159,6 +159,7 @@ public class BindPhone : MonoBehaviour
 		if (timer <= 0)
 		{
 			CancelInvoke("ReduceTimer");
+			_Btn_BindPhoneGetAuthCode.interactable = true;
 			_Btn_BindPhoneGetAuthCode.GetComponentInChildren<Text>().text = "获取验证码";
 		}
 	}
