@@ -132,7 +132,8 @@ public class BtnClickManager : MonoBehaviour
         // the required index values.
         for (int i = 0; i < _trans_BtnGroup.childCount; i++)
         {
-            var btnComponent = _trans_BtnGroup.GetChild(i).GetComponent<BtnClickForPath>() ?? _trans_BtnGroup.GetChild(i).gameObject.AddComponent<BtnClickForPath>();
+            var btnComponent = _trans_BtnGroup.GetChild(i).GetComponent<BtnClickForPath>();
+            if (btnComponent == null) btnComponent = _trans_BtnGroup.GetChild(i).gameObject.AddComponent<BtnClickForPath>();
             btnComponent.InitInfo(this);
             list_allBtn.Add(btnComponent);
         }
