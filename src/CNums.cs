@@ -88,7 +88,6 @@ public class CNums : MonoBehaviour
         {
             queueOffItems.Enqueue(transform.GetChild(0).GetChild(i).GetComponent<Image>());
         }
-        StartCoroutine(Test());
     }
 
     IEnumerator Test()
