@@ -32,7 +32,8 @@ public class C_CatchException
             Init();
         }
         
-        sf = st.GetFrame(2);
+        st = new StackTrace(true);
+        sf = st.GetFrame(1);
         File = System.IO.Path.GetFileName(sf.GetFileName());
         Method = sf.GetMethod().Name;
         int len = sf.GetFileLineNumber();
@@ -53,7 +54,8 @@ public class C_CatchException
             Init();
         }
         
-        sf = st.GetFrame(2);
+        st = new StackTrace(true);
+        sf = st.GetFrame(1);
         File = System.IO.Path.GetFileName(sf.GetFileName());
         Method = sf.GetMethod().Name;
         MessageTag = messageTag;
