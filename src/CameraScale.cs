@@ -13,6 +13,8 @@ public partial class CameraScale : MonoBehaviour {
 
     public enabledObjects[] enableObjects;
 
+    private float lastAppliedSize = -1f;
+
     void Awake() {
 
         if (enableObjects != null && enableObjects.Length > 0)
@@ -71,6 +73,7 @@ public partial class CameraScale : MonoBehaviour {
 
         // Scales whatever size the camera already has in the scene.
         cam.orthographicSize *= scaledZoom;
+        lastAppliedSize = cam.orthographicSize;
 
         // Keeps the device from dimming or locking the screen while the game runs.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -103,7 +106,11 @@ public partial class CameraScale : MonoBehaviour {
 
                 var scaledZoom = System.Convert.ToSingle(scaledHeight / 1080.0f);
 
-                cam.orthographicSize *= scaledZoom;
+                if (cam.orthographicSize != lastAppliedSize)
+                {
+                    cam.orthographicSize *= scaledZoom;
+                    lastAppliedSize = cam.orthographicSize;
+                }
 
                 Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
