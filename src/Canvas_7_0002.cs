@@ -160,7 +160,7 @@ public class Canvas_7_0002 : MonoBehaviour
                 // Shrinks the line back to the first point of the current step so the same step
                 // can be tried again.
                 _lineRenderer.positionCount = 1;
-                _lineRenderer.SetPosition(0, list_V3[0]);
+                _lineRenderer.SetPosition(0, _bgGroup.GetChild(_nowState).GetChild(0).position);
                 _WrongObj.gameObject.SetActive(false);
                 _Image_Mask.gameObject.SetActive(false);
             });
