@@ -106,13 +106,25 @@ public class Canvas_Part2_1 : BasePart<Canvas_Part2_1> {
 
     protected override void Start()
     {
-        // These subscriptions are removed in OnDisable, so enabling and disabling stay paired with
-        // Start.
+        // These subscriptions are removed in OnDisable and added again in OnEnable once Start has
+        // run.
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnPlayerGuide;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += CheckIsComplete;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_OnCompleteOneGuide += OnEndDragTween;
 
         _dragManager.CallBack_DragOneGrid = CompleteOneGrid;
+        _isStarted = true;
+    }
+
+    bool _isStarted = false;
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        if (!_isStarted) { return; }
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnPlayerGuide;
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += CheckIsComplete;
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_OnCompleteOneGuide += OnEndDragTween;
     }
 
     protected override void OnDisable()
