@@ -22,8 +22,9 @@ public class Canvas_Part3_1_old : BasePart<Canvas_Part3_1_old>
     private static Transform transFingerTemp;
 
     // Use this for initialization
-    void Start()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnPlayerGuide;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_OnCompleteOneGuide += OnDisableDragTween;
         ligatureManager.CalBack_CompleteLine = CompleteAllConnectionLine;
@@ -35,6 +36,7 @@ public class Canvas_Part3_1_old : BasePart<Canvas_Part3_1_old>
 
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help -= OnPlayerGuide;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_OnCompleteOneGuide -= OnDisableDragTween;
+        isDragTweenComplete = true;
     }
 
     public void CompleteAllConnectionLine()
@@ -55,7 +57,7 @@ public class Canvas_Part3_1_old : BasePart<Canvas_Part3_1_old>
         transFingerTemp.DOComplete();
 
         // Hints the first guide child whose line is not yet correct, so hints follow child order;
-        // when all lines are right, nothing is shown but the flag stays false.
+        // when all lines are right, nothing is shown and the flag is reset.
         for (int index_GuideTrans = 0; index_GuideTrans < _transParentGuide.childCount; index_GuideTrans++)
         {
             if (!_transParentGuide.GetChild(index_GuideTrans).GetComponent<ConnectionLine>().IsRight)
@@ -66,6 +68,7 @@ public class Canvas_Part3_1_old : BasePart<Canvas_Part3_1_old>
                 return;
             }
         }
+        isDragTweenComplete = true;
     }
     #endregion
 
