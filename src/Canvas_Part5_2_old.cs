@@ -61,11 +61,12 @@ public class Canvas_Part5_2_old : BasePart<Canvas_Part5_2_old>
     /// 检查是否完成
     /// </summary>
     private void CheckIsComplete() {
-        // Once the door tween has finished, later submits are ignored so GameOver runs only once.
+        // Once a correct submit has started the tip chain, later submits are ignored so GameOver runs only once.
         if (_isComplete)
             return;
         if (_mathsBeadManager.IsComplete) {
             Debug.Log("完成当前");
+            _isComplete = true;
             SuccessOneTask(0);
         }
         else {
@@ -78,8 +79,8 @@ public class Canvas_Part5_2_old : BasePart<Canvas_Part5_2_old>
         // Recursive chain: each tip turns green over 0.35s and then calls the next index, so with
         // 3 tips the door moves after about 1.05s plus its own 0.5s.
         if (index >= _Trans_ImageTips.childCount) {
-            // _isComplete is set only when the door tween ends, so a submit during the tip chain
-            // starts a second chain.
+            // _isComplete is already set when the tip chain starts, so a submit during the chain
+            // starts no second chain.
             _RectTrans_ImageDoor.DOLocalMove(_Trans_ImageWindow.localPosition, 0.5f).OnComplete(() => {
                 Debug.Log("完成所有关卡~~~part_5_2");
                 _isComplete = true;
