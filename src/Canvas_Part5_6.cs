@@ -22,10 +22,11 @@ public class Canvas_Part5_6 : BasePart<Canvas_Part5_6>
         InitInfo();
     }
 
-    void Start()
+    protected override void OnEnable()
     {
-        // Subscribed in Start but removed in OnDisable, so after the object is disabled and
-        // enabled again it no longer gets submit callbacks.
+        base.OnEnable();
+        // Subscribed on every enable and removed in OnDisable, so the part keeps getting submit
+        // callbacks after being disabled and enabled again.
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += CheckLastTask;
     }
 
