@@ -198,14 +198,14 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
 
         AnimControl(true);
 
-        // The fill drops by a full 1 from its current value, e.g. 1 to 0, so one correct submit
-        // empties a full bar.
+        // The fill drops by half from its current value, e.g. 1 to 0.5, so two correct submits
+        // empty a full bar.
         var now = _imageHpFill.fillAmount;
 
-        _imageHpFill.DOFillAmount(now - 1, 1.6f).OnComplete(() =>
+        _imageHpFill.DOFillAmount(now - 0.5f, 1.6f).OnComplete(() =>
         {
             // Only an empty bar fells the monster; if the fill is still above zero the mask and
-            // IsPlaying stay as set above.
+            // IsPlaying are released for the next task.
             if (_imageHpFill.fillAmount <= 0)
             {
                 _animMonster.SetBool("istumble", true);
@@ -229,6 +229,15 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
                     GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.Levels.LevelManager>
                         .Instance.GameOver();
                 });
+            }
+            else
+            {
+                _dragManager.IsCompleteAll = false;
+
+                GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.Levels.LevelManager>
+                    .Instance.IsPlaying = true;
+
+                SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(false);
             }
         });
     }
