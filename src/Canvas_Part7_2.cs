@@ -159,6 +159,7 @@ public class Canvas_Part7_2 : BasePart<Canvas_Part7_2>
     {
         GetListV3(_nowState);
         SetLineRendererPos(false);
+        inputNumber.IninListNumberInfo(index);
     }
 
     /// <summary>
@@ -353,8 +354,11 @@ public class Canvas_Part7_2 : BasePart<Canvas_Part7_2>
             return;
         }
 
-        //不会进入到此处
-        Debug.LogError("false，false 触发。。。");
+        //单步输入完成，解除遮挡继续输入
+        Debug.Log("false，false 触发。。。");
+        _Image_Mask.gameObject.SetActive(false);
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.UiMaskImageState(false, false, false);
+        LevelManager.Instance.IsPlaying = true;
     }
 
     /// <summary>
