@@ -18,10 +18,12 @@ public class Canvas_Part7_3_old : BasePart<Canvas_Part7_3_old>
 		InitInfo();
 	}
 
-	private void Start()
+	protected override void OnEnable()
 	{
-		// Subscribing in Start but unsubscribing in OnDisable means that after the panel is
-		// disabled and enabled again, these handlers are not attached a second time.
+		base.OnEnable();
+
+		// Subscribing in OnEnable and unsubscribing in OnDisable keeps these handlers attached
+		// whenever the panel is active.
 		SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += _drawLineManager.CheckComplete;
 		_drawLineManager.CallBack_CompleteAll += CompleteAll;
 	}
