@@ -32,6 +32,8 @@ public class Canvas_Part8_3 : BasePart<Canvas_Part8_3>
 
     private bool _showPart2 = false;
 
+    private bool _started = false;
+
     [SerializeField] private GameObject part_2;
 
     protected override void Awake()
@@ -43,6 +45,13 @@ public class Canvas_Part8_3 : BasePart<Canvas_Part8_3>
     protected override void OnEnable()
     {
         base.OnEnable();
+        if (_started)
+        {
+            _inputNumber.CallBack_CompleteOneInput += CompleteOne;
+            _inputNumber.CallBack_CompleteAllInput += CompleteAll;
+            _inputNumber.CallBack_OnWrongInput += InputWrong;
+            UIMenuControl.Instance.CallBack_Voice += VoiceTip;
+        }
         // Once the exercise has finished, enabling this screen again shows part_2 and hides this
         // object instead of restarting.
         if (_showPart2)
@@ -54,8 +63,9 @@ public class Canvas_Part8_3 : BasePart<Canvas_Part8_3>
 
     void Start()
     {
-        // Hooked up in Start but removed in OnDisable. After a disable and re-enable, these
-        // callbacks are not hooked up again.
+        // Hooked up in Start and removed in OnDisable. After a disable and re-enable, OnEnable
+        // hooks these callbacks up again.
+        _started = true;
         _inputNumber.CallBack_CompleteOneInput += CompleteOne;
         _inputNumber.CallBack_CompleteAllInput += CompleteAll;
         _inputNumber.CallBack_OnWrongInput += InputWrong;
