@@ -31,6 +31,8 @@ public class Canvas_Part8_3_old : BasePart<Canvas_Part8_3_old>
 
     private bool _showPart2 = false;
 
+    private bool _started = false;
+
     [SerializeField] private GameObject part_2;
 
     protected override void Awake()
@@ -42,6 +44,13 @@ public class Canvas_Part8_3_old : BasePart<Canvas_Part8_3_old>
     protected override void OnEnable()
     {
         base.OnEnable();
+        if (_started)
+        {
+            _inputNumber.CallBack_CompleteOneInput += CompleteOne;
+            _inputNumber.CallBack_CompleteAllInput += CompleteAll;
+            _inputNumber.CallBack_OnWrongInput += InputWrong;
+            UIMenuControl.Instance.CallBack_Voice += VoiceTip;
+        }
         // Once finished, enabling this screen again hands off to part_2 and deactivates this one.
         if (_showPart2)
         {
@@ -52,12 +61,13 @@ public class Canvas_Part8_3_old : BasePart<Canvas_Part8_3_old>
 
     void Start()
     {
-        // Subscribed only once in Start but unsubscribed on every disable, so a re-enabled screen
-        // no longer gets keypad or voice events.
+        // Subscribed here on first start; later enables subscribe again in OnEnable, matching the
+        // unsubscribe on every disable.
         _inputNumber.CallBack_CompleteOneInput += CompleteOne;
         _inputNumber.CallBack_CompleteAllInput += CompleteAll;
         _inputNumber.CallBack_OnWrongInput += InputWrong;
         UIMenuControl.Instance.CallBack_Voice += VoiceTip;
+        _started = true;
         StartGame();
     }
 
