@@ -41,6 +41,7 @@ public class Canvas_Part8_4 : BasePart<Canvas_Part8_4> {
 
     private int _nowState;
     private bool _isCanClick;
+    private bool _isLastVictory;
 
     private Vector2 arrow_normal = new Vector2(100, 76f);
     /// <summary>
@@ -65,6 +66,7 @@ public class Canvas_Part8_4 : BasePart<Canvas_Part8_4> {
 
     protected override void OnEnable() {
         base.OnEnable();
+        _nowState = 0;
         // Each enable starts the chain: YangYang 0, then QiQi 0, then YangYang 6, then round 0
         // begins with YangYang 1.
         PlayYangYangAudio(true, 0);
@@ -249,9 +251,9 @@ public class Canvas_Part8_4 : BasePart<Canvas_Part8_4> {
         _animator.SetBool("isTalk", false);
         if (isQiQi) {
             _audioSource.clip = audioQiQi[index];
-            // QiQi clips 2 to 4 follow a correct round and report it with OnSendRight. Clips 0 and
-            // 1 do not.
-            if (index == 2 || index == 3 || index == 4) {
+            // QiQi clips 2 to 4 report the round with OnSendRight only when it was answered
+            // correctly. Clips 0 and 1 do not.
+            if (_isLastVictory && (index == 2 || index == 3 || index == 4)) {
                 OnSendRight(false, true);
             }
         } else {
@@ -377,6 +379,7 @@ public class Canvas_Part8_4 : BasePart<Canvas_Part8_4> {
     }
 
     private void EndTask(bool isVictory) {
+        _isLastVictory = isVictory;
         if (!isVictory) {
             // The round number recorded is the one just finished, counting from 1.
             LevelManager.Instance.GetWrong("题目"+ _nowState +"错误", string.Empty);
