@@ -392,9 +392,9 @@ public class Canvas_part9_monster3 : BasePart<Canvas_part9_monster3>
                 SingleFrameworkWithPrefab<UIMenuControl>.Instance.OnFingerNumHint(inputFields, isFirst);
                 break;
             case TaskState.clickBtn:
-                // No single right button exists across tips, so the hint points at either sign
-                // button at random (Range excludes 2).
-                int index = UnityEngine.Random.Range(0, 2);
+                // The hint points at the right sign button for the active tip: "<" (button 1)
+                // for tips 0 and 2, ">" (button 0) for tip 1.
+                int index = nowState == 1 ? 0 : 1;
                 SingleFrameworkWithPrefab<UIMenuControl>.Instance.PlayerGuideMoveTarget(_Trans_BtnPanel.GetChild(index), isFirst);
                 break;
             default:
