@@ -328,6 +328,7 @@ public class Canvasl_Part8_3 : BasePart<Canvasl_Part8_3>
                 {
                     Debug.Log("Play clip 5");
                     Debug.Log("play clip 6");
+                    mySequence = DOTween.Sequence();
                     LeafAnim(3, 5, false, mySequence, false);
                     Debug.Log("mysequence 1");
                     mySequence.Append(list_Image[2].DOFade(1, 0.5f).SetEase(Ease.Linear));
