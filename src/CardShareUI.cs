@@ -115,6 +115,8 @@ public class CardShareUI : SingleFrameworkWithPrefab<CardShareUI>
 			Share_Cam.Render();
 			RenderTexture.active = rt;
 			RenderTexture.active = null;
+			Share_Cam.targetTexture = null;
+			Destroy(rt);
 			yield return new WaitForEndOfFrame();
 			RenderTexture rt2 = new RenderTexture(1080, 1920, -5);
 			Share_Cam.targetTexture = rt2;
@@ -135,6 +137,8 @@ public class CardShareUI : SingleFrameworkWithPrefab<CardShareUI>
 			fileStream.Close();
 			texture2D = null;
 			RenderTexture.active = null;
+			Share_Cam.targetTexture = null;
+			Destroy(rt2);
 			call(text);
 		}
 		else
