@@ -169,6 +169,7 @@ public partial class ChaOk : MonoBehaviour {
         }
         else if(t1.text == "13" && if3.text == "10")
         {
+            state = 3;
             t1.text = "18";
             t2.text = "6";
             if3.text = String.Empty;
