@@ -883,10 +883,10 @@ public class DataManager : SingleFramework<DataManager>
             if (e.responseCode == 200 || PlayerPrefs.GetString("StageInfoCache", string.Empty) != string.Empty)
             {
                 SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
-                JsonData jd = JsonMapper.ToObject(e.downloadHandler.text);
+                JsonData jd = e.responseCode == 200 ? JsonMapper.ToObject(e.downloadHandler.text) : null;
                 if (e.responseCode != 200)
                 {
-                    jd = PlayerPrefs.GetString("StageInfoCache", string.Empty);
+                    jd = JsonMapper.ToObject(PlayerPrefs.GetString("StageInfoCache", string.Empty));
                 }
                 if (jd["code"].ToString() == "200")
                 {
@@ -933,10 +933,10 @@ public class DataManager : SingleFramework<DataManager>
             if (e.responseCode == 200 || PlayerPrefs.GetString("get_course_info", string.Empty) != string.Empty)
             {
                 SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
-                JsonData jd = JsonMapper.ToObject(e.downloadHandler.text);
+                JsonData jd = e.responseCode == 200 ? JsonMapper.ToObject(e.downloadHandler.text) : null;
                 if (e.responseCode != 200)
                 {
-                    jd = PlayerPrefs.GetString("get_course_info", string.Empty);
+                    jd = JsonMapper.ToObject(PlayerPrefs.GetString("get_course_info", string.Empty));
                 }
                 if (jd["code"].ToString() == "200")
                 {
@@ -2073,14 +2073,20 @@ public class DataManager : SingleFramework<DataManager>
 
     #region 语音播报数字
 
+    private Coroutine readNumberCoroutine;
+
     public void ReadNumber_New(int num, System.Action callBack)
     {
-        StartCoroutine(readNumber(num.ToString(), callBack));
+        readNumberCoroutine = StartCoroutine(readNumber(num.ToString(), callBack));
     }
 
     public void StopReadNumber_New()
     {
-        StopCoroutine(readNumber("1", null));
+        if (readNumberCoroutine != null)
+        {
+            StopCoroutine(readNumberCoroutine);
+            readNumberCoroutine = null;
+        }
     }
 
     /// <summary>
