@@ -88,14 +88,16 @@ public class DelayExecute : SingleFramework<DelayExecute>
         dicCoroutines.Remove(delayItem.CoroutineKey);
     }
     //~~~~~StartDelayQueues~~~~~
+    private Coroutine queueCoroutine;
     public void StartDelayQueues()
     {
-        StartCoroutine(DelayToDoQueues());
+        queueCoroutine = StartCoroutine(DelayToDoQueues());
     }
 
     public void StopDelayQueues()
     {
-        StopCoroutine(DelayToDoQueues());
+        if (queueCoroutine != null) StopCoroutine(queueCoroutine);
+        queueCoroutine = null;
     }
     IEnumerator DelayToDoQueues()
     {
@@ -108,7 +110,6 @@ public class DelayExecute : SingleFramework<DelayExecute>
             yield return new WaitForSeconds(item.DelayTime);
             item.DelayAction();
         }
-        StopDelayQueues();
     }
     //~~~~~~~~~~DelayUntil~~~~~~~~~
     public void DelayUntil(Func<ReferenceParameter, bool> func, ReferenceParameter parameter, Action actionWaitOver)
