@@ -203,12 +203,14 @@ public partial class DialogFrame : MonoBehaviour
     /// <param name="Conversition"></param>
     public void EnQueueConversition(ConversitionItem Conversition)
     {
+        isClickFlag = false;
         conversitionItem = Conversition;
     }
 
     public void EnQueueConversition(bool isShowResultBtn = false, Dlg_ResultConversition dlg_Result = null, params DialogRoleInfo[] dialoginfo)
     {
         // With no roles given, params supplies an empty array rather than null.
+        isClickFlag = false;
         conversitionItem = new ConversitionItem(isShowResultBtn, dlg_Result, dialoginfo);
 
     }
