@@ -66,7 +66,7 @@ public class DialogTimerDrive_Sentence : MonoBehaviour
     {
         // IsClickFlag is read before the count check, so a click with an empty queue is still
         // consumed.
-        if (isStart && dialogFrame.IsClickFlag && dialogFrame.conversitionItem.queueSentence.Count != 0)
+        if (isStart && (dialogFrame.IsClickFlag || dialogFrame.conversitionItem.queueSentence.Count == 0))
         {
             //若是最后一句话，结束对白，还原。
             DialogNext();
