@@ -25,9 +25,8 @@ public class ED_EventManager : SingleFramework<ED_EventManager>
 
         for (int i = 0; i < lstMonoBehaviours.Count; i++)
         {
-            // Registers the first ED_IEventTrigger on that GameObject, which may not be the
-            // component that was found.
-            var eventTrigger = lstMonoBehaviours[i].GetComponent<ED_IEventTrigger>();
+            // Registers the ED_IEventTrigger component that was found.
+            var eventTrigger = lstMonoBehaviours[i] as ED_IEventTrigger;
             if (dicC_MonoBehaviours.ContainsKey(eventTrigger.ed_EventCodeEnum))
             {
                 dicC_MonoBehaviours[eventTrigger.ed_EventCodeEnum].Add(eventTrigger);
