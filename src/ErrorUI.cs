@@ -92,7 +92,6 @@ public partial class ErrorUI : SingleFrameworkWithPrefab<ErrorUI>
             AllNumberObj[i].SetActive(false);
         }
         IsForce = false;
-        CurrMsg = message;
         Obj_Tip.SetActive(false);
         Obj_WeChat.SetActive(false);
       
