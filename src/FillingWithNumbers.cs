@@ -74,6 +74,17 @@ public partial class FillingWithNumbers : MonoBehaviour
     private void Start()
     {
         AddCallBackFun();
+        _hasStarted = true;
+    }
+
+    private bool _hasStarted;
+
+    private void OnEnable()
+    {
+        if (_hasStarted)
+        {
+            AddCallBackFun();
+        }
     }
 
     // Update is called once per frame
@@ -96,7 +107,7 @@ public partial class FillingWithNumbers : MonoBehaviour
 
     /// <summary>
     /// Handlers are removed here because UIMenuControl.Instance outlives this object; they are
-    /// added in Start, so re-enabling the object does not add them again.
+    /// added in Start, and again in OnEnable when the object is re-enabled after that.
     /// </summary>
     private void OnDisable()
     {
