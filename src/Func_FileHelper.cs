@@ -281,8 +281,10 @@ public class Func_FileHelper
         }
         else
         {
-            var stringReader = new StreamReader(fullPath, encoding);
-            return stringReader.ReadToEnd();
+            using (var stringReader = new StreamReader(fullPath, encoding))
+            {
+                return stringReader.ReadToEnd();
+            }
         }
     }
 
