@@ -157,7 +157,7 @@ public class GameOverAnimCtrl : SingleFramework<GameOverAnimCtrl> {
             totalTime += 2.2f;
         }
         // 播放进度标识获得动画
-        if (isPlayEnergyAnim) {
+        if (isShowStar) {
             // This runs while the sequence is being built, so the stamp is visible at once, not at
             // its turn.
             trans_StampGroup.GetChild(0).gameObject.SetActive(true);
