@@ -43,7 +43,7 @@ public class GlobalFunManager : MonoBehaviour
     {
         int result = Random.Range(beginNum, endNum);
 
-        if (result == dontNum)
+        if (result == dontNum && System.Math.Abs((long)endNum - beginNum) > 1)
         {
             return GetRandomNumber(beginNum, endNum, dontNum);
         }
