@@ -26,6 +26,8 @@ public class IconCutTool : SingleFrameworkWithPrefab<IconCutTool>
         yield return new WaitForEndOfFrame();
         RenderTexture rt2 = new RenderTexture(256, 256, -5);
         Share_Cam.targetTexture = rt2;
+        rt.Release();
+        Object.Destroy(rt);
         Share_Cam.Render();
         // ReadPixels copies from RenderTexture.active, so rt2 must be active before reading.
         RenderTexture.active = rt2;
@@ -42,8 +44,12 @@ public class IconCutTool : SingleFrameworkWithPrefab<IconCutTool>
         fs.Write(bytes, 0, bytes.Length);
         fs.Flush();
         fs.Close();
+        Object.Destroy(tex2);
         tex2 = null;
         RenderTexture.active = null;
+        Share_Cam.targetTexture = null;
+        rt2.Release();
+        Object.Destroy(rt2);
         call(path);
     }
 }

@@ -219,6 +219,11 @@ namespace UnityEngine
             m_DepthFormat = depth;
         }
 
+        /// <summary>Frees the texture's GPU memory; the object stays and is made again on its next use. Nothing is held here.</summary>
+        public void Release()
+        {
+        }
+
         /// <summary>The render target that ReadPixels reads from; null is the screen.</summary>
         public static RenderTexture active
         {
