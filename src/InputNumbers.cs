@@ -61,6 +61,7 @@ public partial class InputNumbers : MonoBehaviour
     [Tooltip("没填写完 错误提醒")]
     public bool wrongTipsOnInputEmpyt;
     private int _nowState;
+    private bool _isNowGroupDone;//当前组已判定正确
     private int _endState;//完结状态
 
     private NeedNumbers _nowNeedNumbers;
@@ -254,6 +255,7 @@ public partial class InputNumbers : MonoBehaviour
         _nowNeedNumbers = list_numberList[indexTemp];
 
         _nowState = indexTemp;
+        _isNowGroupDone = false;
 
         // Each entry is a child index under InputFieldGroup, kept in the order given, so the Nth
         // entry here pairs with the Nth digit of str_needNums when answers are checked. Example:
@@ -540,6 +542,10 @@ public partial class InputNumbers : MonoBehaviour
     {
         // Counts consecutive correct boxes; success requires every box to match, so the first
         // wrong box stops the check.
+        if (_isNowGroupDone)
+        {
+            return;
+        }
         numberCountTemp = 0;
         Debug.Log("点击提交按钮......");
         if (wrongTipsOnInputEmpyt)
@@ -598,6 +604,7 @@ public partial class InputNumbers : MonoBehaviour
             Debug.Log("成功~~~");
             // Advancing past _endState means all groups are done; CallBack_CompleteAllInput takes
             // priority, and isAutoGameOver is used only when no one has subscribed.
+            _isNowGroupDone = true;
             _nowState++;
             if (_nowState > _endState)
             {
