@@ -106,7 +106,7 @@ public class IntroductionPage : SingleFrameworkWithPrefab<IntroductionPage>
                 }
                 newpos = Mathf.Clamp(index + 1, 0, 2);
             }
-            else if (data.position.x - oldContentPos > 10)
+            else if (data.position.x - oldContentPos >= 10)
             {
                 if (index == 0)
                 {
