@@ -55,9 +55,9 @@ public class InviteManager : SingleFramework<InviteManager> {
         {
             if (!string.IsNullOrEmpty(PlayerPrefs.GetString(LocalInviteConfig)))
             {
-                // The cache path does not recompute MaxOpenIndex, so it stays 99 until a fresh
-                // load.
-                AllConfigs = LitJson.JsonMapper.ToObject<List<InviteConfig>>(PlayerPrefs.GetString(LocalInviteConfig));
+                // The cache path goes through the same load routine, so MaxOpenIndex is
+                // recomputed.
+                LoadInviteConfig(LitJson.JsonMapper.ToObject<List<InviteConfig>>(PlayerPrefs.GetString(LocalInviteConfig)));
             }
             else
             {
