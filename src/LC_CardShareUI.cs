@@ -49,7 +49,7 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
 
     public void InitShareRank(int rank, LC_RankSiteInfo[] _rank_infos, System.Action<string> call)
     {
-        if (isInit)
+        if (!isInit)
         {
             Init();
         }
@@ -77,7 +77,7 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
 
     public void InitShareLevel(System.Action<string> call)
     {
-        if (isInit)
+        if (!isInit)
         {
             Init();
         }
@@ -92,7 +92,7 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
 
     public void InitShareCharacter(int characterId, System.Action<string> call)
     {
-        if (isInit)
+        if (!isInit)
         {
             Init();
         }
@@ -140,6 +140,7 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
             int width = 750;
             int heigt = 1325;
 
+            RenderTexture prevTarget = Share_Cam.targetTexture;
             RenderTexture rt = new RenderTexture(width, heigt, 24);
             Share_Cam.targetTexture = rt;
             Share_Cam.Render();
@@ -154,6 +155,8 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
 
             RenderTexture rt1 = new RenderTexture(width, heigt, 24);
             Share_Cam.targetTexture = rt1;
+            rt.Release();
+            Destroy(rt);
             Share_Cam.Render();
             RenderTexture.active = rt1;
 
@@ -174,8 +177,12 @@ public class LC_CardShareUI : SingleFrameworkWithPrefab<LC_CardShareUI>
             file.Write(bytes, 0, bytes.Length);
             file.Flush();
             file.Close();
+            Destroy(t);
             t = null;
             RenderTexture.active = null;
+            Share_Cam.targetTexture = prevTarget;
+            rt1.Release();
+            Destroy(rt1);
             call.Invoke(saveFile);
         }
         else
