@@ -467,12 +467,14 @@ public partial class LC_GameHall : SingleFrameworkWithPrefab<LC_GameHall> {
 
 
             JsonData bestTableData = jd["best_results"];
+            LC_PersistentData.Instance.BestTable.Clear();
             for (int i = 0; i < bestTableData.Count; i++) {
                 float ftime = float.Parse(bestTableData[i].ToString());
                 LC_PersistentData.Instance.BestTable.Add(ftime);
             }
 
             JsonData roomProgressData = jd["progress"];
+            LC_PersistentData.Instance.RoomProgressManager.ProgressTable.Clear();
             for (int i = 0; i < roomProgressData.Count; i++) {
                 if(roomProgressData[i] != null && roomProgressData[i].Count == 2) {
                     int roomId = int.Parse(roomProgressData[i][0].ToString());
