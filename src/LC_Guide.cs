@@ -168,9 +168,8 @@ public class LC_Guide : SingleFrameworkWithPrefab<LC_Guide>
 
             m_ani_keke.AnimationState.SetAnimation(0, "idle", true);
 
-            // Resets the stored sex to match defualtSex's starting value of Boy, in case it was
-            // changed earlier.
-            LC_PersistentData.Instance.SelfInfo.sex = Sex_Type.Boy;
+            // Syncs the stored sex with defualtSex, in case it was changed earlier.
+            LC_PersistentData.Instance.SelfInfo.sex = defualtSex;
         });
     }
 
