@@ -163,10 +163,14 @@ public class LC_LevelManager
                 break;
             case Count_Type.Minus:
                 levelItem.starCount--;
-                if (levelItem.starCount < 0)
+                if (levelItem.starCount < 0 && levelItem.Level == 0)
                 {
-                    // At level 0, Minus clamps to 0 and sets the count to star-1; for example star
-                    // 5 gives 4, so a loss there takes off stars without going lower.
+                    levelItem.starCount = 0;
+                }
+                else if (levelItem.starCount < 0)
+                {
+                    // Drops one level and sets the count to that level's star-1; for example star
+                    // 5 gives 4.
                     LevelChange(Count_Type.Minus, levelItem);
                 }
                 break;
