@@ -58,8 +58,8 @@ public class LC_Players : SingleFrameworkWithPrefab<LC_Players>
 
     public void InitRanking()
     {
-        // The list view is created once with the count of the first load; later refreshes only
-        // update the rank text and scroll.
+        // The list view is created once with the count of the first load; later refreshes update
+        // the item count, the rank text and scroll.
         if (!isInitRank)
         {
             ///设置ListView的总Item数量,以及itempool初始化时要创建的Item数量  
@@ -68,6 +68,11 @@ public class LC_Players : SingleFrameworkWithPrefab<LC_Players>
             ///从而保证itempool的Item总数量等于listview一屏能显示的Item数量,而不会知道要创建的总Item数量  
             mLoopListView.InitListView(lC_PlayerRankDataMgr.Get.TotalItemCount, OnGetItemByIndex);
             isInitRank = true;
+        }
+        else
+        {
+            mLoopListView.SetListItemCount(lC_PlayerRankDataMgr.Get.TotalItemCount, false);
+            mLoopListView.RefreshAllShownItem();
         }
         m_txt_selfRank.text = lC_PlayerRankDataMgr.Get.SelfRank;
         JumpScrollToStart();
