@@ -154,6 +154,7 @@ public class LC_Room : SingleFrameworkWithPrefab<LC_Room> {
     #region Btn_Click_Event
     private void Btn_back_onClick() {
         SingleFramework<AudioManager>.Instance.StopUIAudio();
+        m_isFirstEnter = false;
         StopAddAINPC();
         // Clears seats 1 to 3 and leaves seat 0, the local player's.
         for (int i = 1; i < sites.Length; i++) {
@@ -258,9 +259,9 @@ public class LC_Room : SingleFrameworkWithPrefab<LC_Room> {
             self_site = sites[0];
             sites[0].SetPlayer(LC_PersistentData.Instance.SelfInfo, Site_Type.Master, Site_State.Ready);
             SetBtn_ChangeCharacter_State();
-            // CheckBtn_Begin_State is an iterator; called like this, none of its body runs, so the
-            // button state is not refreshed here.
-            CheckBtn_Begin_State();
+            // CheckBtn_Begin_State is an iterator, so it runs as a coroutine and refreshes the
+            // button state one frame later.
+            StartCoroutine(CheckBtn_Begin_State());
 
             StartAddAINPC();
         }
