@@ -230,6 +230,7 @@ public class LC_RoomSite : LC_UpateItem
         if (character != null)
         {
             SingleFrameworkWithPrefab<LC_GameHall>.Instance.ReclaimCharacter(character);
+            character = null;
         }
 
         // InitItem must run first because the later steps read player_info and site_type, which it
