@@ -81,14 +81,18 @@ public class LC_Share : SingleFrameworkWithPrefab<LC_Share>
 			tobj_rank.GetChild (i).gameObject.SetActive (i == _rank);
 		}
 
-		// The array is kept across calls; models placed by an earlier ShowRank are not reclaimed
-		// here, only in OnDisable.
+		// The array is kept across calls; models placed by an earlier ShowRank are reclaimed
+		// before each slot is refilled, and in OnDisable.
 		if (m_LC_characters == null) {
 			m_LC_characters = new LC_Character[tobj_characters.childCount];
 		}
 		// One model is placed per characters child, under the slot given by each entry's rank, so
 		// _rank_infos needs at least childCount entries and each rank must be a valid child index.
 		for (int i = 0; i < tobj_characters.childCount; i++) {
+			if (m_LC_characters [i] != null) {
+				SingleFrameworkWithPrefab<LC_GameHall>.Instance.ReclaimCharacter (m_LC_characters [i]);
+				m_LC_characters [i] = null;
+			}
 			int characterRank = _rank_infos[i].rank;
 			Transform tobj_character = tobj_characters.GetChild(characterRank);
 			LC_Character m_character = SingleFrameworkWithPrefab<LC_GameHall>.Instance.GetCharacter (_rank_infos[i].playerInfo.character, _rank_infos[i].playerInfo.sex, "idle");
