@@ -19,7 +19,7 @@ public class LineRendererAnim : MonoBehaviour
         // Expects a TrailRenderer on the first child, plus a LineRenderer on this object.
         _trailRenderer = transform.GetChild(0).GetComponent<TrailRenderer>();
         _trailRenderer.gameObject.SetActive(false);
-        _lineRenderer.gameObject.SetActive(false);
+        _lineRenderer.enabled = false;
         // Both line points start at the first object, so the line has zero length until the tween
         // runs.
         _lineRenderer.SetPosition(0, firstObj.position);
@@ -37,7 +37,7 @@ public class LineRendererAnim : MonoBehaviour
 
     void FunctionOne()
     {
-       _lineRenderer.gameObject.SetActive(true);
+       _lineRenderer.enabled = true;
         // Grows the line's end point linearly from the first to the second object over lineTime.
         DOTween.To(() => v3EndPosTemp, r =>
         {
