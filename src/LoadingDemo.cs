@@ -104,6 +104,12 @@ public class LoadingDemo : MonoBehaviour
 								bundles[i] = www.assetBundle;
 								www.Dispose();
 							}
+							else
+							{
+								Debug.LogError(www.error);
+								StartCoroutine(loadScene());
+								yield break;
+							}
 						}
 					}
 					Debug.Log (manifest.GetAssetBundleHash (abFileName.ToLower()));
