@@ -200,6 +200,8 @@ public partial class LoadingPage : MonoBehaviour
 					if (updateinfo != null)
 					{
 						U.Log(updateinfo["data"]["prefix"].ToString());
+						Http.downloadUrl = updateinfo["data"]["prefix"].ToString();
+						Http.downloadUrl2 = updateinfo["data"]["prefix1"].ToString();
 						SingleFramework<MainManager>.Instance.buyNeedPhone = updateinfo["data"]["purchaseswitch"].ToString() == "1";
 						SingleFramework<MainManager>.Instance.registerShowBindPhone = updateinfo["data"]["isshowbindphonepage"].ToString() == "1";
 						SingleFramework<MainManager>.Instance.isshowpasswordpage = updateinfo["data"]["isshowpasswordpage"].ToString() == "1";
@@ -297,9 +299,9 @@ public partial class LoadingPage : MonoBehaviour
 				SingleFrameworkWithPrefab<ErrorUI>.Instance.SetMsg(405, false);
 				base.StartCoroutine(ToolKit.PostHttp(Http.mobileloginUrl, hashtable, delegate(UnityWebRequest request)
 				{
+					SingleFrameworkWithPrefab<ErrorUI>.Instance.CallOffMsgTip(405);
 					if (request.responseCode == 200L)
 					{
-						SingleFrameworkWithPrefab<ErrorUI>.Instance.CallOffMsgTip(405);
 						string text = request.downloadHandler.text;
 						JsonData jsonData = JsonMapper.ToObject(text);
 						Debug.Log("=========================" + text);
@@ -334,6 +336,10 @@ public partial class LoadingPage : MonoBehaviour
 						{
 							SingleFrameworkWithPrefab<ErrorUI>.Instance.SetMsg(498, true);
 						}
+					}
+					else
+					{
+						SingleFrameworkWithPrefab<ErrorUI>.Instance.SetMsg(498, true);
 					}
 				}, true));
 			}
