@@ -18,7 +18,9 @@ public class LoopImage : MonoBehaviour
     /// </summary>
     public Color deColor = new Color(1, 1, 1, 0.49803922f);
     public Color sColor = new Color(1, 1, 1, 1);
+    [SerializeField]
     private List<GameObject> AllImage = new List<GameObject>();
+    [SerializeField]
     private List<GameObject> AllPoint = new List<GameObject>();
 
     /// <summary>
