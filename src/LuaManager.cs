@@ -26,7 +26,11 @@ public class LuaManager : SingleFramework<LuaManager>
     {
         if (!SingleFramework<MainManager>.Instance.isUpdateOver)
         {
-            actionresult();
+            if (actionresult != null)
+            {
+                actionresult();
+            }
+            return;
         }
 
         if (SingleFramework<TestManager>.Instance.HotfixSwitch == HotfixSwitch.开启)
