@@ -377,6 +377,9 @@ public class MMBalance_1Temp : MonoBehaviour
                 // 说明有三个数字
                 list_tipText[2][0].text = "+";
                 list_tipText[2][1].text = leftValue[2].ToString();
+                list_tipText[1][1].text = leftValue[1].ToString();
+                list_tipsObj[1][0].SetActive(true);
+                list_tipsObj[1][1].SetActive(true);
                 list_tipsObj[2][0].SetActive(true);
                 list_tipsObj[2][1].SetActive(true);
             }
@@ -488,6 +491,18 @@ public class MMBalance_1Temp : MonoBehaviour
                 list_tipsObj[3][0].SetActive(true);
                 list_tipsObj[3][1].SetActive(true);
                 list_tipText[3][1].text = rightValue[0].ToString();
+                if (rightValue.Count > 3)
+                {
+                    // 右边长度超过限制
+                    MaskState(true);
+                    dragPrefab.RestPosByLuaCall();
+                    // 天平彻底卡住时的音效
+                    GameManager.Instance.PlayEffect(SingleFrameworkWithPrefab<ListAudioControl>.Instance.list_GameItemAudio[2]);
+                    _leftwrongTip.DOFade(1, 0.25f).SetLoops(4, LoopType.Yoyo).OnComplete(() =>
+                    {
+                        MaskState(false);
+                    });
+                }
             }
         }
     }
