@@ -2087,14 +2087,14 @@ public partial class MMHome : MonoBehaviour
         }
         if (this.KekeLevel == KekeLevel.钻石)
         {
-            cha_de_neng_liang = levelScore[5] - score;
+            cha_de_neng_liang = levelScroe[5] - score;
         }
         else
         {
-            cha_de_neng_liang = levelScore[(int)this.KekeLevel + 1] - score;
+            cha_de_neng_liang = levelScroe[(int)this.KekeLevel + 1] - score;
         }
         cha_de_neng_liang += guo * 10000;
-        U.L(cha_de_neng_liang, levelScore[(int)this.KekeLevel + 1], score);
+        U.L(cha_de_neng_liang, levelScroe[Math.Min((int)this.KekeLevel + 1, levelScroe.Length - 1)], score);
 
 
         DOVirtual.DelayedCall(clips[67].length, () =>
@@ -2106,6 +2106,11 @@ public partial class MMHome : MonoBehaviour
                      {
                          KekeLevel nextLevel = (KekeLevel)((int)this.KekeLevel + 1);
                          AudioClip levelClip = ReadLevel(nextLevel);//读出下一等级
+                         if (levelClip == null)
+                         {
+                             PlayVoied(clips[69], fun);
+                             return;
+                         }
                          PlayVoied(levelClip, () =>
                          {
                              PlayVoied(clips[69], fun);
