@@ -34,7 +34,9 @@ public partial class MMMagicBookPager : SingleFrameworkWithPrefab<MMMagicBookPag
     private RectTransform rectCell2;
     private const string _str_rectCell2 = "MMMagicBookPage/Cell2/Image/Pra";
 
-    private Vector2 v2CanvasScale;
+    // Static: the back button destroys the page, so the next page must still find the landscape size.
+    private static Vector2 v2CanvasScale;
+    private static bool isPortraitScale;
     /// <summary>
     /// 父物体
     /// </summary>
@@ -134,7 +136,11 @@ public partial class MMMagicBookPager : SingleFrameworkWithPrefab<MMMagicBookPag
     {
         // Saves the current reference resolution before switching to portrait, so OnDisable can
         // put it back.
-        v2CanvasScale = canvasScaler.referenceResolution;
+        if (!isPortraitScale)
+        {
+            v2CanvasScale = canvasScaler.referenceResolution;
+            isPortraitScale = true;
+        }
         canvasScaler.referenceResolution = new Vector2(1080, 1920);
         Global.SetRequestedPortrait();
         dragDistance = Screen.width * 0.2f;
@@ -261,6 +267,7 @@ public partial class MMMagicBookPager : SingleFrameworkWithPrefab<MMMagicBookPag
         {
             // Restores the resolution saved in SetCanvasScale and returns the screen to landscape.
             canvasScaler.referenceResolution = v2CanvasScale;
+            isPortraitScale = false;
             Debug.Log("zzzz");
             AfterHide();
         }
