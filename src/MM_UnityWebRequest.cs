@@ -82,7 +82,7 @@ public class MM_UnityWebRequest : SingleFramework<MM_UnityWebRequest>
         yield return null;
         string savePath = Path.GetDirectoryName(downloadFilePathAndName);
         MM_DEBUGZ.Log(savePath);
-        if (!Directory.Exists(savePath))
+        if (!string.IsNullOrEmpty(savePath) && !Directory.Exists(savePath))
         {
             Directory.CreateDirectory(savePath);
         }
@@ -134,7 +134,7 @@ public class MM_UnityWebRequest : SingleFramework<MM_UnityWebRequest>
     private IEnumerator _DownloadFile(string url, string downloadFilePathAndName, System.Action<UnityWebRequest> actionResult)
     {
         string savePath = Path.GetDirectoryName(downloadFilePathAndName);
-        if (!Directory.Exists(savePath))
+        if (!string.IsNullOrEmpty(savePath) && !Directory.Exists(savePath))
         {
             Directory.CreateDirectory(savePath);
         }
