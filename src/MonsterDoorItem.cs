@@ -136,9 +136,9 @@ public partial class MonsterDoorItem : MonoBehaviour
                 {
                     isUnlock = false;
                     // A gift record for either this world or the previous one unlocks the door.
-                    // The trailing comma marks the end of an entry. At index 0, lastindex is -1
-                    // and the array lookup throws.
-                    if (Singleton<GameManager>.Instance.Player.GiftSum.Contains("TB_" + (monsterInfos[lastindex].worldNumber) + ",") || Singleton<GameManager>.Instance.Player.GiftSum.Contains("TB_" + (monsterInfos[index].worldNumber) + ","))
+                    // The trailing comma marks the end of an entry. At index 0 there is no
+                    // previous world, so only this world's record is checked.
+                    if ((lastindex >= 0 && Singleton<GameManager>.Instance.Player.GiftSum.Contains("TB_" + (monsterInfos[lastindex].worldNumber) + ",")) || Singleton<GameManager>.Instance.Player.GiftSum.Contains("TB_" + (monsterInfos[index].worldNumber) + ","))
                     {
                         isUnlock = true;                        
                     }                   
