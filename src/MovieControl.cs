@@ -26,7 +26,10 @@ public partial class MovieControl : BasicPlayableBehaviour
     /// </summary>
     public override void OnBehaviourPause(Playable playable, FrameData info)
     {
-        next();
+        if (playable.GetTime() + info.deltaTime >= playable.GetDuration())
+        {
+            next();
+        }
     }
 
     private void next()

@@ -72,6 +72,12 @@ namespace UnityEngine.Playables
         internal ulong m_FrameID;
         internal double m_DeltaTime;
 
+        /// <summary>The time the graph moves on by in this frame.</summary>
+        public float deltaTime
+        {
+            get { return (float)m_DeltaTime; }
+        }
+
         internal static FrameData Now(double delta)
         {
             return new FrameData
@@ -118,6 +124,8 @@ namespace UnityEngine.Playables
     {
         internal GraphData m_Graph;
         internal IPlayableBehaviour m_Behaviour;
+        internal double m_Time;
+        internal double m_Duration = double.MaxValue;
     }
 
     // A graph: whom it resolves exposed references with, and whether it runs.
@@ -202,6 +210,20 @@ namespace UnityEngine.Playables
             PlayableNode node = playable.GetHandle().m_Node;
             return new PlayableGraph(node != null ? node.m_Graph : null);
         }
+
+        /// <summary>The playable's local time (its director's playhead).</summary>
+        public static double GetTime<U>(this U playable) where U : struct, IPlayable
+        {
+            PlayableNode node = playable.GetHandle().m_Node;
+            return node != null ? node.m_Time : 0;
+        }
+
+        /// <summary>The playable's duration (its director's asset duration).</summary>
+        public static double GetDuration<U>(this U playable) where U : struct, IPlayable
+        {
+            PlayableNode node = playable.GetHandle().m_Node;
+            return node != null ? node.m_Duration : 0;
+        }
     }
 
     public interface IPlayableBehaviour
@@ -283,6 +305,7 @@ namespace UnityEngine.Playables
             {
                 m_Time = value;
                 m_TimeSet = true;
+                SyncTime();
             }
         }
 
@@ -309,6 +332,9 @@ namespace UnityEngine.Playables
                 m_Graph = new PlayableGraph(new GraphData { m_Resolver = this });
                 m_HasGraph = true;
                 m_Playable = m_PlayableAsset != null ? m_PlayableAsset.CreatePlayable(m_Graph, gameObject) : Playable.Null;
+                if (m_Playable.GetHandle().m_Node != null)
+                    m_Playable.GetHandle().m_Node.m_Duration = duration;
+                SyncTime();
                 Call(b => b.OnPlayableCreate(m_Playable));
                 Call(b => b.OnGraphStart(m_Playable));
             }
@@ -360,6 +386,14 @@ namespace UnityEngine.Playables
 
         // ---- running ----
 
+        // The playable reports the playhead as its time (GetTime), as a director's root playable does.
+        void SyncTime()
+        {
+            PlayableNode node = m_Playable.GetHandle().m_Node;
+            if (node != null)
+                node.m_Time = m_Time;
+        }
+
         void Call(Action<IPlayableBehaviour> callback)
         {
             PlayableNode node = m_Playable.GetHandle().m_Node;
@@ -405,6 +439,7 @@ namespace UnityEngine.Playables
                     continue;
                 double delta = Time.deltaTime;
                 d.m_Time += delta;
+                d.SyncTime();
                 if (d.m_Time >= d.duration)
                     d.Stop();
                 else
