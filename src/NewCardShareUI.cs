@@ -325,6 +325,8 @@ public partial class NewCardShareUI : SingleFrameworkWithPrefab<NewCardShareUI>
 
             //生成截图
             RenderTexture.active = null;
+            Share_Cam.targetTexture = null;
+            Destroy(texture);
 
             yield return new WaitForEndOfFrame();
 
@@ -362,6 +364,8 @@ public partial class NewCardShareUI : SingleFrameworkWithPrefab<NewCardShareUI>
             outputTexture = null;
 
             RenderTexture.active = null;
+            Share_Cam.targetTexture = null;
+            Destroy(texture2);
 
             call(imgPath);
         }
