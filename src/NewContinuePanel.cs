@@ -268,6 +268,9 @@ public class NewContinuePanel : SingleFrameworkWithPrefab<NewContinuePanel>
                                     .Instance.Worlds.Selected =
                                 GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.GameManager>
                                     .Instance.Worlds.Items[i];
+                            GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.GameManager>
+                                .Instance.Levels = GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.GameManager>
+                                    .Instance.Worlds.Items[i].Levels;
                             levelObj = it as CustomLevel;
                             Global.setting.lastMenuSceneName = "MonsterHouse";
                             break;
