@@ -159,6 +159,7 @@ public class NewLXShareUI : SingleFrameworkWithPrefab<NewLXShareUI>
             {
                 System.IO.File.Delete(path);
             }
+            RenderTexture prevTarget = Share_Cam.targetTexture;
             RenderTexture rt1 = new RenderTexture(
                          (int)(1080),
                            (int)(2097),
@@ -168,6 +169,9 @@ public class NewLXShareUI : SingleFrameworkWithPrefab<NewLXShareUI>
             RenderTexture.active = rt1;
 
             RenderTexture.active = null;
+            Share_Cam.targetTexture = prevTarget;
+            rt1.Release();
+            Destroy(rt1);
 
             yield return new WaitForEndOfFrame();
             RenderTexture rt = new RenderTexture(
@@ -194,8 +198,12 @@ public class NewLXShareUI : SingleFrameworkWithPrefab<NewLXShareUI>
             stream.Write(Screen_Bytes, 0, Screen_Bytes.Length);
             stream.Flush();
             stream.Close();
+            Destroy(tex2);
             tex2 = null;
             RenderTexture.active = null;
+            Share_Cam.targetTexture = prevTarget;
+            rt.Release();
+            Destroy(rt);
             // The callback receives the written path; on the uninitialised branch it receives an
             // empty string instead.
             call(path);
