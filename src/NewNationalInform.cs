@@ -116,8 +116,14 @@ public class NewNationalInform : MonoBehaviour
         transform.Find("Text_Timer").gameObject.AddComponent<TextTimerTool>().UpdateTimer_Text("活动倒计时：[DD]天[HH]小时[mm]分[ss]秒", end);
         // Shrinks and fades over one second, then destroys the object. type 0 also notifies the
         // main page that the tip has ended.
+        bool closing = false;
         Action ac = () =>
         {
+            if (closing)
+            {
+                return;
+            }
+            closing = true;
             this.gameObject.GetComponent<Image>().DOFade(0, 0.01f);
             transform.DOScale(0.01f, 1);
             DOVirtual.DelayedCall(1, () =>
