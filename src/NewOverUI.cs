@@ -181,8 +181,8 @@ public class NewOverUI : SingleFrameworkWithPrefab<NewOverUI>
     private void Start()
     {
         // Timeline: the title clip starts at once while the skeleton is hidden, the skeleton
-        // appears at 0.6 s, and idle is set again at 1.8 s. A separate call at 0.6 s also sets
-        // idle, so the title clip gets at most 0.6 s.
+        // appears at 0.6 s, and idle is set again at 1.8 s. A separate call at 0.6 s queues
+        // idle to follow the title clip.
         ani.gameObject.SetActive(false);
         DOVirtual.DelayedCall(0.6f, () =>
         {
@@ -219,7 +219,7 @@ public class NewOverUI : SingleFrameworkWithPrefab<NewOverUI>
 
         DOVirtual.DelayedCall(0.6f, () =>
         {
-            ani.AnimationState.SetAnimation(1, "1idle", true);
+            ani.AnimationState.AddAnimation(1, "1idle", true, 0f);
         });
     }
 
