@@ -183,6 +183,9 @@ public partial class OnePartsPager : SingleFrameworkWithPrefab<OnePartsPager>
         Http_data = string.Format("{0}{1}", Http.apanserverUrl, "/v2_revision/learn_about_practice");
 
         select_world = GameManager.Instance.Worlds.Selected as CustomWorld;
+        // The one stored teach-back state is the last lesson's; this lesson's is rebuilt below
+        // from its AI state and its uploaded recording.
+        Teacher_State = Part_State.Close;
         // A world already completed is promoted to Finish, which through the AI_State setter also
         // opens the teach-back and book parts.
         if (AI_State == Part_State.Open && select_world.WorldIsRealComplete())
