@@ -167,8 +167,7 @@ public class OverPanelUI : SingleFrameworkWithPrefab<OverPanelUI>
 		{
 			// Monster mode picks the first monster level in any world numbered above the current
 			// one; break only leaves the inner loop, but the selected==null check stops later
-			// worlds from replacing it. If none is found, selected stays null and the following
-			// line fails.
+			// worlds from replacing it. If none is found, the player goes to the teacher hall.
 			for (int j = 0; j < GameManager.Instance.Worlds.Count(); j++)				//查询者下一章的所有LEVEL是否有怪兽屋的
 			{
 				if (GameManager.Instance.Worlds.Items[j].number > GameManager.Instance.Worlds.Selected.number)
@@ -178,6 +177,7 @@ public class OverPanelUI : SingleFrameworkWithPrefab<OverPanelUI>
 						if (i.ismonster && selected == null)
 						{
 							GameManager.Instance.Worlds.Selected = GameManager.Instance.Worlds.Items[j];             //选择世界
+							GameManager.Instance.Levels = GameManager.Instance.Worlds.Items[j].Levels;
 							selected = i as CustomLevel;
 							Global.setting.lastMenuSceneName = "MonsterHouse";
 							break;
@@ -187,6 +187,12 @@ public class OverPanelUI : SingleFrameworkWithPrefab<OverPanelUI>
 				}
 			}
 		}
+
+        if (selected == null)
+        {
+            ToolKit.nextSceneName("Teacher_Hall");
+            return;
+        }
 
         GameManager.Instance.Levels.Selected = selected;      //选择关卡
         PreferencesFactory.Save();
