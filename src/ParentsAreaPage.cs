@@ -581,12 +581,15 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
         {
             dataManager.SetActive(true);
             U.L(Global.userInfo.BabyYear, Global.userInfo.BabyMonth, Global.userInfo.BabyDay);
-            // Overwrites the stored birthday with a fixed date every time the picker opens. The
+            // Fills in a fixed date only when no birthday is stored yet. The
             // delayed snap to day index 14 waits half a second so the newly shown list has time to
             // lay out.
-            Global.userInfo.BabyYear = 2011;
-            Global.userInfo.BabyMonth = 12;
-            Global.userInfo.BabyDay = 20;
+            if (Global.userInfo.BabyAge == -1)
+            {
+                Global.userInfo.BabyYear = 2011;
+                Global.userInfo.BabyMonth = 12;
+                Global.userInfo.BabyDay = 20;
+            }
             DOVirtual.DelayedCall(0.5f, delegate { dayViewList.SetSnapTargetItemIndex(14); });
         });
 
@@ -1308,6 +1311,7 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
         if (timer <= 0)
         {
             CancelInvoke("ReduceTimer");
+            _Btn_oldPhoneGetAuthCode.interactable = true;
             _Btn_oldPhoneGetAuthCode.GetComponentInChildren<Text>().text = "获取验证码";
         }
     }
