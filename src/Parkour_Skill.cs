@@ -35,7 +35,7 @@ public class Parkour_Skill : MonoBehaviour
             {
                 if (modelSkill.sk_CD > 0 && isCD == true)
                 {
-                    cdTime = cdTime + Time.deltaTime;
+                    cdTime = cdTime + Time.deltaTime * 2;
                     progressCD = Mathf.Clamp((cdTime / modelSkill.sk_CD), 0, 1);
                     if (cdTime >= modelSkill.sk_CD)
                     {
