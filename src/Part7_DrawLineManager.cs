@@ -84,7 +84,9 @@ public class Part7_DrawLineManager : MonoBehaviour
 		{
 			// Nodes get their component added at runtime if the prefab lacks it, so every child of
 			// the group takes part.
-			Part7_DrawLine thisDrawLine = _trans_DrawLineGroup.GetChild(i).GetComponent<Part7_DrawLine>() ?? _trans_DrawLineGroup.GetChild(i).gameObject.AddComponent<Part7_DrawLine>();
+			Part7_DrawLine thisDrawLine = _trans_DrawLineGroup.GetChild(i).GetComponent<Part7_DrawLine>();
+			if (thisDrawLine == null)
+				thisDrawLine = _trans_DrawLineGroup.GetChild(i).gameObject.AddComponent<Part7_DrawLine>();
 			thisDrawLine.InitInfo(this);
 
 			_list_AllDrawLine.Add(thisDrawLine);
