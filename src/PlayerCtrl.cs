@@ -99,7 +99,7 @@ public class PlayerCtrl : Parkour_Role
     /// </summary>
     public void PlayerOnClickKeyBoard(string _str)
     {
-        if (list_OtherTextMeshs != null && list_OtherTextMeshs.Count >= 0)
+        if (list_OtherTextMeshs != null && list_OtherTextMeshs.Count > 0)
         {
             SingleFramework<SpecialQuestionBank>.Instance.OnInputClick(_str);
         }
