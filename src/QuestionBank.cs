@@ -173,12 +173,9 @@ public class QuestionBank : SingleFramework<QuestionBank>
                         {
                             if (str1.Contains(tempKey))
                             {
-                                // Reads the single character at the key's position in the
-                                // template. This holds only while every key and every value placed
-                                // before it is one character long, so positions in the filled text
-                                // line up with the template.
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str1 = str1.Replace(tempKey, temp_str[index].ToString());
+                                // Reads the key's value recorded in str_num, so values of any
+                                // length are substituted whole.
+                                str1 = str1.Replace(tempKey, GetNumValue(list_questionInfo[j].str_num, tempKey));
                             }
                         }
                         // Only bound expressions are evaluated here. Plain numbers skip the
@@ -192,14 +189,13 @@ public class QuestionBank : SingleFramework<QuestionBank>
                         {
                             if (str2.Contains(tempKey))
                             {
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str2 = str2.Replace(tempKey, temp_str[index].ToString());
+                                str2 = str2.Replace(tempKey, GetNumValue(list_questionInfo[j].str_num, tempKey));
                             }
                         }
                         max = CSharpExpression.Evaluate<int>(str2);
                     }
                     // If the evaluated min exceeds max, no value is tried and entry j keeps this
-                    // key unfilled.
+                    // key unfilled until it is removed after all ranges are done.
                     for (int n = min; n <= max; n++)
                     {
                         if (n == max && i == unKnownConditions[temp_key].Count - 1)
@@ -228,12 +224,13 @@ public class QuestionBank : SingleFramework<QuestionBank>
                     }
                 }
             }
+            RemoveUnfilled(temp_key);
         }
         #endregion
 
         #region 2.通过条件2进行验证
         // Must run after all condition-1 keys are filled in, because its bound expressions read
-        // their values from the question text.
+        // their values from str_num.
         CheckCondition_2();
         #endregion
 
@@ -288,19 +285,16 @@ public class QuestionBank : SingleFramework<QuestionBank>
                         {
                             if (str1.Contains(tempKey))
                             {
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str1 = str1.Replace(tempKey, temp_str[index].ToString());
+                                str1 = str1.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                             }
                         }
                         // Both fixed keys and condition-1 expression keys may appear in these
-                        // bounds. All of them are replaced by the digit at their template
-                        // position.
+                        // bounds. All of them are replaced by the value recorded for them.
                         foreach (var tempKey in unKnownConditions.Keys)
                         {
                             if (str1.Contains(tempKey))
                             {
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str1 = str1.Replace(tempKey, temp_str[index].ToString());
+                                str1 = str1.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                             }
                         }
                         min = CSharpExpression.Evaluate<int>(str1);
@@ -313,16 +307,14 @@ public class QuestionBank : SingleFramework<QuestionBank>
                         {
                             if (str2.Contains(tempKey))
                             {
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str2 = str2.Replace(tempKey, temp_str[index].ToString());
+                                str2 = str2.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                             }
                         }
                         foreach (var tempKey in unKnownConditions.Keys)
                         {
                             if (str2.Contains(tempKey))
                             {
-                                int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                str2 = str2.Replace(tempKey, temp_str[index].ToString());
+                                str2 = str2.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                             }
                         }
                         max = CSharpExpression.Evaluate<int>(str2);
@@ -343,16 +335,14 @@ public class QuestionBank : SingleFramework<QuestionBank>
                             {
                                 if (temp_condition_3.Contains(tempKey))
                                 {
-                                    int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                    temp_condition_3 = temp_condition_3.Replace(tempKey, temp_str[index].ToString());
+                                    temp_condition_3 = temp_condition_3.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                                 }
                             }
                             foreach (var tempKey in unKnownConditions.Keys)
                             {
                                 if (temp_condition_3.Contains(tempKey))
                                 {
-                                    int index = Q_attribute.Qbank_form.IndexOf(tempKey);
-                                    temp_condition_3 = temp_condition_3.Replace(tempKey, temp_str[index].ToString());
+                                    temp_condition_3 = temp_condition_3.Replace(tempKey, GetNumValue(temp_str2, tempKey));
                                 }
                             }
                             // The candidate value n is substituted last, after all earlier keys
@@ -409,6 +399,31 @@ public class QuestionBank : SingleFramework<QuestionBank>
                         }
                     }
                 }
+            }
+            RemoveUnfilled(temp_key);
+        }
+    }
+
+    private string GetNumValue(string _strNum, string _key)
+    {
+        foreach (var part in _strNum.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (part.StartsWith(_key + ":"))
+            {
+                return part.Substring(_key.Length + 1);
+            }
+        }
+        return string.Empty;
+    }
+
+    private void RemoveUnfilled(string _key)
+    {
+        for (int j = list_questionInfo.Count - 1; j >= 0; j--)
+        {
+            if (!list_questionInfo[j].str_num.Contains(_key + ":"))
+            {
+                list_questionInfo.RemoveAt(j);
+                list_Qformula.RemoveAt(j);
             }
         }
     }
@@ -591,14 +606,19 @@ public class QuestionBank : SingleFramework<QuestionBank>
                     temp_temp_num_str2 += "!";
                 }
                 // This rewrites str_form on the shared QuestionInfo itself, and a question drawn
-                // again from the full bank is the same object.
-                _questionInfo.str_form = _questionInfo.str_form.Replace(temp_num_str[i][0].ToString(), temp_temp_num_str2);
+                // again from the full bank is the same object, so a form already padded is kept.
+                if (!_questionInfo.str_form.Contains(temp_temp_num_str2))
+                {
+                    _questionInfo.str_form = _questionInfo.str_form.Replace(temp_num_str[i][0].ToString(), temp_temp_num_str2);
+                }
             }
         }
         // The ranges found in the padded form are used directly as character positions in
         // str_question.
         GetAnsStrIndexs(_questionInfo.str_form, temp_strMark, temp_list);
         var temp_emptyStr = string.Empty;
+        _questionInfo.list_strAns.Clear();
+        _questionInfo.list_emptyIndexs.Clear();
         for (int i = 0; i < temp_list.Count; i++)
         {
             // The end index is exclusive. Each blanked character is stored as a separate answer
@@ -641,8 +661,15 @@ public class QuestionBank : SingleFramework<QuestionBank>
                 }
             }
             _list.Add(new int[] { indexOftemp, indexEnd });
-            // Searches the rest of the text for further occurrences of the mark.
+            // Searches the rest of the text for further occurrences of the mark, and shifts their
+            // ranges back to positions in the whole text.
+            int temp_count = _list.Count;
             GetAnsStrIndexs(_strQuestion.Substring(indexEnd), _strMark, _list);
+            for (int i = temp_count; i < _list.Count; i++)
+            {
+                _list[i][0] += indexEnd;
+                _list[i][1] += indexEnd;
+            }
         }
     }
 }
