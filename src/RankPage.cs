@@ -211,14 +211,17 @@ public class RankPage : SingleFrameworkWithPrefab<RankPage>
     public void ShowShareScore(int score)
     {
         txt_shareScore.text = "<size=70>+</size>" + score;
-        // Unlike ShowScore, this does not restore position or scale, so later calls start from the
-        // shifted and shrunk state.
+        // As in ShowScore, position and scale are restored when the pop-up ends, so later calls
+        // start from the original state.
+        Vector3 pos = txt_shareScore.transform.localPosition;
         txt_shareScore.transform.localPosition += Vector3.right * (score.ToString().Length - 1) * 15;
         txt_shareScore.gameObject.SetActive(true);
         txt_shareScore.transform.DOLocalMoveY(140, 0.5f).SetEase(Ease.Linear).SetDelay(1.5f).SetAutoKill();
         txt_shareScore.transform.DOScale(0, 0.5f).SetEase(Ease.Linear).SetDelay(1.5f).SetAutoKill().OnComplete(() =>
         {
             txt_shareScore.gameObject.SetActive(false);
+            txt_shareScore.transform.localPosition = pos;
+            txt_shareScore.transform.localScale = Vector3.one;
 			
         });
     }
