@@ -248,6 +248,7 @@ public class RegisterPager : BasePager<RegisterPager>
             }
             else
             {
+                SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
                 MonoBehaviour.print("authorize success !" + "Platform :" + type);
             }
         }
@@ -361,6 +362,7 @@ public class RegisterPager : BasePager<RegisterPager>
                     }
                     CancelInvoke("ReduceTimer");
                     timer = 60;
+                    _isSendCode = false;
                     if (_InputField_Input_PhoneNumber.text.Length == 11)
                     {
                         _Button_Btn_GetAuthCode.interactable = true;
