@@ -134,9 +134,9 @@ public partial class ReportPager : SingleFrameworkWithPrefab<ReportPager>
             // The cap keeps the figure at 99% or lower however many classes are done.
             if (par > 99)
                 par = 99;
-            // Days are rounded up, so 36 hours (1.5 days) becomes 2. SetLearnCountTxt then adds
-            // one more, so that case shows 3.
-            SetLearnCountTxt(Mathf.CeilToInt((float)ts.TotalDays), learn_count, class_count, par);
+            // Only whole days are counted, so 36 hours (1.5 days) becomes 1. SetLearnCountTxt then adds
+            // one more, so that case shows 2.
+            SetLearnCountTxt(ts.Days, learn_count, class_count, par);
         });
     }
 
