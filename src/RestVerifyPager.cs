@@ -212,6 +212,10 @@ public class RestVerifyPager : BasePager<RestVerifyPager>
         // Must stay below the button count, or no button is right and the big number is not
         // updated.
         rightBtnIndex = Random.Range(0, 4);
+        if (nowNumber.Count > 900 - _Trans_ImageGroup.childCount)
+        {
+            nowNumber.Clear();
+        }
         for (int i = 0; i < _Trans_ImageGroup.childCount; i++)
         {
             GetRandomNum();
@@ -228,9 +232,9 @@ public class RestVerifyPager : BasePager<RestVerifyPager>
     /// </summary>
     void GetRandomNum()
     {
-        // Always three digits, so every label maps character by character. Numbers are never
-        // removed from nowNumber, so each refresh uses up four of the 900 values and the recursion
-        // deepens as the list fills.
+        // Always three digits, so every label maps character by character. nowNumber is cleared
+        // only when too few unused values remain for a set, so a value dealt since then is drawn
+        // again rather than repeated.
         randomTemp = Random.Range(100, 1000);
         if (nowNumber.Contains(randomTemp))
         {
