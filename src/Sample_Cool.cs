@@ -12,8 +12,8 @@ public class Sample_Cool : Sprites_Cool<Sample_Cool>
 
     IEnumerator LoadAll()
     {
-        // The pack is read from the bundle path plus "sprites/uis". On a download error nothing is
-        // reported and the state is never set to Over.
+        // The pack is read from the bundle path plus "sprites/uis". On a download error the error is
+        // shown and the state is set to Over.
         string resourceAddress = GeneralVariable.AssetBundlePath + "sprites/uis";
         WWW www = new WWW(resourceAddress);
         yield return www;
@@ -43,6 +43,11 @@ public class Sample_Cool : Sprites_Cool<Sample_Cool>
             {
                 SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage("error:" + ex.Message, null, "提示信息", "知道了");
             }
+        }
+        else
+        {
+            SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage("error:" + www.error, null, "提示信息", "知道了");
+            coroutineInfo.coroutineState = CoroutineState.Over;
         }
     }
 }
