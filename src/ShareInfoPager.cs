@@ -109,10 +109,10 @@ public partial class ShareInfoPager : SingleFrameworkWithPrefab<ShareInfoPager>
                     JsonData json = JsonMapper.ToObject(data);
                     if ((int)json["code"] == 200)
                     {
-                        // The "data" field is turned back into text and parsed again, so the code
-                        // handles it the same way whether it arrives as a nested object or as a
-                        // JSON string.
-                        JsonData data_mes = JsonMapper.ToObject(json["data"].ToString());
+                        // A nested "data" object is used as it is, and a "data" JSON string is
+                        // parsed, so the code handles it the same way whether it arrives as a
+                        // nested object or as a JSON string.
+                        JsonData data_mes = json["data"].IsObject ? json["data"] : JsonMapper.ToObject(json["data"].ToString());
                         redData = data_mes;
                         btn_GetRed.gameObject.SetActive(false);
                         GameObjectHelper.GetChildNamedGameObject(this.redBag, "bag", true).SetActive(true);
@@ -131,9 +131,13 @@ public partial class ShareInfoPager : SingleFrameworkWithPrefab<ShareInfoPager>
 
                         GameManager.Instance.PlayEffect(clip, 1, 1);
                     }
-                    else if(json["messgae"] != null)
+                    else if(((IDictionary)json).Contains("messgae") && json["messgae"] != null)
                     {
                         ShowTip.Instance.ShowMessageDelayHide(json["messgae"].ToString(), 1.5f);
+                    }
+                    else if(((IDictionary)json).Contains("message") && json["message"] != null)
+                    {
+                        ShowTip.Instance.ShowMessageDelayHide(json["message"].ToString(), 1.5f);
                     }
                 }
             }, true));
