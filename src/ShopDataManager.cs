@@ -721,8 +721,8 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
         {
             isUseCoupon = true;
         }
-        PayClassCount = PayInfoData["zjs"].ToString().Split(',').Length;
-        PayClassName = PayInfoData["display_name"].ToString();
+        PayClassCount = PayInfoData == null ? 0 : PayInfoData["zjs"].ToString().Split(',').Length;
+        PayClassName = PayInfoData == null ? string.Empty : PayInfoData["display_name"].ToString();
         SelePayInfoData = PayInfoData;
         is_gifts = false;
         Hashtable mHashtable = new Hashtable();
@@ -801,28 +801,30 @@ public class ShopDataManager : SingleFramework<ShopDataManager>
                                     orderid = jsonData["data"]["out_trade_no"].ToString();
                                     order_id = orderid;
                                     realityPayNum = float.Parse(jsonData["data"]["money"].ToString());
-                                    if (WCysalix(jsonData["data"]["payinfo"].ToJson()) == "ok")
+                                    string wxResult = WCysalix(jsonData["data"]["payinfo"].ToJson());
+                                    if (wxResult == "ok")
                                     {
                                         //点击后, 直接跳转支付页面
                                         this.BeginGotoPay(PayName, orderid, 21, realityPayNum, HidePayTipObj);
                                     }
                                     else
                                     {
-                                        SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage(WCysalix(jsonData["data"]["payinfo"].ToJson()), null,"支付失败","知道了");
+                                        SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage(wxResult, null,"支付失败","知道了");
                                     }
 
                                 }
                                 else if (trade_type == "MWEB")
                                 {
                                     order_id = jsonData["data"]["out_trade_no"].ToString();
-                                    if (WCysalix(jsonData["data"]["code_url"].ToString()) == "ok")
+                                    string wxWebResult = WCysalix(jsonData["data"]["code_url"].ToString());
+                                    if (wxWebResult == "ok")
                                     {
                                         //点击后, 直接跳转支付页面
                                         this.BeginGotoPay(PayName, orderid, 21, realityPayNum, HidePayTipObj);
                                     }
                                     else
                                     {
-                                        SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage(WCysalix(jsonData["data"]["payinfo"].ToJson()), null, "支付失败", "知道了");
+                                        SingleFrameworkWithPrefab<ShowTip>.Instance.ShowPanelMessage(wxWebResult, null, "支付失败", "知道了");
                                     }
                                 }
                                 else
