@@ -107,8 +107,8 @@ public abstract class SingleFramework<T> : UnityEngine.MonoBehaviour where T : S
 
     protected virtual void Awake()
     {
-        // A copy marked to survive scene loads is not destroyed even when another instance exists.
-        if (instance != null && instance != this && !isSetDontDestoryOnLoad)
+        // A copy is destroyed when another instance already exists.
+        if (instance != null && instance != this)
         {
             Destroy(this.gameObject);
         }
@@ -149,7 +149,7 @@ public abstract class SingleFramework<T> : UnityEngine.MonoBehaviour where T : S
     {
         if (isSetDontDestory)
         {
-            GameObject.DontDestroyOnLoad(instance.gameObject);
+            GameObject.DontDestroyOnLoad(Instance.gameObject);
             instance.isSetDontDestoryOnLoad = true;
         }
     }
