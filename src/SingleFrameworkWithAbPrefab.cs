@@ -144,11 +144,17 @@ public abstract class SingleFrameworkWithAbPrefab<T> : UnityEngine.MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        Destroy();
+    }
+
     protected virtual void Destroy()
     {
         // Clearing the static lets the next Instance read search or create again. Preferences are
         // saved at the same time.
-        instance = null;
+        if (instance == this)
+            instance = null;
         GameFramework.Preferences.PreferencesFactory.Save();
     }
 
