@@ -136,11 +136,11 @@ public abstract class SingleFrameworkWithPrefab<T> : UnityEngine.MonoBehaviour w
 
     protected virtual void Awake()
     {
-        // A later copy destroys its GameObject and clears the static.
+        // A later copy destroys its GameObject and keeps the existing instance.
         if (instance != null && instance != this)
         {
             Destroy(this.gameObject);
-            instance = null;
+            return;
         }
 
         if (isInitOnAwake)
