@@ -138,6 +138,10 @@ public class SkillItem_1005 : Parkour_Skill
             // no slow was applied.
             CompleteSkill();
         }
+        else if (Skills != null)
+        {
+            Destroy(Skills);
+        }
     }
 
     /// <summary>
