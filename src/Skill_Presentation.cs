@@ -108,9 +108,13 @@ public class Skill_Presentation : SingleFramework<Skill_Presentation>
         {
             // Every effect is destroyed with an extra 0.1s delay after its timer fires.
             GameObject.Destroy(Skills, 0.1f);
-            // This clears protection unconditionally after 20s. It also clears a flag that
-            // something else set during that window.
-            Target.IsProtected = false;
+            // Protection is cleared after 20s unless another Skill_1 shield is still on the target.
+            bool stillShielded = false;
+            foreach (Transform child in Target.transform)
+            {
+                if (child != Skills.transform && child.name == "Skill_1(Clone)") stillShielded = true;
+            }
+            if (!stillShielded) Target.IsProtected = false;
         });
     }
 
@@ -360,7 +364,7 @@ public class Skill_Presentation : SingleFramework<Skill_Presentation>
     private void Skill_6(Parkour_Role Initiate, Parkour_Role Target, Action _action)
     {
         // 技能已经完成
-        Vector3 Skill_Target = new Vector3(Target.transform.position.x - 1, Target.transform.position.y, 0);
+        Vector3 Skill_Target = new Vector3(Target.transform.localPosition.x - 1, Target.transform.localPosition.y, 0);
 
         // Parenting to the target's parent keeps the effect at full size while the target is
         // scaled to zero below. It is also why Skill_6_1 searches the parent rather than the
@@ -374,7 +378,7 @@ public class Skill_Presentation : SingleFramework<Skill_Presentation>
         {
             Skills_sp.state.SetAnimation(0, "cili", true);
 
-            Target.transform.DOLocalMoveX(Target.transform.position.x - 2, 1f);
+            Target.transform.DOLocalMoveX(Target.transform.localPosition.x - 2, 1f);
             Target.transform.DOScale(Vector3.zero, 1f);
 
             DOVirtual.DelayedCall(1, () =>
@@ -404,7 +408,7 @@ public class Skill_Presentation : SingleFramework<Skill_Presentation>
 
         // This moves the target back by 2 and scales it up from zero, reversing the move and
         // shrink in Skill_6.
-        Target.transform.DOLocalMoveX(Target.transform.position.x + 2, 1f);
+        Target.transform.DOLocalMoveX(Target.transform.localPosition.x + 2, 1f);
         Target.transform.DOScale(new Vector3(0.3f, 0.3f, 0), 1f);
 
         // 摧毁法术
