@@ -161,6 +161,9 @@ public partial class SwipeTool : MonoBehaviour
 
     private void OnDisable()
     {
-        lunboTween.Kill();
+        if (lunboTween != null)
+        {
+            lunboTween.Kill();
+        }
     }
 }
