@@ -514,9 +514,9 @@ public class TC_AttendClass : SingleFrameworkWithPrefab<TC_AttendClass>
         StartCoroutine(ToolKit.PostHttp(Http.Url_attendData, data, (UnityWebRequest request) =>
         {
             U.L("get================PostHttp", request.responseCode);
-            // Any response code up to 201 counts as success, and only then does callBack swap the
+            // A response code of 200 or 201 counts as success, and only then does callBack swap the
             // buttons.
-            if (request.responseCode <= 201)
+            if (request.responseCode >= 200 && request.responseCode <= 201)
             {
                 string getstr = request.downloadHandler.text;
                 U.L("get================PostHttp", getstr);
