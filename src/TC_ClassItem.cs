@@ -197,7 +197,7 @@ public partial class TC_ClassItem : MonoBehaviour
             courseData.levels_jd,
             courseData.lecture_jd,
             courseData.lecture_pre_jd,
-            false);
+            courseData.is_special);
 
         if (worldDownLoad.isDone)
         {
