@@ -165,8 +165,8 @@ public partial class TC_CourseItem : MonoBehaviour
         // is_special may come as "True" or "true", so both spellings are accepted.
         bool isspecial = itemdata["is_special"].ToString() == "True" || itemdata["is_special"].ToString() == "true";
 
-        // Without world_data, worldDownLoad keeps the value from the last binding, or stays null
-        // on first use, and InitButonState reads it either way.
+        // Without world_data, worldDownLoad is cleared so nothing from the last binding is kept,
+        // and InitButonState hides the buttons.
         if (itemdata["world_data"] != null)
         {
             int new_lessons = SingleFramework<TC_CourseMgr>.Instance.new_lessons;
@@ -186,6 +186,12 @@ public partial class TC_CourseItem : MonoBehaviour
             }
 
             world_data_IsInit = true;
+        }
+        else
+        {
+            worldDownLoad = null;
+            WorldNum = 0;
+            world_data_IsInit = false;
         }
 
         InitButonState();
@@ -207,6 +213,13 @@ public partial class TC_CourseItem : MonoBehaviour
     /// </summary>
     private void InitButonState()
     {
+        if (worldDownLoad == null)
+        {
+            Btn_Read.gameObject.SetActive(false);
+            btn_del.gameObject.SetActive(false);
+            btn_doanload.gameObject.SetActive(false);
+            return;
+        }
         //显示判断
         Btn_Read.gameObject.SetActive(worldDownLoad.isDone || (!worldDownLoad.isLoad && !worldDownLoad.isPause));
         // Delete is offered only when the download is done.
