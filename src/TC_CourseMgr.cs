@@ -49,7 +49,7 @@ public class TC_CourseMgr : SingleFramework<TC_CourseMgr>
             // cached copy then replaces the response body.
             if (www.responseCode == 200 || PlayerPrefs.GetString("StageInfoCache", string.Empty) != string.Empty)
             {
-                JsonData jd = JsonMapper.ToObject(www.downloadHandler.text);
+                JsonData jd = www.responseCode == 200 ? JsonMapper.ToObject(www.downloadHandler.text) : null;
                 if(www.responseCode != 200){
                     jd = JsonMapper.ToObject(PlayerPrefs.GetString("StageInfoCache", string.Empty));
                 }
@@ -101,7 +101,7 @@ public class TC_CourseMgr : SingleFramework<TC_CourseMgr>
             // Same cache fallback as the course list, keyed per course id.
             if (www.responseCode == 200 || PlayerPrefs.GetString("StageInfoCache_" + Curr_id, string.Empty) != string.Empty)
             {
-                JsonData jd = JsonMapper.ToObject(www.downloadHandler.text);
+                JsonData jd = www.responseCode == 200 ? JsonMapper.ToObject(www.downloadHandler.text) : null;
                 if(www.responseCode != 200){
                     jd = JsonMapper.ToObject(PlayerPrefs.GetString("StageInfoCache_" + Curr_id, string.Empty));
                 }
