@@ -215,7 +215,8 @@ public partial class TC_CourseView : SingleFrameworkWithPrefab<TC_CourseView>
 
             JsonData zjinfo = SingleFramework<TC_CourseMgr>.Instance.GetZJInInfo(Global.Last_ZJ-1);
 
-            itemdata_before = zjinfo["lectures"][zjinfo["lectures"].Count-1];
+            if (zjinfo != null && zjinfo["lectures"].Count > 0)
+                itemdata_before = zjinfo["lectures"][zjinfo["lectures"].Count-1];
         }
 
         if (itemdata==null)
