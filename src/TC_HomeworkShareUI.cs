@@ -160,6 +160,7 @@ public class TC_HomeworkShareUI : SingleFrameworkWithPrefab<TC_HomeworkShareUI>
 
         RenderTexture renderTexture = new RenderTexture(width, height, 24);
         Share_Cam.targetTexture = renderTexture;
+        Destroy(tempTexture);
         Share_Cam.Render();
         //ActiveRenderTexture
         RenderTexture.active = renderTexture;
@@ -193,6 +194,8 @@ public class TC_HomeworkShareUI : SingleFrameworkWithPrefab<TC_HomeworkShareUI>
         tex = null;
 
         RenderTexture.active = null;
+        Share_Cam.targetTexture = null;
+        Destroy(renderTexture);
 
         Hide();
     }
