@@ -605,7 +605,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
         secondDrop_items[2].gameObject.SetActive(false);
 
         RectTransform f = secondDrop.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>();
-        secondDropRT.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 755);
+        secondDropRT.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 150);
     }
 
     void SetSecondDropItemsForType_3(string str1, string str2, string str3)
@@ -675,8 +675,8 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
         HideDrop();
 
         // In Special_SpecialCourse the review list runs straight on into the interaction step.
-        // This fires from any teacher page once the label reads 随堂互动, not only from the last page.
-        if (currentStep == LookingStep.Teacher_Review && CourseType == Course_Type.Special_SpecialCourse && txt_nextStep.text == "随堂互动")
+        // This fires only from the last teacher page while the label reads 随堂互动.
+        if (currentStep == LookingStep.Teacher_Review && CourseType == Course_Type.Special_SpecialCourse && txt_nextStep.text == "随堂互动" && mLoopListView.CurSnapNearestItemIndex == TotalItemCount - 1)
         {
             OnClickCourse_Interaction();
             return;
@@ -1006,6 +1006,10 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     /// </summary>
     bool CanOpenReview()
     {
+        if (_step012_imgPathList == null || _step012_imgList == null)
+        {
+            return false;
+        }
         Debug.Log("去上课CanOpenReview========" + _step012_imgPathList.Count);
 
         int count = 3;
@@ -1112,7 +1116,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     {
         if (_step5_imgPathList == null || _step5_imgPathList.Count == 0 || string.IsNullOrEmpty(_step5_imgPathList[0]) || _step5_imgList[0] == null)
         {
-            Debug.Log(string.Format("CanOpenAI_Interaction:{0},{1},{2},{3}", _step5_imgPathList == null, _step5_imgPathList.Count == 0, string.IsNullOrEmpty(_step5_imgPathList[0]), _step5_imgList[0] == null));
+            Debug.Log(string.Format("CanOpenAI_Interaction:{0},{1},{2},{3}", _step5_imgPathList == null, _step5_imgPathList.Count == 0, _step5_imgPathList.Count == 0 || string.IsNullOrEmpty(_step5_imgPathList[0]), _step5_imgList.Count == 0 || _step5_imgList[0] == null));
             if (_step5_imgList.Count == 0)
             {
                 return false;
@@ -1819,7 +1823,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     void LoadImages()
     {
         // The first world has no previous lesson to review, so the review lists stay null. Review
-        // checks that read _step012_imgPathList would throw for it.
+        // checks treat the null lists as not openable.
         if (Singleton<GameManager>.Instance.Worlds.Selected.number != 1)
         {
             Init_step012_imgPathList();
