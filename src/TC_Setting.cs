@@ -112,9 +112,9 @@ public partial class TC_Setting : SingleFrameworkWithPrefab<TC_Setting> {
         var ht = new Hashtable();
         ht["content"] = input_feedback.text;
         StartCoroutine(ToolKit.PostHttp(Url_feedback, ht, delegate (UnityWebRequest request) {
-            // Any code up to 201 counts as success, including 0, which UnityWebRequest gives when
-            // no HTTP response arrived.
-            if (request.responseCode <= 201) {
+            // Any code from 1 up to 201 counts as success; 0, which UnityWebRequest gives when
+            // no HTTP response arrived, does not.
+            if (request.responseCode > 0 && request.responseCode <= 201) {
                 string ret = request.downloadHandler.text;
                 U.L("get================PostHttp", ret);
                 obj_feedback.SetActive(false);
