@@ -58,8 +58,8 @@ public class TC_StudentView:SingleFrameworkWithPrefab<TC_StudentView>
     /// </summary>
     int WorldNum=int.MinValue;
     /// <summary>
-    /// Student pks marked present or on leave since the last post; cleared only after a post
-    /// completes.
+    /// Student pks marked present or on leave and not yet saved; cleared after a post succeeds or
+    /// when another session's students load.
     /// </summary>
     List<int> attendList=new List<int>();
     List<int> leaveList=new List<int>();
@@ -107,8 +107,10 @@ public class TC_StudentView:SingleFrameworkWithPrefab<TC_StudentView>
             Show();
             return; 
         }
-		lastClassData = classData;
-		lastCourseData = classCourseData;
+		// Cleared until this session's students arrive, so a failed request leaves no session to
+		// reuse.
+		lastClassData = null;
+		lastCourseData = null;
         txt_time.text= classCourseData.Time;
         txt_amount.text = string.Format("{0}位学员", classData.Amount);
         txt_content.text = classCourseData.Title;
@@ -121,6 +123,11 @@ public class TC_StudentView:SingleFrameworkWithPrefab<TC_StudentView>
         { 
        
             TC_StudentDataMgr.Get.DoRefreshDataSource(jd);
+            lastClassData = classData;
+            lastCourseData = classCourseData;
+            // Marks kept from another session's failed post are not sent with this one.
+            attendList.Clear();
+            leaveList.Clear();
             InitListView();
             RefreshAllShownItem(classCourseData.State);
             Show();
@@ -392,11 +399,15 @@ public class TC_StudentView:SingleFrameworkWithPrefab<TC_StudentView>
             {
                 var text = request.downloadHandler.text;
                 U.L("get================PostHttp", text);
+                // Lists are cleared only after a 200; otherwise the marks are kept so the next
+                // post of this session sends them again.
+                attendList.Clear();
+                leaveList.Clear();
             }
-            // Lists are cleared and the callback runs whatever the response code, so failed marks
-            // are dropped and not sent again.
-            attendList.Clear();
-            leaveList.Clear();
+            else
+            {
+                SingleFrameworkWithPrefab<ShowTip>.Instance.ShowMessageDelayHide("签到提交失败，请重试", 3);
+            }
             if (callBack != null)
             {
                 callBack();
