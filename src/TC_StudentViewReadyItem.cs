@@ -13,6 +13,7 @@ public class TC_StudentViewReadyItem:MonoBehaviour
 	Text txt_num;
 	[SerializeField]
 	RawImage avatar;
+	string loadingAvatar;
 	public void Init()
 	{
 		
@@ -22,13 +23,15 @@ public class TC_StudentViewReadyItem:MonoBehaviour
 	{
 		txt_name.text = itemData.name;
 		txt_num.text = itemData.pk.ToString();
+		avatar.texture = null;
+		string requestedAvatar = itemData.avatar;
+		loadingAvatar = requestedAvatar;
 		if (!string.IsNullOrEmpty(itemData.avatar))
 		{
-			// The texture is set only when loading succeeds, so a reused item may still show the
-			// previous student's avatar.
+			// The texture is cleared first and set only when loading succeeds for the current student.
 			SingleFramework<ABManager>.Instance.LoadHttpImage(Http.PicPrefix, itemData.avatar, (tex) =>
 			{
-				if (tex != null)
+				if (tex != null && loadingAvatar == requestedAvatar)
 				{
 					avatar.texture = tex;
 				}
