@@ -58,6 +58,7 @@ public partial class TestVideo : MonoBehaviour {
 				ToolKit.state++;
 		}else if(ToolKit.state == 2){  // Play Video 3;
 				vplayer.clip = v3;
+				vplayer.Play();
 				qiqi.SetActive(true);
 				ToolKit.state++;
 		}else if(ToolKit.state == 4){  // Load Scene First;
@@ -87,6 +88,7 @@ public partial class TestVideo : MonoBehaviour {
 
 		if(ToolKit.state == 2 && !a1.isPlaying){
 			a1.clip = c3;
+			a1.Play();
 			qiqi.SetActive(true);
 			ToolKit.state++;
 		}
