@@ -105,9 +105,8 @@ public class ToggleClickSelect : MonoBehaviour
                 // A second pick in the same row replaces the earlier one; its CanvasGroup slot was
                 // already overwritten by this pick.
                 _toggleNow.Remove(_toggleNow[_toggleNow.Count - 2]);
-                return;
             }
-            else if (_toggleNow[_toggleNow.Count - 1].transform.GetSiblingIndex() != _toggleNow[_toggleNow.Count - 2].transform.GetSiblingIndex())
+            if (_toggleNow.Count > 1 && _toggleNow[_toggleNow.Count - 1].transform.GetSiblingIndex() != _toggleNow[_toggleNow.Count - 2].transform.GetSiblingIndex())
             {
                 Singleton<LevelManager>.Instance.GetWrong("选择数字" + (_toggleNow[_toggleNow.Count - 1].transform.GetSiblingIndex() + 1),
                     (_toggleNow[_toggleNow.Count - 2].transform.GetSiblingIndex() + 1).ToString());
