@@ -214,11 +214,12 @@ using LitJson;
 
                 // EndWaiting runs even when showTip is false.
                 SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
-                // On a network error the callback is never invoked. HTTP error codes still reach
-                // the callback.
+                // On a network error the callback is still invoked, as it is for HTTP error codes,
+                // so it must check the result itself.
                 if (webRequest.isNetworkError)
                 {
                     Debug.Log(webRequest.error + "_url" + _url);
+                    fun(webRequest);
                 }
                 else
                 {
@@ -366,12 +367,12 @@ using LitJson;
                         AudioClip qianClip = Resources.Load("Audio/Numbers/" + qianWei * 1000) as AudioClip;
                         Singleton<GameManager>.Instance.PlayEffect(qianClip);
                         DOVirtual.DelayedCall(qianClip.length, () => {
-                            ReadNumber(geWei, shiWei, baiWei, callBack);
+                            if (baiWei == 0 && shiWei == 0 && geWei == 0) callBack(); else ReadNumber(geWei, shiWei, baiWei, callBack);
                         });
                     }
                     else
                     {
-                        ReadNumber(geWei, shiWei, baiWei, callBack);
+                        if (baiWei == 0 && shiWei == 0 && geWei == 0) callBack(); else ReadNumber(geWei, shiWei, baiWei, callBack);
                     }
                 });
             }
@@ -380,7 +381,7 @@ using LitJson;
                 AudioClip audioClip = Resources.Load("Audio/Numbers/" + qianWei * 1000) as AudioClip;
                 Singleton<GameManager>.Instance.PlayEffect(audioClip);
                 DOVirtual.DelayedCall(audioClip.length, () =>{
-                    ReadNumber(geWei, shiWei, baiWei, callBack);
+                    if (baiWei == 0 && shiWei == 0 && geWei == 0) callBack(); else ReadNumber(geWei, shiWei, baiWei, callBack);
                 });
             }
             else
@@ -453,8 +454,8 @@ using LitJson;
                 }
                 else
                 {
-                    // This is also the path for num = 0 and for numbers whose lower three digits
-                    // are all zero. Example: 2000 plays 2000 and then "0".
+                    // This is also the path for num = 0. Round thousands stop after the thousands
+                    // clip and never reach here.
                     AudioClip audioClip = Resources.Load("Audio/Numbers/" + geWei) as AudioClip;
                     Singleton<GameManager>.Instance.PlayEffect(audioClip);
                     DOVirtual.DelayedCall(audioClip.length, () => {
