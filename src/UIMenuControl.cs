@@ -1598,6 +1598,7 @@ public partial class UIMenuControl : SingleFrameworkWithPrefab<UIMenuControl>
     {
         var deleteObj = _nowNumKeyBoard.Find("Delete");
         if (!Is_1b || deleteObj == null) return;
+        hideItem = hideItem ?? new string[0];
         SetSubmitState(_thisUIMenuBtnStyle.isShowSubmit);
         // The compact layout is used only when exactly the three keys "+", "-" and "=" are hidden.
         if (hideItem.Length == 3 && Array.Exists(hideItem, element => element == "+") && Array.Exists(hideItem, element => element == "-") && Array.Exists(hideItem, element => element == "="))
