@@ -49,7 +49,8 @@ public class VerifyPager : BasePager<VerifyPager>
     /// </summary>
     private float time = 0;
     /// <summary>
-    /// Every number shown so far. GetRandomNum checks it so that no number appears twice.
+    /// Numbers shown so far, cleared when too few unused ones remain. GetRandomNum checks it so that
+    /// no number appears twice.
     /// </summary>
     private List<int> nowNumber = new List<int>();
     private int rightBtnIndex = 0;
@@ -223,6 +224,10 @@ public class VerifyPager : BasePager<VerifyPager>
     /// </summary>
     private void SetTextNumber()
     {
+        if (nowNumber.Count > 900 - _Trans_ImageGroup.childCount)
+        {
+            nowNumber.Clear();
+        }
         int rand = UnityEngine.Random.Range(0, 4);
         rightBtnIndex = rand;
         for (int i = 0; i < _Trans_ImageGroup.childCount; i++)
