@@ -248,6 +248,10 @@ public class VerifyPager_New2 : SingleFrameworkWithPrefab<VerifyPager_New2>
         // Unity's integer Random.Range excludes the upper bound, so the answer slot is 0 to 3 and
         // matches the four text and mask slots.
         rightBtnIndex = UnityEngine.Random.Range(0, 4);
+        if (nowNumber.Count > 900 - _Trans_ImageGroup.childCount)
+        {
+            nowNumber.Clear();
+        }
 
         for (int i = 0; i < _Trans_ImageGroup.childCount; i++)
         {
@@ -270,8 +274,8 @@ public class VerifyPager_New2 : SingleFrameworkWithPrefab<VerifyPager_New2>
         // digit indexes the numeral table within 0 to 9.
         randomTemp = UnityEngine.Random.Range(100, 1000);
 
-        // nowNumber is only ever added to here, so a value already dealt in this panel's lifetime
-        // is drawn again rather than repeated.
+        // nowNumber is cleared only when too few unused values remain for a deal, so a value
+        // already dealt since then is drawn again rather than repeated.
         if (nowNumber.Contains(randomTemp))
         {
             GetRandomNum();
