@@ -276,7 +276,7 @@ public class WorldDownLoad : MonoBehaviour {
                             needdownresource.Add(res);
                         }
                     }
-                    if (da["data_2"].ToString() != string.Empty && !da["data_1"].ToString().Contains(".pdf")) {
+                    if (da["data_2"].ToString() != string.Empty && !da["data_2"].ToString().Contains(".pdf")) {
                         ResourceData res = new ResourceData();
                         res.resUrl = da["data_2"].ToString();
                         string path = Application.persistentDataPath + res.resUrl;
@@ -305,7 +305,7 @@ public class WorldDownLoad : MonoBehaviour {
                             needdownresource.Add(res);
                         }
                     }
-                    if (da["data_2"].ToString() != string.Empty && !da["data_1"].ToString().Contains(".pdf")) {
+                    if (da["data_2"].ToString() != string.Empty && !da["data_2"].ToString().Contains(".pdf")) {
                         ResourceData res = new ResourceData();
                         res.resUrl = da["data_2"].ToString();
                         string path = Application.persistentDataPath + res.resUrl;
