@@ -112,6 +112,7 @@ public class WorldNameBroadcastUI : SingleFrameworkWithPrefab<WorldNameBroadcast
                     // No audio can be played, so the continue button is shown without narration
                     // once iscanBroadcast is set.
                     isforceBroadcast = true;
+                    BroadcastName();
                 }
             });
         }
@@ -127,6 +128,7 @@ public class WorldNameBroadcastUI : SingleFrameworkWithPrefab<WorldNameBroadcast
                 else
                 {
                     isforceBroadcast = true;
+                    BroadcastName();
                 }
             });
         }
