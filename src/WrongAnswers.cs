@@ -10,6 +10,10 @@ public class WrongAnswers
         public string testName;
         public string value;
 
+        public Answer()
+        {
+        }
+
         public Answer(string levelName, string testName, string value)
         {
             this.levelName = levelName;
