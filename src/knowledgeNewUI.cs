@@ -38,9 +38,9 @@ public partial class knowledgeNewUI : SingleFrameworkWithPrefab<knowledgeNewUI>
         {
             // Both buttons shake for 5 seconds; the 1.3 seconds left over in each cycle lets the
             // shake finish before positions are reset.
-            btn1.transform.DOShakePosition(5, new Vector3(20, 3, 0), 0, 5);
-            btn2.transform.DOShakePosition(5, new Vector3(30, 5, 0), 0, 5);
-        });
+            btn1.transform.DOShakePosition(5, new Vector3(20, 3, 0), 0, 5).SetLink(gameObject);
+            btn2.transform.DOShakePosition(5, new Vector3(30, 5, 0), 0, 5).SetLink(gameObject);
+        }).SetLink(gameObject);
 
         DOVirtual.DelayedCall(6.3f, () =>
         {
@@ -49,7 +49,7 @@ public partial class knowledgeNewUI : SingleFrameworkWithPrefab<knowledgeNewUI>
             // OnEnable.
             btn1.transform.localPosition = vector1;
             btn2.transform.localPosition = vector2;
-        });
+        }).SetLink(gameObject);
     }
     void OnEnable()
     {

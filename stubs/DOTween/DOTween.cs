@@ -169,6 +169,14 @@ namespace DG.Tweening
             return t;
         }
 
+        /// <summary>Links the tween to a GameObject: it is killed when that object is destroyed (DOTween's default KillOnDestroy).</summary>
+        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+        {
+            if (t != null && t.active)
+                t.link = gameObject;
+            return t;
+        }
+
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null && t.active)

@@ -23,6 +23,8 @@ namespace DG.Tweening
         internal bool autoKill = true;
         internal bool isIndependentUpdate;
         internal object target;
+        // SetLink's GameObject: the tween is killed once it is destroyed (LinkBehaviour.KillOnDestroy).
+        internal GameObject link;
         internal TweenCallback onPlay;
         internal TweenCallback onUpdate;
         internal TweenCallback onStepComplete;
@@ -60,10 +62,10 @@ namespace DG.Tweening
         {
         }
 
-        /// <summary>True when the tween's target is a Unity object that has been destroyed.</summary>
+        /// <summary>True when the tween's target, or the GameObject it is linked to, has been destroyed.</summary>
         internal bool TargetGone()
         {
-            return target is UnityEngine.Object o && o == null;
+            return (target is UnityEngine.Object o && o == null) || (!ReferenceEquals(link, null) && link == null);
         }
 
         internal void Fire(TweenCallback callback)
