@@ -8,7 +8,7 @@ public class LogHelper
     /// <summary>
     /// Loging路径
     /// </summary>
-    public static string path = Application.dataPath + "/LogFile.txt";
+    public static string path = (Application.isMobilePlatform ? Application.persistentDataPath : Application.dataPath) + "/LogFile.txt";
 
     /// <summary>
     /// 日志的开关 - 如果开启，则可以输出出来
@@ -150,8 +150,8 @@ public class LogHelper
             // missing.
             using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write))
             {
-                // A null message throws here. Each entry is UTF-8 with no BOM and ends in "\n".
-                byte[] content = Encoding.UTF8.GetBytes(str.ToString() + "\n");
+                // A null message is written as "Null". Each entry is UTF-8 with no BOM and ends in "\n".
+                byte[] content = Encoding.UTF8.GetBytes((str == null ? "Null" : str.ToString()) + "\n");
                 fs.Write(content, 0, content.Length);
             }
         }

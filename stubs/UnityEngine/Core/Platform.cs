@@ -150,6 +150,12 @@ namespace UnityEngine
             get { return RuntimePlatform.Android; }
         }
 
+        /// <summary>True on the iOS and Android players, so true for the stand-in's platform.</summary>
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+        }
+
         public static NetworkReachability internetReachability
         {
             get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
