@@ -81,9 +81,6 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
 
     protected override void Start()
     {
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnGuideClick;
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += OnSubmitClick;
-
         // Each target's first child is the drop container; a slot counts as filled when that
         // container has any child.
         for (var i = 0; i < _trans_Target_1.childCount; i++)
@@ -95,6 +92,14 @@ public class Canvas_Part6_monster_2 : BasePart<Canvas_Part6_monster_2>
         {
             tarTrans_2.Add(_trans_Target_2.GetChild(i).GetChild(0));
         }
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnGuideClick;
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Submit += OnSubmitClick;
     }
 
     /// <summary>
