@@ -28,7 +28,8 @@ public class Canvas_Part5_3 : BasePart<Canvas_Part5_3> {
 
     }
 
-    private void Start() {
+    protected override void OnEnable() {
+        base.OnEnable();
         _tracingManager.CallBack_CompleteOneNum += CompleteOneNum;
         _tracingManager.CallBack_CompleteAllNum += CompleteAllNum;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnGuideClick;

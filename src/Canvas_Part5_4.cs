@@ -36,20 +36,16 @@ public class Canvas_Part5_4 : BasePart<Canvas_Part5_4> {
         InitInfo();
     }
 
-    private void Start() {
-        _inputNumbers.CallBack_CompleteOneInput += CompleteOneInput;
-        _inputNumbers.CallBack_CompleteAllInput += CompleteAllInput;
-        _inputNumbers.CallBack_OnWrongInput += WrongInput;
-    }
-
     /// <summary>
-    /// Menu callbacks follow enable/disable, while the input callbacks are added in Start but
-    /// removed in OnDisable, so they stay off after a re-enable.
+    /// Menu and input callbacks follow enable/disable.
     /// </summary>
     protected override void OnEnable() {
         base.OnEnable();
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += PlayerGuide;
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_InputNumber += SubmitInput;
+        _inputNumbers.CallBack_CompleteOneInput += CompleteOneInput;
+        _inputNumbers.CallBack_CompleteAllInput += CompleteAllInput;
+        _inputNumbers.CallBack_OnWrongInput += WrongInput;
     }
 
     protected override void OnDisable() {

@@ -53,8 +53,9 @@ public class Canvas_Part6_monster_1 : BasePart<Canvas_Part6_monster_1>
         base.Awake();
         InitInfo();
     }
-    void Start()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         UIMenuControl.Instance.CallBack_Submit += OnSubmitClick;
         UIMenuControl.Instance.CallBack_Help += OnGuideClick;
         UIMenuControl.Instance.CallBack_OnCompleteOneGuide += OnDisableDragTween;

@@ -35,6 +35,8 @@ public class Canvas_Part8_1: BasePart<Canvas_Part8_1> {
 
     protected override void OnEnable() {
         base.OnEnable();
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Voice += CallBack_Voice;
+        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnGuideClick;
         // Returning to a finished screen hands straight over to the second part instead of
         // replaying this one.
         if (yellowCount == answerCount) {
@@ -45,8 +47,6 @@ public class Canvas_Part8_1: BasePart<Canvas_Part8_1> {
 
     void Start() {
         GameManager.Instance.EffectAudioVolume = 1;
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Voice += CallBack_Voice;
-        SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += OnGuideClick;
         // Taps stay locked until the opening prompt has fully played.
         DOVirtual.DelayedCall(0.3f, ()=> {
             PlayVoice(audios[0], () => {

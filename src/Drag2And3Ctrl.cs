@@ -50,8 +50,11 @@ public class Drag2And3Ctrl : BasePart<Drag2And3Ctrl>
     {
         _dragManager_1.CallBack_DragComplete = CompleteDrag1;
         _dragManager_2.CallBack_DragComplete = CompleteDrag2;
-        // Subscribed once in Start but removed in OnDisable, so after a disable and re-enable the
-        // hint no longer answers the help button.
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
         SingleFrameworkWithPrefab<UIMenuControl>.Instance.CallBack_Help += PlayerGuide;
     }
 
