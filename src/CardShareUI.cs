@@ -135,6 +135,7 @@ public class CardShareUI : SingleFrameworkWithPrefab<CardShareUI>
 			fileStream.Write(bytes, 0, bytes.Length);
 			fileStream.Flush();
 			fileStream.Close();
+			Destroy(texture2D);
 			texture2D = null;
 			RenderTexture.active = null;
 			Share_Cam.targetTexture = null;

@@ -361,6 +361,7 @@ public partial class NewCardShareUI : SingleFrameworkWithPrefab<NewCardShareUI>
             file.Write(texbyte, 0, texbyte.Length);
             file.Flush();
             file.Close();
+            Destroy(outputTexture);
             outputTexture = null;
 
             RenderTexture.active = null;
