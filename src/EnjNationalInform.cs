@@ -129,9 +129,15 @@ public class EnjNationalInform : MonoBehaviour
         DateTime end = ToolKit.ConvertStringToDateTime(dic[0]["end_time"].ToString());
         transform.Find("Text_Timer").gameObject.AddComponent<TextTimerTool>().UpdateTimer_Text("活动倒计时：[DD]天[HH]小时[mm]分[ss]秒", end);
         // Close sequence: hide the backdrop and shrink over one second, then destroy the object.
-        // Any callbacks still queued then run against a destroyed object.
+        // It runs once; a later call (claim delay, second close tap) does nothing.
+        bool closing = false;
         Action ac = () =>
         {
+            if (closing)
+            {
+                return;
+            }
+            closing = true;
             this.gameObject.GetComponent<Image>().DOFade(0, 0.01f);
             transform.DOScale(0.01f, 1);
             DOVirtual.DelayedCall(1, () =>
