@@ -280,9 +280,15 @@ public class NewContinuePanel : SingleFrameworkWithPrefab<NewContinuePanel>
         }
 
 
+        // No later world with a monster level sends the player back to the teacher hall.
+        if (levelObj == null)
+        {
+            ToolKit.nextSceneName("Teacher_Hall");
+            return;
+        }
+
        GameFramework.GameObjects.Components.Singleton<GameFramework.GameStructure.GameManager>
             .Instance.Levels.Selected = levelObj;
-        // If no monster level is found, levelObj is null here and the dereference below throws.
         PreferencesFactory.Save();
 
        // The level is loaded only after the selection has been saved.
