@@ -1323,6 +1323,7 @@ public class ParentsAreaPage : BasePager<ParentsAreaPage>
         if (timer <= 0)
         {
             CancelInvoke("ReduceTimer2");
+            _Btn_BindPhoneGetAuthCode.interactable = _InputField_BindPhone.text.Length == 11;
             _Btn_BindPhoneGetAuthCode.GetComponentInChildren<Text>().text = "获取验证码";
         }
     }
