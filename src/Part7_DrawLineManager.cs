@@ -97,7 +97,9 @@ public class Part7_DrawLineManager : MonoBehaviour
 		{
 			// Only ensures each blocked square has a SmallCube; the cube finds the manager itself
 			// in its own Awake.
-			SmallCube thisObj = _trans_smallCubeGroup.GetChild(i).GetComponent<SmallCube>() ?? _trans_smallCubeGroup.GetChild(i).gameObject.AddComponent<SmallCube>();
+			SmallCube thisObj = _trans_smallCubeGroup.GetChild(i).GetComponent<SmallCube>();
+			if (thisObj == null)
+				thisObj = _trans_smallCubeGroup.GetChild(i).gameObject.AddComponent<SmallCube>();
 		}
 
 		//初始化当前线颜色
