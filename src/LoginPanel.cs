@@ -375,7 +375,10 @@ public partial class LoginPanel : SingleFrameworkWithPrefab<LoginPanel>
                 print("authorize success !Platform :" + type);
             }
             else
+            {
+                SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
                 print("authorize success !Platform :" + type);
+            }
         }
         else if (state == ResponseState.Fail)
         {
