@@ -193,9 +193,7 @@ public abstract class BasePart<T> : MonoBehaviour where T : BasePart<T>
     {
         if (isSetDontDestory == true)
         {
-            // Uses the static instance, so it fails with a null reference if Instance has not been
-            // resolved yet.
-            DontDestroyOnLoad(BasePart<T>.instance.gameObject);
+            DontDestroyOnLoad(BasePart<T>.Instance.gameObject);
             instance.isSetDontDestoryOnLoad = true;
         }
     }
