@@ -43,7 +43,7 @@ public class SkillItem_1008 : Parkour_Skill
 
         // The effect sits 1 unit left of the target at z 0, under the target's parent, so it does
         // not follow the target.
-        Vector3 pos = new Vector3(_tar.transform.position.x - 1, _tar.transform.position.y, 0);
+        Vector3 pos = new Vector3(_tar.transform.localPosition.x - 1, _tar.transform.localPosition.y, 0);
 
         Skills = Load_fun(skillName, _tar.transform.parent, new Vector3(0.5f, 0.5f, 1), pos);
         Skills_sp = Skills.GetComponent<SkeletonAnimation>();
@@ -74,7 +74,7 @@ public class SkillItem_1008 : Parkour_Skill
              oldScale = _tar.transform.localScale;
 
 
-             tween_1_2 = _tar.transform.DOLocalMoveX(_tar.transform.position.x - 2, 0.9f);
+             tween_1_2 = _tar.transform.DOLocalMoveX(_tar.transform.localPosition.x - 2, 0.9f);
              // The shrink to zero over 1 s ends by completing the skill, about 1.9 s after
              // receive.
              tween_1_3 = _tar.transform.DOScale(Vector3.zero, 1).OnComplete(() =>
