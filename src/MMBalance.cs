@@ -1101,7 +1101,7 @@ public partial class MMBalance : MonoBehaviour
                     list_tipText[3][1].text = rightValue[1].ToString();
                 }
 
-                else if (rightValue.Count == 3)
+                else if (rightValue.Count == 3 && leftValue.Count < 2)
                 {
                     if (leftValue.Count != 0)
                     {
@@ -1118,7 +1118,7 @@ public partial class MMBalance : MonoBehaviour
                     list_tipText[2][1].text = rightValue[1].ToString();
                     list_tipText[3][1].text = rightValue[2].ToString();
                 }
-                else if (rightValue.Count > 3)
+                else if (rightValue.Count >= 3)
                 {
                     MaskState(true);
                     dragPrefab.RestPosByLuaCall();
@@ -1132,11 +1132,21 @@ public partial class MMBalance : MonoBehaviour
 
 
             }
-            else if (leftValue.Count == 3)
+            else if (leftValue.Count == 3 && rightValue.Count == 1)
             {
                 list_tipsObj[3][0].SetActive(true);
                 list_tipsObj[3][1].SetActive(true);
                 list_tipText[3][1].text = rightValue[0].ToString();
+            }
+            else if (leftValue.Count == 3)
+            {
+                MaskState(true);
+                dragPrefab.RestPosByLuaCall();
+                GameManager.Instance.PlayEffect(ListAudioControl.Instance.list_GameItemAudio[2], 1);
+                _leftwrongTip.DOFade(1, 0.25f).SetLoops(4, LoopType.Yoyo).OnComplete(() =>
+                {
+                    MaskState(false);
+                });
             }
         }
     }

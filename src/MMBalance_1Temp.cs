@@ -451,7 +451,7 @@ public class MMBalance_1Temp : MonoBehaviour
                     list_tipsObj[3][1].SetActive(true);
                     list_tipText[3][1].text = rightValue[1].ToString();
                 }
-                else if (rightValue.Count == 3)
+                else if (rightValue.Count == 3 && leftValue.Count < 2)
                 {
                     if (leftValue.Count != 0)
                     {
@@ -463,14 +463,13 @@ public class MMBalance_1Temp : MonoBehaviour
                     }
                     list_tipsObj[2][0].SetActive(true);
                     list_tipsObj[1][1].SetActive(true);
-                    // With three right numbers, slots 1 to 3 are overwritten with right values,
-                    // which is consistent with the left side then having at most two entries in
-                    // view.
+                    // With three right numbers, slots 1 to 3 hold the right values, so the left
+                    // side has at most one number, in slot 0.
                     list_tipText[1][1].text = rightValue[0].ToString();
                     list_tipText[2][1].text = rightValue[1].ToString();
                     list_tipText[3][1].text = rightValue[2].ToString();
                 }
-                else if (rightValue.Count > 3)
+                else if (rightValue.Count >= 3)
                 {
                     // 右边长度超过限制
                     MaskState(true);
@@ -491,7 +490,7 @@ public class MMBalance_1Temp : MonoBehaviour
                 list_tipsObj[3][0].SetActive(true);
                 list_tipsObj[3][1].SetActive(true);
                 list_tipText[3][1].text = rightValue[0].ToString();
-                if (rightValue.Count > 3)
+                if (rightValue.Count > 1)
                 {
                     // 右边长度超过限制
                     MaskState(true);
