@@ -59,7 +59,7 @@ public partial class knowledgeNewUI : SingleFrameworkWithPrefab<knowledgeNewUI>
         {
             vector1 = btn1.transform.localPosition;
             vector2 = btn2.transform.localPosition;
-        });
+        }).SetLink(gameObject);
         canvasScaler = GetComponentInParent<CanvasScaler>();
         // The previous reference resolution is kept so OnDisable can restore it after forcing
         // 1920x1080 for landscape.
