@@ -54,10 +54,14 @@ namespace Game.Tests
                 int sum = int.Parse(parts[0]) + int.Parse(parts[1]);
                 Assert.Equal("a:" + parts[0] + "_b:" + parts[1] + "_x:" + sum, q.str_num);
 
-                bank.SetQuestionEmpty(q);
-                // The two-digit answer is blanked digit by digit, at its place in the text.
-                Assert.Equal(new[] { sum / 10 + "", sum % 10 + "" }, q.list_strAns);
-                Assert.Equal(new[] { 4, 5 }, q.list_emptyIndexs);
+                // The two-digit answer is blanked digit by digit, at its place in the text, and the
+                // same again when the race draws the question a second time from the full bank.
+                for (int draw = 0; draw < 2; draw++)
+                {
+                    bank.SetQuestionEmpty(q);
+                    Assert.Equal(new[] { sum / 10 + "", sum % 10 + "" }, q.list_strAns);
+                    Assert.Equal(new[] { 4, 5 }, q.list_emptyIndexs);
+                }
                 Assert.Equal(1001, q.questionBankID);
             }
         }

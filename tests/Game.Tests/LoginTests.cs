@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -38,6 +40,22 @@ namespace Game.Tests
             Loop.Run(3f);
             Assert.NotNull(GameObject.Find("Canvas/TC_Login(Clone)"));
             Assert.Null(GameObject.Find("Canvas/TC_Hall(Clone)"));
+        }
+
+        [Fact]
+        public void ACodeRequestThatReachesNoServerSaysTheCodeWasNotSent()
+        {
+            Transform login = StartTeacher();
+            Assert.True(Pointer.Type(Child(login, "input_phone").gameObject, TeacherPhone));
+            Assert.True(Pointer.Click(Child(login, "tog_agreement").gameObject));
+
+            // Nothing listens on this port: the request fails without an HTTP answer.
+            Environment.SetEnvironmentVariable("GAME_WEB_HOST", "http://127.0.0.1:" + WebHost.FreePort());
+            Assert.True(Pointer.Click(Child(login, "btn_getCode").gameObject));
+
+            Assert.True(Loop.RunUntil(() => GameObject.Find("TC_ShowTip(Clone)") != null
+                && GameObject.Find("TC_ShowTip(Clone)").GetComponentsInChildren<Text>().Any(t => t.text == "验证码发送失败"), 10f),
+                "the failure was not shown");
         }
     }
 }

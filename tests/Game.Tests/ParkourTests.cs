@@ -264,6 +264,11 @@ namespace Game.Tests
             Assert.True(Loop.RunUntil(() => player.RoleState != RoleStateType.jump, 5f));
             Assert.True(Pointer.Click(shield.Find("But_one").gameObject));
             Assert.Equal(2 * player.Hero.hero_attribute.hero_defaultSpeed, player.RunSpeed);
+            // Its cool-down lasts the skill table's seconds of race time.
+            Parkour_Skill shieldSkill = player.List_ActiveSkill.First(s => s.ModelSkill.sk_ID == 1002);
+            Assert.True(shieldSkill.IsCD);
+            Loop.Run(shieldSkill.ModelSkill.sk_CD + 0.5f);
+            Assert.False(shieldSkill.IsCD);
 
             // The player answers every question and wins; the race ends with the victory panel.
             Win(player);

@@ -58,6 +58,12 @@ namespace Game.Tests
             Click("Bind/btn_phone");
             Click("Bind/oldPhone/AuthCode/Btn_GetAuthCode");
             Assert.True(Loop.RunUntil(() => StandInServer.Program.CodeSentTo("13900000002") != null, 30f), "no code was sent");
+            // The button is given back, with its label, when its minute's countdown ends.
+            Button getCode = GameObject.Find(Page + "Bind/oldPhone/AuthCode/Btn_GetAuthCode").GetComponent<Button>();
+            Assert.False(getCode.interactable);
+            Loop.Run(61f);
+            Assert.True(getCode.interactable);
+            Assert.Equal("获取验证码", getCode.GetComponentInChildren<Text>().text);
             EnterCode(Page + "Bind/oldPhone/AuthCode/Input_AuthCode", Page + "Bind/oldPhone/Button", "13900000002");
             Assert.True(Loop.RunUntil(() => GameObject.Find(Page + "Bind/bindPhone") != null, 30f), "the old phone was not unbound");
 
