@@ -377,6 +377,9 @@ public class MMBalance_1Temp : MonoBehaviour
                 // 说明有三个数字
                 list_tipText[2][0].text = "+";
                 list_tipText[2][1].text = leftValue[2].ToString();
+                list_tipText[1][1].text = leftValue[1].ToString();
+                list_tipsObj[1][0].SetActive(true);
+                list_tipsObj[1][1].SetActive(true);
                 list_tipsObj[2][0].SetActive(true);
                 list_tipsObj[2][1].SetActive(true);
             }
@@ -448,7 +451,7 @@ public class MMBalance_1Temp : MonoBehaviour
                     list_tipsObj[3][1].SetActive(true);
                     list_tipText[3][1].text = rightValue[1].ToString();
                 }
-                else if (rightValue.Count == 3)
+                else if (rightValue.Count == 3 && leftValue.Count < 2)
                 {
                     if (leftValue.Count != 0)
                     {
@@ -460,14 +463,13 @@ public class MMBalance_1Temp : MonoBehaviour
                     }
                     list_tipsObj[2][0].SetActive(true);
                     list_tipsObj[1][1].SetActive(true);
-                    // With three right numbers, slots 1 to 3 are overwritten with right values,
-                    // which is consistent with the left side then having at most two entries in
-                    // view.
+                    // With three right numbers, slots 1 to 3 hold the right values, so the left
+                    // side has at most one number, in slot 0.
                     list_tipText[1][1].text = rightValue[0].ToString();
                     list_tipText[2][1].text = rightValue[1].ToString();
                     list_tipText[3][1].text = rightValue[2].ToString();
                 }
-                else if (rightValue.Count > 3)
+                else if (rightValue.Count >= 3)
                 {
                     // 右边长度超过限制
                     MaskState(true);
@@ -488,6 +490,18 @@ public class MMBalance_1Temp : MonoBehaviour
                 list_tipsObj[3][0].SetActive(true);
                 list_tipsObj[3][1].SetActive(true);
                 list_tipText[3][1].text = rightValue[0].ToString();
+                if (rightValue.Count > 1)
+                {
+                    // 右边长度超过限制
+                    MaskState(true);
+                    dragPrefab.RestPosByLuaCall();
+                    // 天平彻底卡住时的音效
+                    GameManager.Instance.PlayEffect(SingleFrameworkWithPrefab<ListAudioControl>.Instance.list_GameItemAudio[2]);
+                    _leftwrongTip.DOFade(1, 0.25f).SetLoops(4, LoopType.Yoyo).OnComplete(() =>
+                    {
+                        MaskState(false);
+                    });
+                }
             }
         }
     }

@@ -325,6 +325,8 @@ public partial class NewCardShareUI : SingleFrameworkWithPrefab<NewCardShareUI>
 
             //生成截图
             RenderTexture.active = null;
+            Share_Cam.targetTexture = null;
+            Destroy(texture);
 
             yield return new WaitForEndOfFrame();
 
@@ -359,9 +361,12 @@ public partial class NewCardShareUI : SingleFrameworkWithPrefab<NewCardShareUI>
             file.Write(texbyte, 0, texbyte.Length);
             file.Flush();
             file.Close();
+            Destroy(outputTexture);
             outputTexture = null;
 
             RenderTexture.active = null;
+            Share_Cam.targetTexture = null;
+            Destroy(texture2);
 
             call(imgPath);
         }
