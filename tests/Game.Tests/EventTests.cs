@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 3: pointer events and web requests through the game's own classes.</summary>
+    /// <summary>Pointer events and web requests through the game's own classes.</summary>
     public static class EventTests
     {
         /// <summary>Clicks reaching the game's handlers, and the rules that keep them from it.</summary>

@@ -11,7 +11,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The lesson parts of the first class's lesson 2, each played from its level button to its end with one wrong
-    /// answer: M1 keypad (Canvas_Part3_2, level 201), M4 drag and drop (Canvas_Part5_1, 203), M7 monster battle
+    /// answer: the keypad (Canvas_Part3_2, level 201), drag and drop (Canvas_Part5_1, 203), the monster battle
     /// (Canvas_Part6_monster_1, 204), and the lesson menu they share.
     /// </summary>
     public class MiniGameTests : ServerTest

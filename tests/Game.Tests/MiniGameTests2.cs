@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The lesson mini-games M2, M3, M5, M6, each played from the class's level list to its end.</summary>
+    /// <summary>The lesson mini-games that trace digits, set the abacus, draw lines and tap to choose, each played from the class's level list to its end.</summary>
     public class MiniGameTests2 : ServerTest
     {
         [Fact]

@@ -66,7 +66,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S37_TheShopFromTheVipPopUpPollsAPaymentThatIsNeverPaidAndTheCourseStaysLocked()
+        public void TheShopFromTheVipPopUpPollsAPaymentThatIsNeverPaidAndTheCourseStaysLocked()
         {
             LoadHome();
             OldVIPInform vip = Open<OldVIPInform>();
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S38_TheCounsellorPageOfTheCurrentCourseCopiesTheTeachersWeChatAndTellsThePageWeChatIsMissing()
+        public void TheCounsellorPageOfTheCurrentCourseCopiesTheTeachersWeChatAndTellsThePageWeChatIsMissing()
         {
             LoadHome();
             // The course the school bought becomes the current one, as the home's course list picks it.
@@ -117,7 +117,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S39_TheWeChatPopUpCopiesTheTeachersIdAndTellsWeChatDidNotOpen()
+        public void TheWeChatPopUpCopiesTheTeachersIdAndTellsWeChatDidNotOpen()
         {
             OpenWeChatUI popUp = Open<OpenWeChatUI>();
             popUp.AutoShowUI();
@@ -130,7 +130,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S40_TheInvitePageCopiesTheInvitationSharesItAndLeavesForTheShop()
+        public void TheInvitePageCopiesTheInvitationSharesItAndLeavesForTheShop()
         {
             FissionViewUI invite = Open<FissionViewUI>();
             invite.OpenWebviewWithRectobj();
@@ -147,7 +147,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S41_ASharedCardWinsTheCouponOnceAndASecondClaimIsRefused()
+        public void ASharedCardWinsTheCouponOnceAndASecondClaimIsRefused()
         {
             LoadHome();
             Assert.Null(SingleFramework<DataManager>.Instance.GetMaxCouponData("5", 10));
@@ -167,7 +167,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S42_TheGiftPackAfterTheKnowledgeGuideBindsThePhoneAfterAWrongCodeAndCopiesTheTeachersId()
+        public void TheGiftPackAfterTheKnowledgeGuideBindsThePhoneAfterAWrongCodeAndCopiesTheTeachersId()
         {
             knowledgeNewUI guide = Open<knowledgeNewUI>();
             // Hidden and shown again by the home, then closed: the gift pack follows the second close.
@@ -203,7 +203,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S43_TheCouponPopUpsShowTheHomesOffersAndTheClaimEndsTheirPrompt()
+        public void TheCouponPopUpsShowTheHomesOffersAndTheClaimEndsTheirPrompt()
         {
             LoadHome();
             NewNationalInform coupons = Open<NewNationalInform>();
@@ -229,7 +229,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S44_TheHomesPromptsFollowEachOtherInTheChainsOrderAndTheWeekPlanTimeIsKept()
+        public void TheHomesPromptsFollowEachOtherInTheChainsOrderAndTheWeekPlanTimeIsKept()
         {
             Assert.True(Loop.RunUntil(() => Global.setting.WeekPlanTime == "每天 19:30", 10f), "the week plan's time was not kept");
             LoadHome();
@@ -268,7 +268,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S45_VideoAndWebPagesLoadInTheirViewsAndCloseReturnsToTheHome()
+        public void VideoAndWebPagesLoadInTheirViewsAndCloseReturnsToTheHome()
         {
             VideoViewUI video = Open<VideoViewUI>();
             video.OpenWebviewWithRectobj(Http.classfeature);
