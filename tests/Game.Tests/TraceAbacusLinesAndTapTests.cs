@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The lesson mini-games that trace digits, set the abacus, draw lines and tap to choose, each played from the class's level list to its end.</summary>
-    public class MiniGameTests2 : ServerTest
+    public class TraceAbacusLinesAndTapTests : ServerTest
     {
         [Fact]
         public void TracingDigitsStartsADigitAgainWhenTheStrokeStopsShortAndGoesOnToTheNextLevel()
