@@ -1,4 +1,4 @@
-// Generated xLua hot-fix bridges Imp32..581 (the part of DelegateBridge missing from the first commit), in the form of DelegateBridge.cs.
+// Generated xLua hot-fix bridges Imp32..581 (the part of DelegateBridge missing from the first commit), in the form of the other DelegateBridge parts.
 using System;
 
 namespace XLua
