@@ -208,7 +208,7 @@ public class CounselorViewUI : SingleFrameworkWithPrefab<CounselorViewUI>
 		shareContent.SetTitleUrl(url);
 		shareContent.SetSiteUrl(url);
 		shareContent.SetUrl(url);
-		shareContent.SetShareType(4);
+		shareContent.SetShareType(ContentType.Webpage);
 		Global.shareSDK.ShareContent(platform, shareContent);
 	}
 	private void SendMsg2Web()

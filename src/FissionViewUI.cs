@@ -154,7 +154,7 @@ public class FissionViewUI : SingleFrameworkWithPrefab<FissionViewUI>
 
 
         // Share type 4 is used by both share paths here.
-        content.SetShareType(4);
+        content.SetShareType(ContentType.Webpage);
         Global.shareSDK.ShareContent(t, content);
     }
 
@@ -230,7 +230,7 @@ public class FissionViewUI : SingleFrameworkWithPrefab<FissionViewUI>
         content.SetTitleUrl(time);
         content.SetSiteUrl(time);
         content.SetUrl(time);
-        content.SetShareType(4);
+        content.SetShareType(ContentType.Webpage);
         Global.shareSDK.ShareContent(plantform, content);
     }
 

@@ -759,7 +759,7 @@ public partial class ImTeacherPager : SingleFrameworkWithPrefab<ImTeacherPager>
                 ShareContent content = new ShareContent();
                 // This URL must match the "sharepic/" directory passed to the upload below.
                 content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
-                content.SetShareType(2);//文件类型+链接
+                content.SetShareType(ContentType.Image);//文件类型+链接
                 Global.shareSDK.ShareContent(plantform, content);
             }
             else

@@ -608,7 +608,7 @@ public class LC_SelectCharacter : SingleFrameworkWithPrefab<LC_SelectCharacter>
                 // 原图
                 content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
 
-                content.SetShareType(2);
+                content.SetShareType(cn.sharesdk.unity3d.ContentType.Image);
 
                 Global.shareSDK.ShareContent(plantform, content);
             }

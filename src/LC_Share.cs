@@ -208,7 +208,7 @@ public class LC_Share : SingleFrameworkWithPrefab<LC_Share>
 				// The shared URL must match the "sharepic/" prefix passed to the upload, or the
 				// link points at nothing.
 				contents.SetImageUrl( Http.PicPrefix + "/sharepic/" + strname );
-				contents.SetShareType(2);
+				contents.SetShareType(cn.sharesdk.unity3d.ContentType.Image);
 				// 调用多平台分享
 				Global.shareSDK.ShareContent(plantform, contents);
 			}else {

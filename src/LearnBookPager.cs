@@ -1129,7 +1129,7 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
                 ToolKit.UM_Event("fenxiangkapian");
                 ShareContent content = new ShareContent();
                 content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
-                content.SetShareType(2);
+                content.SetShareType(ContentType.Image);
                 Global.shareSDK.ShareContent(plantform, content);
             }
             else

@@ -786,7 +786,7 @@ public partial class MMBalance : MonoBehaviour
         Debug.Log(taskStr + "             <<><><><>");
         //区分 存在三种模式 
         //没有第四个界面 第四个界面的打散等指标
-        if ((int)_taskType == 0)
+        if (_taskType == TaskType.type1)
         {
             list_tipsObj[3][0].SetActive(false);
             list_tipsObj[3][1].SetActive(false);

@@ -2167,7 +2167,7 @@ public partial class MMHome : MonoBehaviour
     void ShowCrown()
     {
         U.L("*** 55555555555555 **********", KekeLevel);
-        if ((int)KekeLevel == 0)
+        if (KekeLevel == KekeLevel.空)
             return;
 
         for (int i = 0; i < crown.transform.childCount; i++)
@@ -2212,7 +2212,7 @@ public partial class MMHome : MonoBehaviour
                 //开始動畫=======開始動畫=======開始動畫=======開始動畫=======開始動畫=======
                 RankPage.Instance.GuideTopBar();
 
-                if ((int)KekeLevel != 0)
+                if (KekeLevel != KekeLevel.空)
                 {
                     PlayVoied(clips[82], () =>
                     {

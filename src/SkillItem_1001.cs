@@ -20,9 +20,9 @@ public class SkillItem_1001 : Parkour_Skill
         GameObject Skills_1 = Load_fun(skillName_1, transform, Vector3.one * 2, new Vector3(3.6f, 2.5f, 0));
         Skills_1.SetActive(true);
 
-        // Skill sounds play only when the caster's hero_Type is 0; other hero types release the
+        // Skill sounds play only when the caster's hero_Type is Player; other hero types release the
         // skill silently.
-        if ((int)role.Hero.hero_Type == 0)
+        if (role.Hero.hero_Type == HeroType.Player)
         {
             PlaySkillClip(0);
         }
@@ -31,7 +31,7 @@ public class SkillItem_1001 : Parkour_Skill
             Skills_1.SetActive(false);
             Destroy(Skills_1);
         });
-        if ((int)role.Hero.hero_Type == 0)
+        if (role.Hero.hero_Type == HeroType.Player)
         {
             DOVirtual.DelayedCall(0.3f, () =>
             {
@@ -51,7 +51,7 @@ public class SkillItem_1001 : Parkour_Skill
         Skills_sp.state.SetAnimation(0, "idle-chuxian", false);
         Skills_sp.state.AddAnimation(0, "idle", true, 0);
         DOVirtual.DelayedCall(1f, () => {
-            if ((int)role.Hero.hero_Type == 0)
+            if (role.Hero.hero_Type == HeroType.Player)
             {
                 PlaySkillClip(2);
             }

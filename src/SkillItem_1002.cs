@@ -33,7 +33,7 @@ public class SkillItem_1002 : Parkour_Skill
             Skills_sp.state.SetAnimation(0, "idle-zhaozi", true);
         });
 
-        if ((int)role.Hero.hero_Type == 0)
+        if (role.Hero.hero_Type == HeroType.Player)
         {
             PlaySkillClip(3);
         }

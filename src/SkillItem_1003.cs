@@ -42,7 +42,7 @@ public class SkillItem_1003 : Parkour_Skill
         durTimer = Mathf.Clamp(durTimer, 0.75f, 1.5f);
         flyTween = yaoshui.DOLocalMove(new Vector3(0.23f, 1.16f, 0), durTimer).SetEase(Ease.Linear);
 
-        if ((int)role.Hero.hero_Type == 0 || (int)targetRole.Hero.hero_Type == 0)
+        if (role.Hero.hero_Type == HeroType.Player || targetRole.Hero.hero_Type == HeroType.Player)
         {
             PlaySkillClip(4);
         }
@@ -121,7 +121,7 @@ public class SkillItem_1003 : Parkour_Skill
         // protection during the flight is spared.
         yield return flyTween.WaitForCompletion();
 
-        if ((int)role.Hero.hero_Type == 0 || (int)targetRole.Hero.hero_Type == 0)
+        if (role.Hero.hero_Type == HeroType.Player || targetRole.Hero.hero_Type == HeroType.Player)
         {
             PlaySkillClip(5);
         }

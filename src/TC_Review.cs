@@ -952,8 +952,8 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     #region 按钮点击
 
     /// <summary>
-    /// AI_Review has value 0, hence the (int)currentStep != 0 tests. The list is refreshed only
-    /// when coming from outside the three review steps, since those steps share one image list.
+    /// The list is refreshed only when coming from outside the three review steps, since those
+    /// steps share one image list.
     /// </summary>
     public void OnClickAI_Review()
     {
@@ -963,7 +963,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
             return;
         }
 
-        if ((int)currentStep != 0 && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
+        if (currentStep != LookingStep.AI_Review && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
         {
             RefreshAllShownItem();
         }
@@ -980,7 +980,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
     /// </summary>
     public void OnClickTeacher_Review()
     {
-        if ((int)currentStep != 0 && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
+        if (currentStep != LookingStep.AI_Review && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
         {
             RefreshAllShownItem();
         }
@@ -991,7 +991,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
 
     public void OnClickHomework_Review()
     {
-        if ((int)currentStep != 0 && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
+        if (currentStep != LookingStep.AI_Review && currentStep != LookingStep.Teacher_Review && currentStep != LookingStep.Homework_Review)
         {
             RefreshAllShownItem();
         }
@@ -1155,7 +1155,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
 
     void UpdateImgTitles()
     {
-        obj_titles[0].SetActive((int)currentStep == 0 || currentStep == LookingStep.Teacher_Review || currentStep == LookingStep.Homework_Review);
+        obj_titles[0].SetActive(currentStep == LookingStep.AI_Review || currentStep == LookingStep.Teacher_Review || currentStep == LookingStep.Homework_Review);
         obj_titles[1].SetActive(currentStep == LookingStep.AI_Summary);
         obj_titles[2].SetActive(currentStep == LookingStep.Course_Interaction);
         obj_titles[3].SetActive(currentStep == LookingStep.Homework_Assign);
@@ -1342,7 +1342,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
         {
             // Back is hidden on the first page only for AI_Review and AI_Summary, because those
             // steps have no previous step to go to.
-            if ((int)currentStep == 0 || currentStep == LookingStep.AI_Summary)
+            if (currentStep == LookingStep.AI_Review || currentStep == LookingStep.AI_Summary)
             {
                 btn_PageView_back.SetActive(false);
             }
@@ -1375,7 +1375,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
         // On the shared review list, the step is worked out from the page index against the two
         // boundaries. With boundaries 4 and 7, page 5 is Teacher_Review and page 7 is
         // Homework_Review. The step's voice prompt replays only when the step actually changes.
-        if ((int)currentStep == 0 || currentStep == LookingStep.Teacher_Review || currentStep == LookingStep.Homework_Review)
+        if (currentStep == LookingStep.AI_Review || currentStep == LookingStep.Teacher_Review || currentStep == LookingStep.Homework_Review)
         {
             if (index < TeacherReviewPageIndex)
             {
@@ -2192,7 +2192,7 @@ public class TC_Review : SingleFrameworkWithPrefab<TC_Review>
                 ToolKit.UM_Event("fenxiangkapian");
                 ShareContent content = new ShareContent();
                 content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
-                content.SetShareType(2);
+                content.SetShareType(ContentType.Image);
                 Global.shareSDK.ShareContent(plantform, content);
             }
             else

@@ -157,7 +157,7 @@ public class WebviewUI : SingleFrameworkWithPrefab<WebviewUI>
         content.SetTitleUrl(url); //标题的超链接，仅QQ空间使用
         content.SetSiteUrl(url); //网站链接地址
         content.SetUrl(url); //链接, 下面的ShareAPP不用设置
-        content.SetShareType(4);
+        content.SetShareType(ContentType.Webpage);
 
         Global.shareSDK.ShareContent(platform, content);
     }

@@ -22,7 +22,7 @@ namespace cn.sharesdk.unity3d
         Cancel = 3
     }
 
-    /// <summary>Share kinds, as the ints SetShareType takes (the game also passes 2 and 4 as literals).</summary>
+    /// <summary>Share kinds, as the ints SetShareType takes.</summary>
     public class ContentType
     {
         public const int Image = 2;
