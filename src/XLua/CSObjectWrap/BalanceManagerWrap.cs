@@ -24,32 +24,32 @@ namespace XLua.CSObjectWrap
             // eight setters at -1. Adding a member without updating them gives a wrongly sized
             // table.
             Utils.BeginObjectRegister(type, L, translator, 0, 6, 8, 8, -1);
-            Utils.RegisterFunc(L, -3, "SubmitBtnFun", (XLua.LuaDLL.lua_CSFunction)_m_SubmitBtnFun);
-            Utils.RegisterFunc(L, -3, "GetListValue", (XLua.LuaDLL.lua_CSFunction)_m_GetListValue);
-            Utils.RegisterFunc(L, -3, "CheckComplete", (XLua.LuaDLL.lua_CSFunction)_m_CheckComplete);
-            Utils.RegisterFunc(L, -3, "RestBalanceImage", (XLua.LuaDLL.lua_CSFunction)_m_RestBalanceImage);
-            Utils.RegisterFunc(L, -3, "BalanceMove", (XLua.LuaDLL.lua_CSFunction)_m_BalanceMove);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "SubmitBtnFun", (XLua.LuaDLL.lua_CSFunction)_m_SubmitBtnFun);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "GetListValue", (XLua.LuaDLL.lua_CSFunction)_m_GetListValue);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "CheckComplete", (XLua.LuaDLL.lua_CSFunction)_m_CheckComplete);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "RestBalanceImage", (XLua.LuaDLL.lua_CSFunction)_m_RestBalanceImage);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "BalanceMove", (XLua.LuaDLL.lua_CSFunction)_m_BalanceMove);
             // The event is registered as a method. Lua adds a handler with
             // obj:CallBack_AfterWrong("+", fn) and removes one with "-".
-            Utils.RegisterFunc(L, -3, "CallBack_AfterWrong", (XLua.LuaDLL.lua_CSFunction)_e_CallBack_AfterWrong);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "CallBack_AfterWrong", (XLua.LuaDLL.lua_CSFunction)_e_CallBack_AfterWrong);
             // A getter and a setter share each field name, so Lua reads and assigns these like
             // plain fields.
-            Utils.RegisterFunc(L, -2, "isNeedSubmit", (XLua.LuaDLL.lua_CSFunction)_g_get_isNeedSubmit);
-            Utils.RegisterFunc(L, -2, "isMMHomeBalance", (XLua.LuaDLL.lua_CSFunction)_g_get_isMMHomeBalance);
-            Utils.RegisterFunc(L, -2, "isPlayWrongAudio", (XLua.LuaDLL.lua_CSFunction)_g_get_isPlayWrongAudio);
-            Utils.RegisterFunc(L, -2, "atWillDragManager", (XLua.LuaDLL.lua_CSFunction)_g_get_atWillDragManager);
-            Utils.RegisterFunc(L, -2, "imageBalance", (XLua.LuaDLL.lua_CSFunction)_g_get_imageBalance);
-            Utils.RegisterFunc(L, -2, "CallBack_Complete", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_Complete);
-            Utils.RegisterFunc(L, -2, "CallBack_Wrong", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_Wrong);
-            Utils.RegisterFunc(L, -2, "CallBack_ChangeValue", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_ChangeValue);
-            Utils.RegisterFunc(L, -1, "isNeedSubmit", (XLua.LuaDLL.lua_CSFunction)_s_set_isNeedSubmit);
-            Utils.RegisterFunc(L, -1, "isMMHomeBalance", (XLua.LuaDLL.lua_CSFunction)_s_set_isMMHomeBalance);
-            Utils.RegisterFunc(L, -1, "isPlayWrongAudio", (XLua.LuaDLL.lua_CSFunction)_s_set_isPlayWrongAudio);
-            Utils.RegisterFunc(L, -1, "atWillDragManager", (XLua.LuaDLL.lua_CSFunction)_s_set_atWillDragManager);
-            Utils.RegisterFunc(L, -1, "imageBalance", (XLua.LuaDLL.lua_CSFunction)_s_set_imageBalance);
-            Utils.RegisterFunc(L, -1, "CallBack_Complete", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_Complete);
-            Utils.RegisterFunc(L, -1, "CallBack_Wrong", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_Wrong);
-            Utils.RegisterFunc(L, -1, "CallBack_ChangeValue", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_ChangeValue);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "isNeedSubmit", (XLua.LuaDLL.lua_CSFunction)_g_get_isNeedSubmit);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "isMMHomeBalance", (XLua.LuaDLL.lua_CSFunction)_g_get_isMMHomeBalance);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "isPlayWrongAudio", (XLua.LuaDLL.lua_CSFunction)_g_get_isPlayWrongAudio);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "atWillDragManager", (XLua.LuaDLL.lua_CSFunction)_g_get_atWillDragManager);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "imageBalance", (XLua.LuaDLL.lua_CSFunction)_g_get_imageBalance);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "CallBack_Complete", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_Complete);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "CallBack_Wrong", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_Wrong);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "CallBack_ChangeValue", (XLua.LuaDLL.lua_CSFunction)_g_get_CallBack_ChangeValue);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "isNeedSubmit", (XLua.LuaDLL.lua_CSFunction)_s_set_isNeedSubmit);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "isMMHomeBalance", (XLua.LuaDLL.lua_CSFunction)_s_set_isMMHomeBalance);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "isPlayWrongAudio", (XLua.LuaDLL.lua_CSFunction)_s_set_isPlayWrongAudio);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "atWillDragManager", (XLua.LuaDLL.lua_CSFunction)_s_set_atWillDragManager);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "imageBalance", (XLua.LuaDLL.lua_CSFunction)_s_set_imageBalance);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "CallBack_Complete", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_Complete);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "CallBack_Wrong", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_Wrong);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "CallBack_ChangeValue", (XLua.LuaDLL.lua_CSFunction)_s_set_CallBack_ChangeValue);
             Utils.EndObjectRegister(type, L, translator, null, null,
                 null, null, null);
 

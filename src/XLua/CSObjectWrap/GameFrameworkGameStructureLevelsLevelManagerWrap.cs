@@ -19,60 +19,60 @@ namespace XLua.CSObjectWrap
 			// The -3 slot is the method table pushed by BeginObjectRegister. Getters go to -2 and
 			// setters to -1. Registering a name at the wrong index puts it in the wrong table, so
 			// Lua would see it as a method when it should be a property, or the reverse.
-			Utils.RegisterFunc(L, -3, "AddWrongAnswer", _m_AddWrongAnswer);
-			Utils.RegisterFunc(L, -3, "Reset", _m_Reset);
-			Utils.RegisterFunc(L, -3, "GetWrong", _m_GetWrong);
-			Utils.RegisterFunc(L, -3, "StartLevel", _m_StartLevel);
-			Utils.RegisterFunc(L, -3, "EndLevel", _m_EndLevel);
-			Utils.RegisterFunc(L, -3, "PauseLevel", _m_PauseLevel);
-			Utils.RegisterFunc(L, -3, "ResumeLevel", _m_ResumeLevel);
-			Utils.RegisterFunc(L, -3, "GameOver", _m_GameOver);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "AddWrongAnswer", _m_AddWrongAnswer);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Reset", _m_Reset);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "GetWrong", _m_GetWrong);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "StartLevel", _m_StartLevel);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "EndLevel", _m_EndLevel);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "PauseLevel", _m_PauseLevel);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "ResumeLevel", _m_ResumeLevel);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "GameOver", _m_GameOver);
 			
 			// StartTime, PlayedTime, PauseTime and Level are pushed through the translator rather
 			// than as plain numbers. In Lua they arrive as wrapped C# objects, so Lua arithmetic
 			// cannot be used on them directly.
-			Utils.RegisterFunc(L, -2, "StartTime", _g_get_StartTime);
-			Utils.RegisterFunc(L, -2, "PlayedTime", _g_get_PlayedTime);
-			Utils.RegisterFunc(L, -2, "PauseTime", _g_get_PauseTime);
-			Utils.RegisterFunc(L, -2, "StartStarsWon", _g_get_StartStarsWon);
-			Utils.RegisterFunc(L, -2, "SecondsRunning", _g_get_SecondsRunning);
-			Utils.RegisterFunc(L, -2, "SecondsPlay", _g_get_SecondsPlay);
-			Utils.RegisterFunc(L, -2, "IsPlaying", _g_get_IsPlaying);
-			Utils.RegisterFunc(L, -2, "LostPoint", _g_get_LostPoint);
-			Utils.RegisterFunc(L, -2, "IsLevelStarted", _g_get_IsLevelStarted);
-			Utils.RegisterFunc(L, -2, "IsLevelFinished", _g_get_IsLevelFinished);
-			Utils.RegisterFunc(L, -2, "IsLevelPaused", _g_get_IsLevelPaused);
-			Utils.RegisterFunc(L, -2, "IsLevelRunning", _g_get_IsLevelRunning);
-			Utils.RegisterFunc(L, -2, "Level", _g_get_Level);
-			Utils.RegisterFunc(L, -2, "AutoStart", _g_get_AutoStart);
-			Utils.RegisterFunc(L, -2, "ShowGameOverDialogDelay", _g_get_ShowGameOverDialogDelay);
-			Utils.RegisterFunc(L, -2, "GameOverWhenLivesIsZero", _g_get_GameOverWhenLivesIsZero);
-			Utils.RegisterFunc(L, -2, "GameOverWhenHealthIsZero", _g_get_GameOverWhenHealthIsZero);
-			Utils.RegisterFunc(L, -2, "GameOverWhenTargetTimeReached", _g_get_GameOverWhenTargetTimeReached);
-			Utils.RegisterFunc(L, -2, "GameWonWhenAllStarsGot", _g_get_GameWonWhenAllStarsGot);
-			Utils.RegisterFunc(L, -2, "GameWonWhenTargetScoreReached", _g_get_GameWonWhenTargetScoreReached);
-			Utils.RegisterFunc(L, -2, "GameWonWhenTargetCoinsReached", _g_get_GameWonWhenTargetCoinsReached);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "StartTime", _g_get_StartTime);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "PlayedTime", _g_get_PlayedTime);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "PauseTime", _g_get_PauseTime);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "StartStarsWon", _g_get_StartStarsWon);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "SecondsRunning", _g_get_SecondsRunning);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "SecondsPlay", _g_get_SecondsPlay);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "IsPlaying", _g_get_IsPlaying);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "LostPoint", _g_get_LostPoint);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "IsLevelStarted", _g_get_IsLevelStarted);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "IsLevelFinished", _g_get_IsLevelFinished);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "IsLevelPaused", _g_get_IsLevelPaused);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "IsLevelRunning", _g_get_IsLevelRunning);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "Level", _g_get_Level);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "AutoStart", _g_get_AutoStart);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "ShowGameOverDialogDelay", _g_get_ShowGameOverDialogDelay);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameOverWhenLivesIsZero", _g_get_GameOverWhenLivesIsZero);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameOverWhenHealthIsZero", _g_get_GameOverWhenHealthIsZero);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameOverWhenTargetTimeReached", _g_get_GameOverWhenTargetTimeReached);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameWonWhenAllStarsGot", _g_get_GameWonWhenAllStarsGot);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameWonWhenTargetScoreReached", _g_get_GameWonWhenTargetScoreReached);
+			Utils.RegisterFunc(L, Utils.GETTER_IDX, "GameWonWhenTargetCoinsReached", _g_get_GameWonWhenTargetCoinsReached);
 			
 			// Setters share names with the getters above but live in a separate table. Lua reads
 			// of a name use only the -2 entry, and Lua writes use only the -1 entry.
-			Utils.RegisterFunc(L, -1, "StartTime", _s_set_StartTime);
-			Utils.RegisterFunc(L, -1, "PlayedTime", _s_set_PlayedTime);
-			Utils.RegisterFunc(L, -1, "PauseTime", _s_set_PauseTime);
-			Utils.RegisterFunc(L, -1, "StartStarsWon", _s_set_StartStarsWon);
-			Utils.RegisterFunc(L, -1, "SecondsRunning", _s_set_SecondsRunning);
-			Utils.RegisterFunc(L, -1, "SecondsPlay", _s_set_SecondsPlay);
-			Utils.RegisterFunc(L, -1, "IsPlaying", _s_set_IsPlaying);
-			Utils.RegisterFunc(L, -1, "LostPoint", _s_set_LostPoint);
-			Utils.RegisterFunc(L, -1, "IsLevelStarted", _s_set_IsLevelStarted);
-			Utils.RegisterFunc(L, -1, "IsLevelFinished", _s_set_IsLevelFinished);
-			Utils.RegisterFunc(L, -1, "AutoStart", _s_set_AutoStart);
-			Utils.RegisterFunc(L, -1, "ShowGameOverDialogDelay", _s_set_ShowGameOverDialogDelay);
-			Utils.RegisterFunc(L, -1, "GameOverWhenLivesIsZero", _s_set_GameOverWhenLivesIsZero);
-			Utils.RegisterFunc(L, -1, "GameOverWhenHealthIsZero", _s_set_GameOverWhenHealthIsZero);
-			Utils.RegisterFunc(L, -1, "GameOverWhenTargetTimeReached", _s_set_GameOverWhenTargetTimeReached);
-			Utils.RegisterFunc(L, -1, "GameWonWhenAllStarsGot", _s_set_GameWonWhenAllStarsGot);
-			Utils.RegisterFunc(L, -1, "GameWonWhenTargetScoreReached", _s_set_GameWonWhenTargetScoreReached);
-			Utils.RegisterFunc(L, -1, "GameWonWhenTargetCoinsReached", _s_set_GameWonWhenTargetCoinsReached);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "StartTime", _s_set_StartTime);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "PlayedTime", _s_set_PlayedTime);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "PauseTime", _s_set_PauseTime);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "StartStarsWon", _s_set_StartStarsWon);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "SecondsRunning", _s_set_SecondsRunning);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "SecondsPlay", _s_set_SecondsPlay);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "IsPlaying", _s_set_IsPlaying);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "LostPoint", _s_set_LostPoint);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "IsLevelStarted", _s_set_IsLevelStarted);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "IsLevelFinished", _s_set_IsLevelFinished);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "AutoStart", _s_set_AutoStart);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "ShowGameOverDialogDelay", _s_set_ShowGameOverDialogDelay);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameOverWhenLivesIsZero", _s_set_GameOverWhenLivesIsZero);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameOverWhenHealthIsZero", _s_set_GameOverWhenHealthIsZero);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameOverWhenTargetTimeReached", _s_set_GameOverWhenTargetTimeReached);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameWonWhenAllStarsGot", _s_set_GameWonWhenAllStarsGot);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameWonWhenTargetScoreReached", _s_set_GameWonWhenTargetScoreReached);
+			Utils.RegisterFunc(L, Utils.SETTER_IDX, "GameWonWhenTargetCoinsReached", _s_set_GameWonWhenTargetCoinsReached);
 			
 			Utils.EndObjectRegister(type, L, translator, null, null,
 			    null, null, null);
