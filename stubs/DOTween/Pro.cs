@@ -84,7 +84,7 @@ namespace DG.Tweening
             bool fade = animationType == AnimationType.Fade;
             Graphic g = GetComponent<Graphic>();
             if (g != null)
-                return fade ? (Tween)g.DOFade(endValueFloat, duration) : g.DOColor(endValueColor, duration);
+                return fade ? g.DOFade(endValueFloat, duration) : g.DOColor(endValueColor, duration);
             CanvasGroup cg = GetComponent<CanvasGroup>();
             if (cg != null && fade)
                 return cg.DOFade(endValueFloat, duration);

@@ -482,8 +482,7 @@ namespace DG.Tweening
                 return;
             }
             int fromLoop;
-            double fromLocal;
-            Locate(from, out fromLoop, out fromLocal);
+            Locate(from, out fromLoop, out _);
             for (int loop = fromLoop; loop <= toLoop; loop++)
             {
                 if (loop > fromLoop && loopType != LoopType.Yoyo)

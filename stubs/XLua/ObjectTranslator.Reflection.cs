@@ -750,8 +750,7 @@ namespace XLua
                     {
                         return 0.5;
                     }
-                    Type[] args;
-                    if (t.IsArray || IsGeneric(t, typeof(List<>), out args) || IsGeneric(t, typeof(Dictionary<,>), out args))
+                    if (t.IsArray || IsGeneric(t, typeof(List<>), out _) || IsGeneric(t, typeof(Dictionary<,>), out _))
                     {
                         return 1;
                     }

@@ -409,8 +409,7 @@ namespace XLua
                 List<(IntPtr, Type)> dead = new List<(IntPtr, Type)>();
                 foreach (KeyValuePair<(IntPtr, Type), WeakReference<Delegate>> pair in delegateCache)
                 {
-                    Delegate d;
-                    if (!pair.Value.TryGetTarget(out d))
+                    if (!pair.Value.TryGetTarget(out _))
                     {
                         dead.Add(pair.Key);
                     }

@@ -233,8 +233,7 @@ namespace UnityEngine.StandIn
         /// <summary>A texture of the image's size; null when the bytes are no PNG or JPG.</summary>
         internal static Texture2D TextureFromBytes(byte[] bytes, string name)
         {
-            int w, h;
-            if (!MediaInfo.ImageSize(bytes, out w, out h))
+            if (!MediaInfo.ImageSize(bytes, out _, out _))
                 return null;
             Texture2D t = new Texture2D(2, 2);
             t.LoadImage(bytes);

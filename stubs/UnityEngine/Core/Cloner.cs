@@ -310,7 +310,7 @@ namespace UnityEngine.StandIn
             IList current = f.GetValue(c) as IList;
             if (current != null && current.Count > 0)
                 return;
-            IList list = ft.IsArray ? (IList)Array.CreateInstance(element, AssetListLength) : (IList)Activator.CreateInstance(ft);
+            IList list = ft.IsArray ? Array.CreateInstance(element, AssetListLength) : (IList)Activator.CreateInstance(ft);
             for (int i = 0; i < AssetListLength; i++)
             {
                 Object blank = Assets.Blank(element, f.Name + "_" + i);

@@ -79,7 +79,7 @@ namespace UnityEngine.StandIn
                 int size = LE32(d, i + 4);
                 if (Tag(d, i, "fmt ") && i + 24 <= d.Length)
                 {
-                    channels = Math.Max(1, (int)LE16(d, i + 10));
+                    channels = Math.Max(1, LE16(d, i + 10));
                     frequency = LE32(d, i + 12);
                     byteRate = LE32(d, i + 16);
                 }
