@@ -1329,7 +1329,7 @@ public class DataManager : SingleFramework<DataManager>
         {
             // Worlds in this path are looked up as "bookid_n" for every n from 1 to count. Every
             // such key must already be present in WorldsData_ByKey, otherwise the indexer throws.
-            string key = ((int)bookid).ToString() + "_" + (i + 1);
+            string key = bookid.ToString() + "_" + (i + 1);
             JsonData d = WorldsData_ByKey[key].worldData;
             // Worlds are renumbered 1..count in list order, and that number becomes the key into
             // allworlds.

@@ -65,9 +65,9 @@ public class EnjNationalInform : MonoBehaviour
             
         });
 
-        ((Text)transform.Find("Image_Coupon0/Text_Value").gameObject.GetComponent<Text>()).text = int.Parse(dic[0]["value"].ToString()).ToString();
-        ((Text)transform.Find("Image_Coupon0/Text_Dec").gameObject.GetComponent<Text>()).text = string.Format("满{0}元使用", int.Parse(dic[0]["limit_value"].ToString()).ToString());
-        ((Text)transform.Find("Image_Coupon0/Text_Type").gameObject.GetComponent<Text>()).text = dic[0]["activity_name"].ToString();
+        transform.Find("Image_Coupon0/Text_Value").gameObject.GetComponent<Text>().text = int.Parse(dic[0]["value"].ToString()).ToString();
+        transform.Find("Image_Coupon0/Text_Dec").gameObject.GetComponent<Text>().text = string.Format("满{0}元使用", int.Parse(dic[0]["limit_value"].ToString()).ToString());
+        transform.Find("Image_Coupon0/Text_Type").gameObject.GetComponent<Text>().text = dic[0]["activity_name"].ToString();
         // A "used" value other than "0" shows Text_Dec3. An unused coupon that fails CouponCanUse
         // shows Text_Dec2 here, while the second coupon shows Text_Dec4 in the same case.
         if (dic[0]["used"].ToString() == "0")
@@ -95,9 +95,9 @@ public class EnjNationalInform : MonoBehaviour
         // Index 0 is read unconditionally, so at least one coupon entry must exist.
         if (dic.Count > 1)
         {
-            ((Text)transform.Find("Image_Coupon1/Text_Value").gameObject.GetComponent<Text>()).text = int.Parse(dic[1]["value"].ToString()).ToString();
-            ((Text)transform.Find("Image_Coupon1/Text_Dec").gameObject.GetComponent<Text>()).text = string.Format("满{0}元使用", int.Parse(dic[1]["limit_value"].ToString()).ToString());
-            ((Text)transform.Find("Image_Coupon1/Text_Type").gameObject.GetComponent<Text>()).text = dic[1]["activity_name"].ToString();
+            transform.Find("Image_Coupon1/Text_Value").gameObject.GetComponent<Text>().text = int.Parse(dic[1]["value"].ToString()).ToString();
+            transform.Find("Image_Coupon1/Text_Dec").gameObject.GetComponent<Text>().text = string.Format("满{0}元使用", int.Parse(dic[1]["limit_value"].ToString()).ToString());
+            transform.Find("Image_Coupon1/Text_Type").gameObject.GetComponent<Text>().text = dic[1]["activity_name"].ToString();
             if (dic[1]["used"].ToString() == "0")
             {
                 if (SingleFramework<HomeCourseDataManger>.Instance.CouponCanUse(dic[1]["limit_p"].ToString()))

@@ -161,8 +161,8 @@ public class NewLXShareUI : SingleFrameworkWithPrefab<NewLXShareUI>
             }
             RenderTexture prevTarget = Share_Cam.targetTexture;
             RenderTexture rt1 = new RenderTexture(
-                         (int)(1080),
-                           (int)(2097),
+                         1080,
+                           2097,
                          -5);
             Share_Cam.targetTexture = rt1;
             Share_Cam.Render();
@@ -175,15 +175,15 @@ public class NewLXShareUI : SingleFrameworkWithPrefab<NewLXShareUI>
 
             yield return new WaitForEndOfFrame();
             RenderTexture rt = new RenderTexture(
-                        (int)(1080),
-                         (int)(2097),
+                        1080,
+                         2097,
                         -5);
             Share_Cam.targetTexture = rt;
             Share_Cam.Render();
             // ReadPixels reads from RenderTexture.active, so rt must be active before the read.
             RenderTexture.active = rt;
-            Texture2D tex2 = new Texture2D((int)(1080),
-                         (int)(2097), TextureFormat.RGB24, false);
+            Texture2D tex2 = new Texture2D(1080,
+                         2097, TextureFormat.RGB24, false);
             tex2.ReadPixels(new Rect(0, 0, 1080, 2097), 0, 0);
             tex2.Apply();
             byte[] Screen_Bytes = tex2.EncodeToPNG();

@@ -51,8 +51,8 @@ public class NewNationalInform : MonoBehaviour
 
         });
 
-        ((Text)transform.Find("Image_Coupon0/Text_Value").gameObject.GetComponent<Text>()).text = int.Parse(dic[0]["value"].ToString()).ToString();
-        ((Text)transform.Find("Image_Coupon0/Text_Dec").gameObject.GetComponent<Text>()).text = string.Format("满{0}元\n使用", int.Parse(dic[0]["limit_value"].ToString()).ToString());
+        transform.Find("Image_Coupon0/Text_Value").gameObject.GetComponent<Text>().text = int.Parse(dic[0]["value"].ToString()).ToString();
+        transform.Find("Image_Coupon0/Text_Dec").gameObject.GetComponent<Text>().text = string.Format("满{0}元\n使用", int.Parse(dic[0]["limit_value"].ToString()).ToString());
         // A used coupon shows Text_Dec3. An unusable unused coupon shows Text_Dec2 in slots 0 and
         // 2, but Text_Dec4 in slot 1.
         if (dic[0]["used"].ToString() == "0")
@@ -75,8 +75,8 @@ public class NewNationalInform : MonoBehaviour
         transform.Find("Image_GiftType1").gameObject.SetActive(isgift);
         transform.Find("Image_GiftType0").gameObject.SetActive(!isgift);
 
-        ((Text)transform.Find("Image_Coupon1/Text_Value").gameObject.GetComponent<Text>()).text = int.Parse(dic[1]["value"].ToString()).ToString();
-        ((Text)transform.Find("Image_Coupon1/Text_Dec").gameObject.GetComponent<Text>()).text = string.Format("满{0}元\n使用", int.Parse(dic[1]["limit_value"].ToString()).ToString());
+        transform.Find("Image_Coupon1/Text_Value").gameObject.GetComponent<Text>().text = int.Parse(dic[1]["value"].ToString()).ToString();
+        transform.Find("Image_Coupon1/Text_Dec").gameObject.GetComponent<Text>().text = string.Format("满{0}元\n使用", int.Parse(dic[1]["limit_value"].ToString()).ToString());
         if (dic[1]["used"].ToString() == "0")
         {
             if (SingleFramework<HomeCourseDataManger>.Instance.CouponCanUse(dic[1]["limit_p"].ToString()))
@@ -93,8 +93,8 @@ public class NewNationalInform : MonoBehaviour
         else
             transform.Find("Image_Coupon1/Text_Dec3").gameObject.SetActive(true);
 
-        ((Text)transform.Find("Image_Coupon2/Text_Value").gameObject.GetComponent<Text>()).text = int.Parse(dic[2]["value"].ToString()).ToString();
-        ((Text)transform.Find("Image_Coupon2/Text_Dec").gameObject.GetComponent<Text>()).text = string.Format("满{0}元\n使用", int.Parse(dic[2]["limit_value"].ToString()).ToString());
+        transform.Find("Image_Coupon2/Text_Value").gameObject.GetComponent<Text>().text = int.Parse(dic[2]["value"].ToString()).ToString();
+        transform.Find("Image_Coupon2/Text_Dec").gameObject.GetComponent<Text>().text = string.Format("满{0}元\n使用", int.Parse(dic[2]["limit_value"].ToString()).ToString());
         if (dic[2]["used"].ToString() == "0")
         {
             if (SingleFramework<HomeCourseDataManger>.Instance.CouponCanUse(dic[2]["limit_p"].ToString()))

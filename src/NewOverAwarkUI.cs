@@ -670,7 +670,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
         content.SetTitleUrl(url);
         content.SetSiteUrl(url);
         content.SetUrl(url);
-        content.SetShareType((int)ContentType.Webpage);
+        content.SetShareType(ContentType.Webpage);
         Global.shareSDK.ShareContent(plantform, content);
     }
 
@@ -700,7 +700,7 @@ public partial class NewOverAwarkUI : SingleFrameworkWithPrefab<NewOverAwarkUI>
                 ToolKit.UM_Event("fenxiangkapian");
                 ShareContent content = new ShareContent();
                 content.SetImageUrl(Http.PicPrefix + "/sharepic/" + strname);
-                content.SetShareType((int)ContentType.Image);
+                content.SetShareType(ContentType.Image);
                 Global.shareSDK.ShareContent(plantform, content);
             }
             else

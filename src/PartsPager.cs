@@ -633,7 +633,7 @@ public class PartsPager : BasePager<PartsPager>
             else
                 levelbtn.transform.Find("ContentText").gameObject.GetComponent<Text>().text = levelData.levelname;
 
-            switch ((BelongToScollView)levelData.belongToScollViewIndex)
+            switch (levelData.belongToScollViewIndex)
             {
                 case BelongToScollView.Main:
                     break;

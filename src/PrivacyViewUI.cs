@@ -180,7 +180,7 @@ public class PrivacyViewUI : SingleFrameworkWithPrefab<PrivacyViewUI>
 		content.SetSiteUrl(shareUrl);
 		content.SetUrl(shareUrl);
 		// Title url, site url and url all point to the same invite link carrying the user's id.
-		content.SetShareType((int)ContentType.Webpage);
+		content.SetShareType(ContentType.Webpage);
         Global.shareSDK.ShareContent(plantform, content);
 	}
 

@@ -117,7 +117,7 @@ public partial class ReportPager : SingleFrameworkWithPrefab<ReportPager>
     {
         SingleFrameworkWithPrefab<OnePartsPager>.Instance.GetData_count(() =>
         {
-            int create_time = (int)SingleFrameworkWithPrefab<OnePartsPager>.Instance.create_time;
+            int create_time = SingleFrameworkWithPrefab<OnePartsPager>.Instance.create_time;
             int learn_count = SingleFrameworkWithPrefab<OnePartsPager>.Instance.learn_count;
             int class_count = SingleFrameworkWithPrefab<OnePartsPager>.Instance.class_count;         
 
@@ -522,7 +522,7 @@ public partial class ReportPager : SingleFrameworkWithPrefab<ReportPager>
 
                 ShareContent content = new ShareContent();
                 content.SetImageUrl(Http.PicPrefix + "/" + "sharepic/" + strname);
-                content.SetShareType((int)ContentType.Image);
+                content.SetShareType(ContentType.Image);
                 Global.shareSDK.ShareContent(plantform, content);
             }
             else

@@ -209,7 +209,7 @@ public partial class ShareInfoPager : SingleFrameworkWithPrefab<ShareInfoPager>
         content.SetTitleUrl(url);
         content.SetSiteUrl(url);
         content.SetUrl(url);
-        content.SetShareType((int)cn.sharesdk.unity3d.ContentType.Webpage);
+        content.SetShareType(cn.sharesdk.unity3d.ContentType.Webpage);
         Global.shareSDK.ShareContent(plantform, content);
     }
 

@@ -276,7 +276,7 @@ public class ShopViewUI : SingleFrameworkWithPrefab<ShopViewUI> {
         content.SetTitleUrl(url);
         content.SetSiteUrl(url);
         content.SetUrl(url);
-        content.SetShareType((int) ContentType.Webpage);
+        content.SetShareType(ContentType.Webpage);
         Global.shareSDK.ShareContent(platformType, content);
     }
 

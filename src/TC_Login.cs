@@ -126,7 +126,7 @@ public class TC_Login : SingleFrameworkWithPrefab<TC_Login>
         model.addParam("role", "teacher");
         StartCoroutine(ToolKit.GetHttp(model.Url, delegate (UnityWebRequest request)
         {
-            if (request.responseCode == ((long)200))
+            if (request.responseCode == 200)
             {
                 string ret = request.downloadHandler.text;
                 U.L("Url_getCode ==", ret);
@@ -171,7 +171,7 @@ public class TC_Login : SingleFrameworkWithPrefab<TC_Login>
         ht.Add("code", input_code.text);
         StartCoroutine(ToolKit.PostHttp(Url_postLogin, ht, delegate (UnityWebRequest request)
         {
-            if (request.responseCode == ((long)200))
+            if (request.responseCode == 200)
             {
                 string ret = request.downloadHandler.text;
                 U.L("Url_postLogin ==", request.responseCode);

@@ -40,9 +40,9 @@ using LitJson;
         
         public static IEnumerator ColorChange(InputField i)
         {
-            ((Image)i.GetComponent<Image>()).color = new Color32(221, 127, 127, 255);
+            i.GetComponent<Image>().color = new Color32(221, 127, 127, 255);
             yield return new WaitForSeconds(0.05f);
-            ((Image)i.GetComponent<Image>()).color = new Color32(255, 255, 255, 255);
+            i.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
         }
         public static bool isWorldFirstPlay()
         {
