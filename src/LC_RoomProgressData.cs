@@ -161,9 +161,8 @@ public class LC_RoomProgressData
     }
     public int GetProgressCount()
     {
-        bool flag = this.IsUninit();
         int result;
-        if (flag)
+        if (this.IsUninit())
         {
             result = 0;
         }
@@ -176,9 +175,8 @@ public class LC_RoomProgressData
     }
     public int GetUnlockProgress()
     {
-        bool flag = this.IsUninit();
         int result;
-        if (flag)
+        if (this.IsUninit())
         {
             result = 0;
         }
@@ -191,9 +189,8 @@ public class LC_RoomProgressData
     }
     public int GetCurrentProgress()
     {
-        bool flag = this.IsUninit();
         int result;
-        if (flag)
+        if (this.IsUninit())
         {
             result = 0;
         }
@@ -206,8 +203,7 @@ public class LC_RoomProgressData
     }
     public void SetProgressUnlock(bool isWin)
     {
-        bool flag = this.IsUninit();
-        if (!flag)
+        if (!this.IsUninit())
         {
             // On the last room, progress and AI level are never changed.
             if (isWin && !this.IsLastRoom)
@@ -234,8 +230,7 @@ public class LC_RoomProgressData
         int num = this.GetCurrentProgress();
         // The selection is not moved once the old index reaches the level count, which happens
         // after the final level has been cleared.
-        bool flag = preProgress >= this.roomsInfo[RoomLevel].Count || preProgress > num;
-        if (!flag)
+        if (!(preProgress >= this.roomsInfo[RoomLevel].Count || preProgress > num))
         {
             this.unlockIndex = preProgress;
             this.SelectCurrentProgress(this.GetUnlockProgress());
@@ -256,12 +251,10 @@ public class LC_RoomProgressData
     }
     public void SelectCurrentProgress(int id)
     {
-        bool flag = this.IsUninit();
-        if (!flag)
+        if (!this.IsUninit())
         {
             // Ids past the unlock point are ignored, and so are all ids on the last room.
-            bool flag2 = id > this.GetUnlockProgress() || this.IsLastRoom;
-            if (!flag2)
+            if (!(id > this.GetUnlockProgress() || this.IsLastRoom))
             {
                 var nowProgress = ProgressTable[RoomLevel][1];
                 // Runs before column 1 changes, so SetAILevel compares the new current level

@@ -35,7 +35,7 @@ public partial class NextMovie : MonoBehaviour
             {
                 ToolKit.loadName = "MainParts";
             }
-            Level nextLevel = (Level)GameManager.Instance.Levels.GetNextItem();
+            Level nextLevel = GameManager.Instance.Levels.GetNextItem();
             // The current level is completed before selection moves, so progress is saved for that
             // level.
             GameHelper.ProcessCurrentLevelComplete(false);

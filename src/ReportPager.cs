@@ -415,7 +415,7 @@ public partial class ReportPager : SingleFrameworkWithPrefab<ReportPager>
     Transform SetSkillItem(Transform item, string skill)
     {
         // The clone is made without a parent and is placed by SetSkill afterwards.
-        Transform t = Instantiate(item) as Transform;
+        Transform t = Instantiate(item);
         t.localScale = Vector3.one;
         t.GetChild(0).GetComponent<Text>().text = skill;
         return t;

@@ -155,7 +155,7 @@ public partial class TC_CourseItem : MonoBehaviour
             UnityEngine.Object.Destroy(imgclone.gameObject);
         }
 
-        imgclone = UnityEngine.Object.Instantiate(img, img.transform.parent) as RawImage;//卡片封面
+        imgclone = UnityEngine.Object.Instantiate(img, img.transform.parent);//卡片封面
         // Sibling index 1 keeps the cover just above the first child of the mask and below the
         // rest.
         imgclone.transform.SetSiblingIndex(1);
