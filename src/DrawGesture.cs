@@ -86,7 +86,7 @@ public class DrawGesture : SingleFramework<DrawGesture>, IPointerDownHandler, IP
                     Direction = (DrawPos - lstDrawPos3[drawCounter - 2]).normalized;
                     if (Direction != Vector3.zero)
                     {
-                        lstGesture.Add(CalculateGesture8art(GetAngelByTwoVector3(Direction)));
+                        lstGesture.Add(CalculateGesture8Part(GetAngelByTwoVector3(Direction)));
                     }
                 }
             }
@@ -133,7 +133,7 @@ public class DrawGesture : SingleFramework<DrawGesture>, IPointerDownHandler, IP
     /// <summary>
     /// 计算手势方向--8划分
     /// </summary>
-    private int CalculateGesture8art(float Angel)
+    private int CalculateGesture8Part(float Angel)
     {
         // The 22.5 offset centres sectors on the axes: 0 is right, 2 up, 4 left, 6 down; 340
         // degrees wraps to 2.5 and gives 0.
