@@ -101,11 +101,6 @@ public class BagPager : SingleFrameworkWithPrefab<BagPager>
         string strGiftName = Singleton<GameManager>.Instance.Player.GiftSum;
         string[] strGiftArr = strGiftName.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-        // Slots are built here for 45 cards and 35 gifts, and line 107 then builds at least as
-        // many again. The content ends up with extra empty frames after the ones indexed by
-        // LoadAllCard and LoadAllGift, which only ever use children from index 0.
-        LoadFrameImage(45, 35);
-
         int countCard = 45, countGift = 35;
         {
             // The slot count is at least 45 cards and 35 gifts, and grows to the number of owned

@@ -194,6 +194,9 @@ namespace Game.Tests
             // The account's card 2 and gift 1 (kept in its cloud save): a card's frame gives way to its picture.
             Assert.True(Loop.RunUntil(() => cards.GetChild(0).childCount == 2 && !cards.GetChild(0).GetChild(0).gameObject.activeSelf, 10f), "the cards did not show");
             Assert.Equal(0, cards.GetChild(1).childCount);
+            // One frame a slot: 45 cards and 35 gifts.
+            Assert.Equal(45, cards.childCount);
+            Assert.Equal(35, gifts.childCount);
             Text info = bag.GetComponentsInChildren<Text>(true).First(t => t.name == "infoText");
             Assert.True(Loop.RunUntil(() => Pointer.Click(cards.GetChild(0).gameObject) && info.text == "比较卡", 10f), "the card's name did not show");
             Assert.True(Loop.RunUntil(() => Pointer.Click(gifts.GetChild(0).gameObject) && info.text == "数字礼盒", 10f), "the gift's name did not show");
