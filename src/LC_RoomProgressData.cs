@@ -257,10 +257,10 @@ public class LC_RoomProgressData
             if (!(id > this.GetUnlockProgress() || this.IsLastRoom))
             {
                 var nowProgress = ProgressTable[RoomLevel][1];
-                // Runs before column 1 changes, so SetAILevel compares the new current level
+                ProgressTable[RoomLevel][1] = Mathf.Clamp(id, 0, GetUnlockProgress());
+                // Runs after column 1 changes, so SetAILevel compares the new current level
                 // against the one being left.
                 SetAILevel(true, nowProgress);
-                ProgressTable[RoomLevel][1] = Mathf.Clamp(id, 0, GetUnlockProgress());
             }
         }
     }
