@@ -80,11 +80,8 @@ public class LC_SelectItem : LC_UpateItem {
 						count = 2;
 					}
 
-					// This adds one PointerDown handler per child of m_skills, so the second icon
-					// gets two handlers and shows the tip twice per press.
-					for(int i=0; i < m_skills.childCount; i++){
-						C_EventTrigger.Add_PointEvent(skillItem.gameObject, C_TriggerType_Point.PointerDown, (p) => { SingleFrameworkWithPrefab<LC_SelectCharacter> .Instance.SetSkillTip(character_id, skillItem.gameObject); });
-					}
+					// One PointerDown handler per icon: a second one would close the tip it opens.
+					C_EventTrigger.Add_PointEvent(skillItem.gameObject, C_TriggerType_Point.PointerDown, (p) => { SingleFrameworkWithPrefab<LC_SelectCharacter> .Instance.SetSkillTip(character_id, skillItem.gameObject); });
 				}
 
 				// Returning here also skips anything after the loop, so no work may be added below
