@@ -389,6 +389,10 @@ namespace Game.Tests
             Assert.True(Pointer.Click(Room.Find("sites/0/ready/btn_ChangeCharacter").gameObject));
             Transform select = GameObject.Find("Canvas/LC_SelectCharacter(Clone)").transform;
             Transform runners = select.Find("gameScrollViewRoot/ScrollView_LeftToRight/Viewport/Content");
+            // Runner 1's second skill (2001): one press shows its tip (kept beside the last runner).
+            Assert.True(Pointer.Click(runners.Find("0/item/skills/2001").gameObject));
+            Assert.True(runners.Find("4/LC_Tip").gameObject.activeSelf);
+            Assert.Equal("连续答对越跑越快", runners.Find("4/LC_Tip/Text").GetComponent<Text>().text);
 
             // Runner 3 (the third, 1500): the buy panel, then the energy goes and the runner is the player's.
             Assert.True(Pointer.Click(runners.Find("2/item/btns/2").gameObject));
@@ -416,6 +420,21 @@ namespace Game.Tests
             Assert.True(Pointer.Click(runners.Find("3/item/btns/2").gameObject));
             Assert.True(Loop.RunUntil(() => GameObject.Find("Canvas/LC_ShowTip(Clone)/panel/txt_tip")?.GetComponent<Text>().text == "魔数能量不足哦~", 5f));
             Assert.False(LC_PersistentData.Instance.GetCharcterUnlock(3));
+        }
+
+        [Fact]
+        public void ALevelOfAnotherModeChosenInTheRoomIsRacedAtItsFirstDifficulty()
+        {
+            StartReturning();
+            // Room 0's two 基础关 levels done: its 挑战关 level is open, the second level chosen.
+            ServerPost("/api/parkour/best_result_upload", "{\"user_id\":\"" + Global.userInfo.UID + "\",\"stage\":0,\"progress\":2,\"current_progress\":1}");
+            GoToHall();
+            Assert.True(Pointer.Click(Hall.Find(Door0).gameObject));
+            LC_ProgressListItem level = null;
+            Assert.True(Loop.RunUntil(() => (level = Object.FindObjectsOfType<LC_ProgressListItem>().FirstOrDefault(i => i.dataId == 2)) != null, 10f), "the levels did not show");
+            Assert.True(Pointer.Click(level.transform.GetChild(0).gameObject));
+            Assert.Equal(2, LC_PersistentData.Instance.RoomProgressManager.GetCurrentProgress());
+            Assert.Equal(1, LC_PersistentData.Instance.RoomProgressManager.GetAILevel());
         }
 
         [Fact]
