@@ -28,16 +28,16 @@ public class MainToggleTool : MonoBehaviour
             }
             Label_S.gameObject.transform.parent.gameObject.SetActive(e);
             Label_D.gameObject.SetActive(!e);
-            // The wait tip is closed only in the delayed call, and only when the toggle turned on
-            // with call set.
+            // The wait tip is closed in the delayed call, after the callback when the toggle
+            // turned on with call set.
             SingleFrameworkWithPrefab<ShowTip>.Instance.StartWaiting("请稍候...",null);
             DOVirtual.DelayedCall(0.5f, () =>
             {
                 if (call != null && e)
                 {
                     call(e);
-                    SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
                 }
+                SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
             });
         });
 
