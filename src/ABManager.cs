@@ -1108,9 +1108,8 @@ public class ABManager : SingleFramework<ABManager>
         {
             tempconfigname = configname + VersionStr + versions;
         }
-        // This replaces every occurrence of the file name inside the full path, so a folder
-        // sharing the file's name is rewritten as well.
-        savepath = savepath.Replace(configname, tempconfigname);
+        // Only the file name at the end is replaced; a folder sharing its name keeps it.
+        savepath = savepath.Substring(0, savepath.Length - configname.Length) + tempconfigname;
         // Rejects any abpath that resolves outside Folderpath, for example one holding "../";
         // callers get an ArgumentException rather than a path.
         if (!IsInsideFolder(Folderpath, savepath))
@@ -1136,7 +1135,7 @@ public class ABManager : SingleFramework<ABManager>
         {
             tempconfigname = configname + VersionStr + tempstr;
         }
-        savepath = savepath.Replace(configname, tempconfigname);
+        savepath = savepath.Substring(0, savepath.Length - configname.Length) + tempconfigname;
         if (!IsInsideFolder(Folderpath, savepath))
         {
             throw new ArgumentException("abpath");

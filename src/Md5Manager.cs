@@ -277,9 +277,8 @@ public class Md5Manager : SingleFramework<Md5Manager>
         {
             resultstr = tempFileName + VersionStr + versions;
         }
-        // This replaces every occurrence of the file name in the full path, including any that
-        // also appear in a directory name.
-        bundleName = bundleName.Replace(tempFileName, resultstr);
+        // Only the file name at the end is replaced; a directory sharing its name keeps it.
+        bundleName = bundleName.Substring(0, bundleName.Length - tempFileName.Length) + resultstr;
         return bundleName;
     }
     /// <summary>
@@ -299,7 +298,7 @@ public class Md5Manager : SingleFramework<Md5Manager>
         {
             resultstr = tempFileName + VersionStr + tempstr;
         }
-        bundleName = bundleName.Replace(tempFileName, resultstr);
+        bundleName = bundleName.Substring(0, bundleName.Length - tempFileName.Length) + resultstr;
         return bundleName;
     }
 
@@ -353,11 +352,12 @@ public class Md5Manager : SingleFramework<Md5Manager>
                     if (disposestr.Contains("."))
                     {
                         // For "ui/mainversions3.ab", replacing "versions" with "." and splitting
-                        // gives ["ui/main","3","ab"]. That yields the name "ui/main.ab" and
-                        // version 3. A name with extra dots or a non-numeric version throws here.
+                        // gives ["ui/main","3","ab"]: version 3, and the name "ui/main.ab" once
+                        // every "versions3" is taken out, as GetAbFullPath puts one before each
+                        // dot. A non-numeric version throws here.
                         string aaa = disposestr.Replace(VersionStr, ".");
                         string[] strs = aaa.Split('.');
-                        abName = strs[0] + "."+strs[2];
+                        abName = disposestr.Replace(VersionStr + strs[1], string.Empty);
                         Version = int.Parse(strs[1]);
                     }
                     else
@@ -427,10 +427,8 @@ public class Md5Manager : SingleFramework<Md5Manager>
         {
             for (int i = 0; i < info.Length; i++)
             {
-                // Deletes only the first file in the bundle's folder whose name contains the
-                // AbPath followed by "version". This matches any version, not just the current
-                // one.
-                if (info[i].Name.Contains(config.AbPath + "version"))
+                // Deletes the file of the bundle's current version in the bundle's folder.
+                if (info[i].Name == tempName)
                 {
                     info[i].Delete();
                     break;

@@ -55,6 +55,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABundlesFileIsNamedByItsVersionKeptWhileListedAndDeletedWhenBad()
+        {
+            StartTeacher();
+            Md5Manager md5 = Md5Manager.Instance;
+            // A folder named as its bundle keeps its name; the version goes on the file.
+            Assert.Equal(md5.Folderpath + "mainpage/mainpageversions0", md5.GetAbFullPath("mainpage/mainpage", 0));
+            Assert.Equal(ABManager.Instance.Folderpath + "mainpage/mainpageversions0", ABManager.Instance.GetAbFullPath("mainpage/mainpage", 0));
+
+            // A listed bundle in a folder, with dots in its name: the next config load keeps its
+            // current version and deletes the older one; a bad load deletes the current one.
+            md5.AllConfigDics["ui/sky.day.ab"] = new AbMd5Config { AbPath = "ui/sky.day.ab", AbVersion = 2 };
+            string current = md5.GetAbFullPath("ui/sky.day.ab", 2), older = md5.GetAbFullPath("ui/sky.day.ab", 1);
+            Directory.CreateDirectory(Path.GetDirectoryName(current));
+            File.WriteAllText(current, "2");
+            File.WriteAllText(older, "1");
+            bool loaded = false;
+            md5.InitMd5(() => loaded = true);
+            Assert.True(Loop.RunUntil(() => loaded, 10f), "the config did not load");
+            Assert.False(File.Exists(older));
+            Assert.True(File.Exists(current));
+            md5.DelLocalBadFile("ui/sky.day.ab");
+            Assert.False(File.Exists(current));
+        }
+
+        [Fact]
         public void StartingADownloadedLessonOpensItsClassWithItsLevels()
         {
             TC_AttendClass attend = StartLesson(2);
