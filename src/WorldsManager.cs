@@ -349,7 +349,7 @@ public class WorldsManager : SingleFramework<WorldsManager>
 
             var newsc = Instantiate(Resources.Load("Tips/Obj_GetGiftTip"), transform) as GameObject;
             var obj = newsc.transform.Find("Obj_GetGiftTip").gameObject.GetComponent<Text>();
-            var obj1 = newsc.transform.Find("Obj_GetGiftTip").gameObject.GetComponent<Text>();
+            var obj1 = newsc.transform.Find("Obj_GetGiftTip1").gameObject.GetComponent<Text>();
             obj.gameObject.SetActive(giftmssage != string.Empty);
             obj1.gameObject.SetActive(giftmssage == string.Empty);
             newsc.transform.Find("Text").gameObject.SetActive(giftmssage != string.Empty);
