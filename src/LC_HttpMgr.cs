@@ -83,8 +83,8 @@ public class LC_HttpMgr
     public void PostUserHeadIcon(Action call = null)
     {
         var data = new Hashtable();
-        // This sends the head icon under the key "role_gender".
-        data["role_gender"] = LC_PersistentData.Instance.SelfInfo.headIcon;
+        // Sent under "avatar", the key the user info answers the head icon with.
+        data["avatar"] = LC_PersistentData.Instance.SelfInfo.headIcon;
         PostUserInfo(data, call, false);
     }
 

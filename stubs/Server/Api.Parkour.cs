@@ -102,7 +102,7 @@ namespace StandInServer
             return reply;
         }
 
-        /// <summary>One of role_gender (or the head icon, posted under that key), level_num and stars, roles, current_role.</summary>
+        /// <summary>One of role_gender, level_num and stars, roles, current_role.</summary>
         static Reply Update(JsonObject r, JsonObject body)
         {
             foreach (string key in new[] { "role_gender", "level_num", "stars", "roles", "current_role" })
