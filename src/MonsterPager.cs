@@ -202,6 +202,8 @@ public class MonsterPager : BasePager<MonsterPager>
 
         badu = transform.Find("MonsterPage/badu").gameObject;
         baduAni = badu.GetComponent<SkeletonGraphic>().AnimationState;
+        // The doors and hardIndex come first: MoveToDoor and InitShow read them.
+        InitMonster();
         // The one-shot open request is cleared before scrolling so it does not repeat next time.
         if (DataManager.Instance.monstropen)
         {
@@ -214,7 +216,6 @@ public class MonsterPager : BasePager<MonsterPager>
     public override void BindingEvent()
     {
         _Button_Btn_BackWorlds.onClick.AddListener(Button_Btn_BackWorlds_onClick);
-        InitMonster();
         PlayMonsterLaughAudio();
         GuideMonster();
         //UMengSDK   怪兽屋

@@ -130,7 +130,12 @@ namespace Game.Tests
         public void TheMonsterHousesLockedDoorSaysSoAndItsOpenDoorLeadsToTheMonsterLevel()
         {
             LogInStudent();
+            // Asked to open at the doors (a one-shot request): the house is built, then scrolled as to
+            // floor 4 (850 + 700 up, past its one floor).
+            DataManager.Instance.monstropen = true;
             Transform[] doors = MonsterHouse();
+            Assert.False(DataManager.Instance.monstropen);
+            Assert.Equal(850f + 700f, At(Doors).transform.parent.localPosition.y);
             Assert.Equal(2, doors.Length);
             Assert.True(doors[1].Find("buy_lock").gameObject.activeSelf);
             Assert.True(Pointer.Click(doors[1].gameObject));
