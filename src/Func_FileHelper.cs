@@ -295,10 +295,10 @@ public class Func_FileHelper
         // fileMode follows the FileMode rules: whether an existing file is truncated, appended to,
         // or must not exist yet.
         FileStream fileStream = new FileStream(fullPath, fileMode);
-        StreamWriter streamWriter = new StreamWriter(fileStream);
+        StreamWriter streamWriter = new StreamWriter(fileStream, encoding);
 
-        // encoding is used only to round-trip the text, so characters it cannot represent get
-        // replaced. The bytes on disk come from StreamWriter's default UTF-8.
+        // encoding round-trips the text, so characters it cannot represent get replaced, and
+        // writes the bytes on disk, as ReadFromPersistentDataPath reads them back.
         byte[] bytes = encoding.GetBytes(content);
         var chars = encoding.GetChars(bytes);
 
