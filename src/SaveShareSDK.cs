@@ -12,15 +12,14 @@ public class SaveShareSDK : MonoBehaviour
     private double TemprestTimeSwitchTimer;
 
     /// <summary>
-    /// Only the first instance keeps the SDK components and survives scene loads; any later copy
-    /// destroys itself, but Inst is still reassigned first, so it can briefly point at the copy
-    /// being destroyed.
+    /// Only the first instance keeps the SDK components, is Inst and survives scene loads; any
+    /// later copy destroys itself.
     /// </summary>
     private void Awake()
     {
-        Inst = this;
         if (Global.shareSDK == null)
         {
+            Inst = this;
             Global.shareSDK = GetComponent<ShareSDK>();
             Global.mobSDK = GetComponent<MobSDK>();
             //ShareSDK component and this script component will not be destroyed when loading new scene.
