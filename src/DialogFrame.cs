@@ -146,6 +146,8 @@ public partial class DialogFrame : MonoBehaviour
         SentenceItem temp = conversitionItem.queueSentence.Dequeue();
         //根据剧情同时处理图片和说话人
         LoadSentenceInfo(temp);
+        // A word driver stops typing the sentence it was on, which would run on after this one.
+        IsWordOneByOne = false;
         content.text = temp.Sentence;
         //修改按钮状态，使点击事件失效，最后一句话要单独处理
         Func_EndDialog();

@@ -81,7 +81,7 @@ public class DialogTimerDrive_Word : MonoBehaviour
             // One character is added per interval, not per frame; at 0.1 s the sentence "Hello"
             // takes at least about 0.5 s. The timer is reset, not reduced, so leftover time is
             // lost.
-            if (timerWordAddup > timerWordInterval && indexOfNowSentence < nowSentence.Sentence.Length)
+            if (timerWordAddup > timerWordInterval && indexOfNowSentence < nowSentence.Sentence.Length && dialogFrame.IsWordOneByOne)
             {
                 content.text += nowSentence.Sentence[indexOfNowSentence++];
                 this.timerWordAddup = 0;
