@@ -559,7 +559,7 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
         if (GetPhotosItemCount() >= 4) return;
 
         // Blocks the back button, the photo buttons and the teacher button until LoadPhotoItem
-        // clears it again; the failure paths in UploadToQiNiu clear it too.
+        // clears it again; the failure paths in UploadToQiNiu, Download and GetTexture clear it too.
         isLoadingImg = true;
         if (_btn_begin.activeSelf)
         {
@@ -930,10 +930,12 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
             DownloadHandlerTexture downloadTexture = new DownloadHandlerTexture(true);
             www.downloadHandler = downloadTexture;
             yield return www.SendWebRequest();
-            // The callback runs only on success; on an HTTP or network error nothing is reported
-            // back.
+            // The callback runs only on success; on an HTTP or network error the loading flag and
+            // the wait tip are cleared.
             if (www.isHttpError || www.isNetworkError || www.downloadHandler == null)
             {
+                isLoadingImg = false;
+                SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
             }
             else
             {
@@ -960,6 +962,11 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
             // Only the file name is passed on, and that is what fileName_list stores and what is
             // later joined into the saved list.
             callAction.Invoke(texture, Path.GetFileName(fullPath));
+        }
+        else
+        {
+            isLoadingImg = false;
+            SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
         }
     }
 
@@ -1016,6 +1023,8 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
     {
         if (ToolKit.StringIsNull(filepath))
         {
+            isLoadingImg = false;
+            SingleFrameworkWithPrefab<ShowTip>.Instance.EndWaiting();
             return;
         }
         var data = NewLXShareUI.Instance.CustomReportData;

@@ -115,6 +115,43 @@ namespace Game.Tests
             Assert.True(Pointer.Click(At(L + "share/btn_left")) && Logs("分享成功", 10f), "the card was not shared");
         }
 
+        const string Book = "Canvas/LearnBookPager(Clone)/";
+        const string Apply = "Canvas/RequestUserAuthorization(Clone)/btn_Apply";
+
+        /// <summary>The book exercise opened and the camera asked for: its permission dialog shows.</summary>
+        static Transform OpenBookCamera()
+        {
+            OpenPart(4);
+            Tap(Book + "content/btn_begin");
+            Tap(Book + "get_photo/btn_1");
+            Assert.True(Loop.RunUntil(() => At(Apply) != null, 5f));
+            Loop.Run(0.5f);
+            return At(Book + "content/photos").transform;
+        }
+
+        [Fact]
+        public void TheBookExercisesPhotoThatDoesNotComeBackLeavesThePageFreeAndNothingToSubmit()
+        {
+            Transform photos = OpenBookCamera();
+            // The upload host takes the photo, but the download host answers 404.
+            using (WebHost host = new WebHost { Status = 404 })
+            {
+                host.Answers["/"] = "{}";
+                Tap(Apply);
+                Assert.True(Loop.RunUntil(() => host.Requests.Any(r => r.Path.StartsWith("/BookPicture/")), 10f), "the photo was not asked for");
+                Loop.Run(1f);
+            }
+            System.Environment.SetEnvironmentVariable("GAME_WEB_HOST", Server.Urls.First());
+            Assert.Equal(0, Shown(photos));
+            Tap(Book + "content/btn_continue");
+            Assert.NotNull(At(Book + "get_photo"));
+
+            // Submitting with no photo held ends the wait.
+            Tap(Book + "content/btn_over");
+            Loop.Run(1f);
+            Assert.False(SingleFrameworkWithPrefab<ShowTip>.Instance.waitObject.activeSelf);
+        }
+
         const string Doors = "Canvas/MonsterPager/MonsterPage/Cell5/MonsterScrollView/Viewport/Content/Floor1/";
 
         /// <summary>The monster house after its intro: the class's monster episodes' doors.</summary>
