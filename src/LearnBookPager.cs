@@ -388,9 +388,9 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
     private void Btn_Share_onClick(PointerEventData p)
     {
         Singleton<GameManager>.Instance.PlayEffect(ListAudioControl.Instance.list_EffectsAudio[2], 1.0f, 1.0f);
-        U.L("Btn_Share_onClick==============" , tex_list[0]);
-        // Shares the card built from the first photo.
-        ShareCard(PlatformType.WeChat, tex_list[0]);
+        U.L("Btn_Share_onClick==============" , tex_list.Find(t => t != null));
+        // Shares the card built from the first photo still held.
+        ShareCard(PlatformType.WeChat, tex_list.Find(t => t != null));
     }
     private void Button_Btn_BackWorlds_onClick()
     {
@@ -555,8 +555,9 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
     /// </summary>
     void InitImage(Texture2D texture)
     {
-        // At most four photos are held; further results from the camera or gallery are dropped.
-        if (GetPhotosItemCount() >= 4) return;
+        // At most four photos are held; further results from the camera or gallery are dropped,
+        // unless they start a fresh set after a finished submission.
+        if (!isUpload && GetPhotosItemCount() >= 4) return;
 
         // Blocks the back button, the photo buttons and the teacher button until LoadPhotoItem
         // clears it again; the failure paths in UploadToQiNiu, Download and GetTexture clear it too.
@@ -587,9 +588,10 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
         {
             _btn_continue.SetActive(true);
         }
-        // The slot index is the number of non-null textures, so new photos fill in after the ones
-        // already held; with 2 photos loaded the next one goes to index 2.
-        InitPhotoItem(texture, GetTexture2DCount());
+        // The slot index is the first one cleared by a removed photo, else the next one after the
+        // photos held; with slot 0 removed of three the next one goes to index 0.
+        int index = tex_list.FindIndex(t => t == null);
+        InitPhotoItem(texture, index < 0 ? tex_list.Count : index);
     }
 
 
@@ -753,12 +755,12 @@ public partial class LearnBookPager :SingleFrameworkWithPrefab<LearnBookPager>
             _btn_over.SetActive(true);
         }
         
-        // An inactive item left by a removed photo is reused before a new one is cloned.
+        // The slot's inactive item, left by a removed photo, is reused before a new one is cloned.
         for (int i = 1; i < _tfm_photos.childCount; i++)
         {
             Transform item = _tfm_photos.GetChild(i);
 
-            if (!item.gameObject.activeSelf)
+            if (!item.gameObject.activeSelf && item.name == name)
             {
                 GameObject btn_img = item.GetChild(1).gameObject;
                 // Child 1 is the delete button, hidden once the work is uploaded so finished

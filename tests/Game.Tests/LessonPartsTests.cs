@@ -129,6 +129,50 @@ namespace Game.Tests
             return At(Book + "content/photos").transform;
         }
 
+        /// <summary>One more photo from the gallery; the shown photos then number count.</summary>
+        static void GalleryPhoto(Transform photos, string button, int count)
+        {
+            Tap(Book + "content/" + button);
+            Tap(Book + "get_photo/btn_2");
+            Assert.True(Loop.RunUntil(() => Shown(photos) == count, 10f), "the picture did not show");
+        }
+
+        /// <summary>The shown photos in the order they were added.</summary>
+        static Transform[] ShownPhotos(Transform photos)
+        {
+            return photos.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+        }
+
+        [Fact]
+        public void TheBookExercisesPhotoAfterADeletionKeepsTheOthersAndAFinishedSetStartsAfresh()
+        {
+            Transform photos = OpenBookCamera();
+            Tap(Apply);
+            Assert.True(Loop.RunUntil(() => Shown(photos) == 1, 10f), "the photo did not show");
+            GalleryPhoto(photos, "btn_continue", 2);
+            GalleryPhoto(photos, "btn_continue", 3);
+            // The first of three deleted, then two more: all four go up.
+            Assert.True(Pointer.Click(ShownPhotos(photos)[0].GetChild(1).gameObject));
+            GalleryPhoto(photos, "btn_continue", 3);
+            GalleryPhoto(photos, "btn_continue", 4);
+            Tap(Book + "content/btn_over");
+            Assert.True(Loop.RunUntil(() => At(Book + "share") != null, 10f), "the homework did not go up");
+            Assert.Equal(4, Uploaded("exercise_read").Split(',').Distinct().Count());
+
+            // Taking again after the four went up starts a fresh set.
+            GalleryPhoto(photos, "btn_repeat2", 1);
+            GalleryPhoto(photos, "btn_continue", 2);
+            // Its first photo deleted, the card is made from the other.
+            Transform[] shown = ShownPhotos(photos);
+            Assert.True(Pointer.Click(shown[0].GetChild(1).gameObject));
+            Tap(Book + "content/btn_over");
+            Assert.True(Loop.RunUntil(() => !Uploaded("exercise_read").Contains(","), 10f), "the homework did not go up");
+            Assert.True(Pointer.Click(At(Book + "share/btn_left")) && Logs("分享成功", 10f), "the card was not shared");
+            Texture kept = shown[1].GetChild(0).GetChild(0).GetComponent<RawImage>().texture;
+            Assert.NotNull(kept);
+            Assert.Same(kept, SingleFrameworkWithPrefab<NewLXShareUI>.Instance.RawImage_Icon2.texture);
+        }
+
         [Fact]
         public void TheBookExercisesPhotoThatDoesNotComeBackLeavesThePageFreeAndNothingToSubmit()
         {
