@@ -115,6 +115,87 @@ namespace Game.Tests
             Assert.True(Pointer.Click(At(L + "share/btn_left")) && Logs("分享成功", 10f), "the card was not shared");
         }
 
+        const string Book = "Canvas/LearnBookPager(Clone)/";
+        const string Apply = "Canvas/RequestUserAuthorization(Clone)/btn_Apply";
+
+        /// <summary>The book exercise opened and the camera asked for: its permission dialog shows.</summary>
+        static Transform OpenBookCamera()
+        {
+            OpenPart(4);
+            Tap(Book + "content/btn_begin");
+            Tap(Book + "get_photo/btn_1");
+            Assert.True(Loop.RunUntil(() => At(Apply) != null, 5f));
+            Loop.Run(0.5f);
+            return At(Book + "content/photos").transform;
+        }
+
+        /// <summary>One more photo from the gallery; the shown photos then number count.</summary>
+        static void GalleryPhoto(Transform photos, string button, int count)
+        {
+            Tap(Book + "content/" + button);
+            Tap(Book + "get_photo/btn_2");
+            Assert.True(Loop.RunUntil(() => Shown(photos) == count, 10f), "the picture did not show");
+        }
+
+        /// <summary>The shown photos in the order they were added.</summary>
+        static Transform[] ShownPhotos(Transform photos)
+        {
+            return photos.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+        }
+
+        [Fact]
+        public void TheBookExercisesPhotoAfterADeletionKeepsTheOthersAndAFinishedSetStartsAfresh()
+        {
+            Transform photos = OpenBookCamera();
+            Tap(Apply);
+            Assert.True(Loop.RunUntil(() => Shown(photos) == 1, 10f), "the photo did not show");
+            GalleryPhoto(photos, "btn_continue", 2);
+            GalleryPhoto(photos, "btn_continue", 3);
+            // The first of three deleted, then two more: all four go up.
+            Assert.True(Pointer.Click(ShownPhotos(photos)[0].GetChild(1).gameObject));
+            GalleryPhoto(photos, "btn_continue", 3);
+            GalleryPhoto(photos, "btn_continue", 4);
+            Tap(Book + "content/btn_over");
+            Assert.True(Loop.RunUntil(() => At(Book + "share") != null, 10f), "the homework did not go up");
+            Assert.Equal(4, Uploaded("exercise_read").Split(',').Distinct().Count());
+
+            // Taking again after the four went up starts a fresh set.
+            GalleryPhoto(photos, "btn_repeat2", 1);
+            GalleryPhoto(photos, "btn_continue", 2);
+            // Its first photo deleted, the card is made from the other.
+            Transform[] shown = ShownPhotos(photos);
+            Assert.True(Pointer.Click(shown[0].GetChild(1).gameObject));
+            Tap(Book + "content/btn_over");
+            Assert.True(Loop.RunUntil(() => !Uploaded("exercise_read").Contains(","), 10f), "the homework did not go up");
+            Assert.True(Pointer.Click(At(Book + "share/btn_left")) && Logs("分享成功", 10f), "the card was not shared");
+            Texture kept = shown[1].GetChild(0).GetChild(0).GetComponent<RawImage>().texture;
+            Assert.NotNull(kept);
+            Assert.Same(kept, SingleFrameworkWithPrefab<NewLXShareUI>.Instance.RawImage_Icon2.texture);
+        }
+
+        [Fact]
+        public void TheBookExercisesPhotoThatDoesNotComeBackLeavesThePageFreeAndNothingToSubmit()
+        {
+            Transform photos = OpenBookCamera();
+            // The upload host takes the photo, but the download host answers 404.
+            using (WebHost host = new WebHost { Status = 404 })
+            {
+                host.Answers["/"] = "{}";
+                Tap(Apply);
+                Assert.True(Loop.RunUntil(() => host.Requests.Any(r => r.Path.StartsWith("/BookPicture/")), 10f), "the photo was not asked for");
+                Loop.Run(1f);
+            }
+            System.Environment.SetEnvironmentVariable("GAME_WEB_HOST", Server.Urls.First());
+            Assert.Equal(0, Shown(photos));
+            Tap(Book + "content/btn_continue");
+            Assert.NotNull(At(Book + "get_photo"));
+
+            // Submitting with no photo held ends the wait.
+            Tap(Book + "content/btn_over");
+            Loop.Run(1f);
+            Assert.False(SingleFrameworkWithPrefab<ShowTip>.Instance.waitObject.activeSelf);
+        }
+
         const string Doors = "Canvas/MonsterPager/MonsterPage/Cell5/MonsterScrollView/Viewport/Content/Floor1/";
 
         /// <summary>The monster house after its intro: the class's monster episodes' doors.</summary>
